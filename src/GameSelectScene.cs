@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using com.proto;
-using PlayFab.ClientModels;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;

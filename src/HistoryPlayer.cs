@@ -1,5 +1,4 @@
 using com.proto;
-using weldarel;
 using I2.Loc;
 using System.Collections.Generic;
 using UnityEngine;

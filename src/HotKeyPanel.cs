@@ -1,5 +1,4 @@
 using I2.Loc;
-using PbHelper;
 using UnityEngine;
 using UnityEngine.UI;
 

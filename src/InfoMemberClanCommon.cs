@@ -9,7 +9,6 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using com.tinylabproductions.TLUtils;
 
 
 public class InfoMemberClanCommon : GameStateListener {

@@ -5,7 +5,6 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using com.tinylabproductions.TLUtils;
 
 public class ItemMemberClan : MonoBehaviour {
 

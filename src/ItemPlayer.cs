@@ -1,5 +1,4 @@
 using UnityEngine;
-using PbMethodLib;
 using UnityEngine.UI;
 
 public class ItemPlayer : MonoBehaviour {

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using weldarel;
 using SimpleJSON;
-using BlockMonster;
 using com.proto;
 using System;
 using I2.Loc;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using PbWebclientMessage;
 using I2.Loc;
 
 public class PanelListServerControl : MonoBehaviour

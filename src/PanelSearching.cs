@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using com.welvirix.GameService.msg.request.grabRoom;
-using com.welvirix.GameService.msg;
 
 public class PanelSearching : GameStateListener {
 	public GameObject content;

@@ -1,6 +1,4 @@
-using K2Socket;
 using UnityEngine;
-using G2;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using System;

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using I2.Loc;
 using com.proto;
 using System.Collections.Generic;
-using weldarel;
 
 public class PopupChangeAvatarController : GameStateListener
 {

@@ -9,7 +9,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using com.valmelin.twelve.model;
 using System.Linq;
 
 /// <summary>

@@ -3,7 +3,6 @@
  * through the session. The reply, event 124, opens the reward popup from its numbers and shows its
  * first string as a toast.
  */
-using weldarel;
 using UnityEngine;
 using UnityEngine.UI;
 

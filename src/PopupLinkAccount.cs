@@ -8,7 +8,6 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using weldarel;
 using SimpleJSON;
 
 public class PopupLinkAccount : GameStateListener

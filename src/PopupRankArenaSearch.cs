@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using com.ootii.Messages;
 
 /// <summary>
 /// Drop-down of five boss map types that sets the map filter on a RankBoss controller and reloads

@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.ootii.Messages;
 using ICSharpCode.SharpZipLib.GZip;
 /// <summary>
 /// Static connection settings; serverId -1 means no server is chosen yet.

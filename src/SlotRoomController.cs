@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using com.ootii.Messages;
 
 public class SlotRoomController : MonoBehaviour
 {

@@ -1,9 +1,7 @@
-using K2Socket;
 using UnityEngine;
 using System.Linq;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using com.ootii.Messages;
 using com.proto;
 
 /// <summary>

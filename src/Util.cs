@@ -7,7 +7,6 @@ using System.Text.RegularExpressions;
 using com.proto;
 using System;
 using I2.Loc;
-using Assets.Scripts.Model;
 
 class Util
 {
