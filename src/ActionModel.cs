@@ -2,6 +2,7 @@ public class ActionModel
 {
     public int id;
     public int timesWar;
+    public long timesAttack;
     public int actionStatus;
     public TimeStruct timeCountDown;
     public string descrStt;

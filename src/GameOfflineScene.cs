@@ -95,7 +95,7 @@ public class GameOfflineScene : GameScene
         }
         // This is checked every frame. showPopupEndGame guards itself, so only the first call
         // shows a popup.
-        if ((this.timeGame <= 0f) || (entity.currHp <= 0f))
+        if ((this.timeGame - this.gamecore.server_time <= 0f) || (entity.currHp <= 0f))
         {
             base.StartCoroutine(this.showPopupEndGame(false));
         }

@@ -2154,6 +2154,8 @@ public class GameScene : GameStateListener
 					Util.hide(controlBomb);
 				}
 			}
+			if (AI == null && debugId != 0)
+				AI = new AIPlayer(this);
 			if (AI != null)
 			{
 				AI.StartAI();

@@ -257,7 +257,7 @@ public class PopupInventoryController : GameStateListener {
                         }
                     }
                 }
-                ToolTipReview.showYourself(script.CenterWorldPos, model.type, model.imgId, model.rank, model.itemName, model.Desc, ToolTipReview.getSysIndex(model), new string[] { sudung, dunghet }, delegate () {
+                ToolTipReview.showYourself(script.CenterWorldPos, model.type, model.imgId, model.rank, model.itemName, model.Desc, ToolTipReview.getSysIndex(model), new string[] { sudung, dunghet }, new BaseToolTip.BaseToolTipDelegate[] { delegate () {
                     // Rename and transfer-level only store the model once their popup confirms, so
                     // the reply is matched to them; they send no use request here.
                     if (model.idItem == ItemConsumeModel.CHANGE_NAME) {
@@ -277,7 +277,7 @@ public class PopupInventoryController : GameStateListener {
                     }
                 }, delegate () {
                     useItem(model, number);
-                });
+                } });
 			});
 		});
 		m_TimeHander = 0;

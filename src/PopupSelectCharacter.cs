@@ -9,7 +9,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using com.proto;
-using weldarel;
 using UnityEngine;
 using UnityEngine.UI;
 

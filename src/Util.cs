@@ -355,7 +355,7 @@ class Util
         return sprite;
     }
 
-    public static Sprite createSpriteRank(int rank, bool isSmall)
+    public static Sprite createSpriteRank(int rank, bool isSmall = false)
     {
         if (rank < 1)
         {
@@ -631,7 +631,7 @@ class Util
     /// </summary>
     public static int GetTypeElementMonster(int idMonster)
     {
-        DataElementMonster[] data = DatabaseModel.getInstance().dataElementMonster.dataElementMonster;
+        DataElementMonsterModel[] data = DatabaseModel.getInstance().dataElementMonster.dataElementMonster;
         for (int i = 0; i < data.Length; i++)
         {
             if (data[i].id == idMonster)
@@ -1377,9 +1377,9 @@ class Util
         return sb.ToString();
     }
 
-    public static IEnumerator PopupMove(GameObject obj, Vector3 pointTaget, bool isShow = true, CallFunc callback = null, float duration = 0.5f)
+    public static IEnumerator PopupMove(GameObject obj, Vector3 pointTaget, bool toNormal = true, CallFunc callback = null, float duration = 0.5f)
     {
-        if (isShow)
+        if (toNormal)
         {
             // The short wait pushes the tween start to a later frame.
             yield return new WaitForSeconds(0.001f);
@@ -1391,7 +1391,7 @@ class Util
                 callback.execute();
             }
         }
-        else if (!isShow)
+        else if (!toNormal)
         {
             Util.MoveGameObject(obj, pointTaget, duration, GoEaseType.BackIn);
 			yield return new WaitForSeconds(duration);

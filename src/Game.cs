@@ -1,0 +1,211 @@
+using System;
+using System.Collections.Generic;
+using com.proto;
+using I2.Loc;
+using UnityEngine;
+
+/// <summary>
+/// The game's link to the server: the lobby and battle sessions, the open listeners, and the
+/// server events the game itself handles before the listeners see them.
+/// </summary>
+public class Game
+{
+    static Game instance;
+
+    public K2Socket1 session = new K2Socket1();
+    public K2SocketBattle sessionBattle = new K2SocketBattle();
+    public List<GameStateListener> handler = new List<GameStateListener>();
+    public NetController mNetController;
+
+    /// <summary>
+    /// Host, key and port of the coming battle (48), used when its init table (27) arrives.
+    /// </summary>
+    CommonVector battleInfo;
+
+    public static Game GetInstance()
+    {
+        if (instance == null)
+        {
+            instance = new Game();
+        }
+        return instance;
+    }
+
+    /// <summary>
+    /// Runs on the main thread for every server event (data null for the connect status -1/-2):
+    /// hides the loading indicator, handles the event here, then hands it to every live listener.
+    /// </summary>
+    public void ProcessKEvent(int eventId, byte[] data)
+    {
+        if (mNetController != null)
+        {
+            mNetController.hiddenLoading();
+        }
+        try
+        {
+            processGameEvent(eventId, data);
+        }
+        catch (Exception e)
+        {
+            Debug.Log("Game event " + eventId + ": " + e);
+        }
+        // A copy, since listeners come and go while it is handed out (a scene load destroys them).
+        List<GameStateListener> listeners = new List<GameStateListener>(handler);
+        for (int i = 0; i < listeners.Count; i++)
+        {
+            if (listeners[i] == null || !handler.Contains(listeners[i]))
+                continue;
+            try
+            {
+                listeners[i].ProcessKEvent(eventId, data);
+            }
+            catch (Exception e)
+            {
+                Debug.Log("Event " + eventId + " in " + listeners[i].GetType().Name + ": " + e);
+            }
+        }
+    }
+
+    void processGameEvent(int eventId, byte[] data)
+    {
+        switch (eventId)
+        {
+            case BemConstants.CONNECT_SOCKET_FAIL:
+                if (UserModel.getInstance().mBattle != null)
+                    failBattle();
+                else
+                    Util.ShowNotify(ScriptLocalization.Khongtheketnoimaychu);
+                break;
+            case BemConstants.LOGIN_SESSION:
+                processLogin(K2Socket1.parse<ProtoUser>(data));
+                break;
+            case BemConstants.LOG_OUT:
+                string msg = string.Empty;
+                if (data != null)
+                {
+                    CommonVector vector = K2Socket1.parse<CommonVector>(data);
+                    if (vector.aString.Count > 0)
+                        msg = vector.aString[0];
+                }
+                Util.ShowLogout(msg);
+                break;
+            case BemConstants.SLIDE_MSG:
+                CommonVector slide = K2Socket1.parse<CommonVector>(data);
+                Util.ShowSlideMessage(slide.aString[0], slide.aNumber.Count > 0 ? (int)slide.aNumber[0] : 1);
+                break;
+            case BemConstants.TEAM_JOIN:
+                Util.TeamJoin(data == null ? null : K2Socket1.parse<ProtoTeamStatus>(data), data);
+                break;
+            case BemConstants.INVITE_BATTLE:
+                Util.InviteJoinBattle(K2Socket1.parse<ProtoInviteBattle>(data));
+                break;
+            case BemConstants.MATCH_SEARCH:
+                if (GameObject.FindObjectOfType<PanelSearching>() == null)
+                    Util.ShowSearching();
+                break;
+            case BemConstants.EXCHANGE_GEM_STATUS:
+                Util.ShowPopupExchange(K2Socket1.parse<CommonVector>(data).aNumber);
+                break;
+            case BemConstants.INVITE_JOIN_CLAN_NOTIFY:
+                Util.InviteJoinClan(K2Socket1.parse<CommonVector>(data));
+                break;
+            case BemConstants.SERVER_BATTLE_INFO:
+                battleInfo = K2Socket1.parse<CommonVector>(data);
+                break;
+            case BemConstants.MAP_DATA:
+                joinBattle(K2Socket1.parse<ProtoInitTable>(data));
+                break;
+            case BemConstants.JOIN_BATTLE_FAIL:
+                failBattle();
+                break;
+            case BemConstants.FRIENDS_USER:
+                processFriends(0, K2Socket1.parse<ProtoListUser>(data));
+                UserModel.getInstance().needUpdateFriend = false;
+                break;
+            case BemConstants.LIST_REQUEST_ADD_FRIEND:
+                processFriends(1, K2Socket1.parse<ProtoListUser>(data));
+                break;
+            case BemConstants.GAME_PING:
+                GGPing.endPing();
+                break;
+        }
+    }
+
+    /// <summary>
+    /// The session login reply: the player's profile (ProtoUser; infor holds the rest, see ProtoUser).
+    /// </summary>
+    void processLogin(ProtoUser user)
+    {
+        UserModel model = UserModel.getInstance();
+        while (user.infor.Count < 10)
+        {
+            user.infor.Add(0);
+        }
+        model.userId = (int)user.id;
+        model.userName = user.name;
+        model.mAvatar.setData(user.avatar.ToArray());
+        model.mLevel.SetLevel(user.lvl);
+        model.mLevel.SetExp((int)user.exp);
+        model.SetGem(user.gem);
+        model.SetTrophy(user.trophy);
+        model.SetRank((int)user.rank);
+        model.VIP = (int)user.infor[0];
+        model.SetGold(user.infor[1]);
+        model.clan.clanId = (int)user.infor[3];
+        model.clan.nameClan = user.clanName;
+        model.clan.position = (int)user.infor[4];
+        model.mStamina.count = (int)user.infor[5];
+        model.mStamina.max = (int)user.infor[6];
+        model.mStamina.timeCountDown = user.infor[7];
+        model.atomic.SetAtomic((int)user.infor[8]);
+        model.GemLoaded = user.infor[9];
+    }
+
+    /// <summary>
+    /// Friend list 0 (friends, 84) or 1 (friend requests, 95) of UserModel.friendUser.
+    /// </summary>
+    void processFriends(int list, ProtoListUser users)
+    {
+        List<List<FriendModel>> lists = UserModel.getInstance().friendUser.lstFriends;
+        while (lists.Count <= list)
+        {
+            lists.Add(new List<FriendModel>());
+        }
+        lists[list].Clear();
+        for (int i = 0; i < users.aUser.Count; i++)
+        {
+            ProtoUser user = users.aUser[i];
+            FriendModel friend = new FriendModel();
+            friend.idUser = user.id;
+            friend.name = user.name;
+            friend.level = user.lvl;
+            friend.status = user.online == 1 ? "Online" : "Offline for " + Timer.getTimeDisplay(user.online);
+            friend.isFriend = list == 0;
+            lists[list].Add(friend);
+        }
+    }
+
+    /// <summary>
+    /// Match found: the battle of the last 48 (S[host, key] N[port, zombie]) with this init table.
+    /// </summary>
+    void joinBattle(ProtoInitTable table)
+    {
+        BattleModel battle = new BattleModel();
+        battle.table = table;
+        battle.mHostGame = battleInfo.aString[0];
+        battle.teamKey = battleInfo.aString[1];
+        battle.mPortGame = (int)battleInfo.aNumber[0];
+        battle.isZombieBattle = battleInfo.aNumber[1] == 1;
+        battle.timeJoinBattle = Time.realtimeSinceStartup;
+        UserModel.getInstance().mBattle = battle;
+        sessionBattle.Connect(battle.mHostGame, battle.mPortGame);
+        mNetController.showLoadingNow();
+        mNetController.loadScene("GameScene");
+    }
+
+    void failBattle()
+    {
+        Util.ShowToast(ScriptLocalization.Coloiketnoitrandanh);
+        mNetController.loadScene("GameSelectScene");
+    }
+}

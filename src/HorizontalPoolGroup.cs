@@ -1,0 +1,5 @@
+/// <summary>
+/// A horizontal list (see PoolGroup).
+/// </summary>
+public class HorizontalPoolGroup : PoolGroup {
+}

@@ -1,0 +1,6 @@
+public enum HotKeyEnum
+{
+	SkillHero,
+	SkillPet,
+	Revival
+}

@@ -1,0 +1,34 @@
+using System;
+
+[Serializable]
+public class ItemGadgetModel : ItemModel
+{
+	public const int LEVEL_MAX = 10;
+
+	public int level;
+	// what the gadget adds to the hero's ranges (UserCharacterModel)
+	public int addLength;
+	public float addSpeed;
+	public int addBoom;
+
+	public ItemGadgetModel()
+	{
+		type = 20;
+	}
+
+	public int Level
+	{
+		get { return level; }
+		set { level = value; }
+	}
+
+	public bool IsMaxLevel
+	{
+		get { return level >= LEVEL_MAX; }
+	}
+
+	public static long goldUpgrade(int level, int rank)
+	{
+		return 300L * level * rank;
+	}
+}

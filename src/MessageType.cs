@@ -1,0 +1,7 @@
+/// <summary>
+/// Chat tab ids of PopupChat.
+/// </summary>
+public class MessageType
+{
+    public const int Group = 3;
+}

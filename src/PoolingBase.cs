@@ -1,0 +1,50 @@
+/*
+ * Shared part of the list pools PoolingHorVer and PoolingGrid (plain objects owned by a popup).
+ * InitPool gives the layout the items go under; SetListData makes one item per model from the
+ * prefab at GetPrefabName (reusing the items it already has), places it, hands it to SetItemData
+ * and removes the items left over from a longer list.
+ */
+using System.Collections.Generic;
+using UnityEngine;
+
+public abstract class PoolingBase<T> {
+    public int VERTICAL = 0;
+    public int HORIZONTAL = 1;
+
+    protected Transform m_Layout;
+    protected int m_Direction;
+    protected List<GameObject> m_Items = new List<GameObject>();
+
+    public abstract string GetPrefabName();
+    public abstract void SetItemData(GameObject go, T data);
+    protected abstract Vector2 GetItemPosition(int index);
+
+    protected void init(Transform scroll, Transform layout, int direction) {
+        m_Layout = layout;
+        m_Direction = direction;
+    }
+
+    public void SetListData(List<T> data, bool resetPos = true) {
+        for (int i = 0; i < data.Count; i++) {
+            if (i >= m_Items.Count) {
+                GameObject go = Object.Instantiate(Util.createPrefab(GetPrefabName())) as GameObject;
+                go.transform.SetParent(m_Layout);
+                go.transform.localScale = Vector3.one;
+                m_Items.Add(go);
+            }
+            GameObject item = m_Items[i];
+            Util.show(item);
+            item.GetComponent<RectTransform>().anchoredPosition = GetItemPosition(i);
+            SetItemData(item, data[i]);
+        }
+        while (m_Items.Count > data.Count) {
+            GameObject last = m_Items[m_Items.Count - 1];
+            m_Items.RemoveAt(m_Items.Count - 1);
+            Util.hide(last);
+            Object.Destroy(last);
+        }
+        if (resetPos) {
+            m_Layout.localPosition = Vector3.zero;
+        }
+    }
+}

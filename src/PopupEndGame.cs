@@ -1,0 +1,74 @@
+using com.proto;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Result of an online battle (events 13/14). Leaving it ends the battle: UserModel.mBattle is
+/// cleared, so the lobby session sends again, and the game goes back home. forceQuit (14) leaves
+/// by itself after a moment.
+/// </summary>
+public class PopupEndGame : MonoBehaviour
+{
+	public const float TIME_FORCE_QUIT = 3f;
+
+	public bool forceQuit;
+	public Text labelResult;
+	public Text labelPlayers;
+	public Text labelReward;
+	public ProtoEndgame result;
+	private float timeQuit;
+	private bool left;
+
+	public void show(ProtoEndgame result, int myTeamId)
+	{
+		this.result = result;
+		bool draw = result.winTeam == -1;
+		bool win = result.winTeam == myTeamId;
+		if (labelResult != null)
+		{
+			labelResult.text = draw ? "DRAW" : (win ? "VICTORY" : "DEFEAT");
+		}
+		string players = string.Empty;
+		for (int i = 0; i < result.aUser.Count; i++)
+		{
+			ProtoUser user = result.aUser[i];
+			long team = user.infor.Count > 0 ? user.infor[0] : 0;
+			players += user.name + (team == result.winTeam ? " (win)" : string.Empty) + "\n";
+		}
+		if (labelPlayers != null)
+		{
+			labelPlayers.text = players;
+		}
+		if (labelReward != null)
+		{
+			labelReward.text = string.Empty + RewardModel.parseListReward(result.aReward).Count;
+		}
+		GGSoundManager.getInstance().playSFX(draw || win ? "Win" : "Lose", false);
+		timeQuit = TIME_FORCE_QUIT;
+	}
+
+	void Update()
+	{
+		if (forceQuit && !left)
+		{
+			timeQuit -= Time.deltaTime;
+			if (timeQuit <= 0f)
+			{
+				CloseClick();
+			}
+		}
+	}
+
+	public void CloseClick()
+	{
+		if (left)
+		{
+			return;
+		}
+		left = true;
+		UserModel.getInstance().mBattle = null;
+		UserModel.getInstance().roomModel.currTypePlay = -1;
+		GGSoundManager.getInstance().playMusic(MiniModel.Instance.getTheme(false));
+		Game.GetInstance().mNetController.loadScene("GameSelectScene");
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// State machine of a computer player (AIPlayer.getFSM); AIPlayer thinks through Goal_Think instead.
+/// </summary>
+public class StateMachine<T>
+{
+	public T m_pOwner;
+}

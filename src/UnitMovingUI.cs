@@ -1,0 +1,6 @@
+/// <summary>
+/// A drawn flying unit.
+/// </summary>
+public class UnitMovingUI : UnitUI
+{
+}

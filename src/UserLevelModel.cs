@@ -1,0 +1,38 @@
+// the player's level and exp (UserModel.mLevel)
+public class UserLevelModel
+{
+	public int currLevel = 1;
+	private int exp;
+	private int numberX2Exp;
+
+	public UserLevelModel()
+	{
+	}
+
+	public int getLevel()
+	{
+		return currLevel;
+	}
+
+	public void SetLevel(int level)
+	{
+		currLevel = level;
+	}
+
+	public int getExp()
+	{
+		return exp;
+	}
+
+	public void SetExp(int exp)
+	{
+		this.exp = exp;
+	}
+
+	// battles left with double exp
+	public int NumberX2Exp
+	{
+		get { return numberX2Exp; }
+		set { numberX2Exp = value; }
+	}
+}

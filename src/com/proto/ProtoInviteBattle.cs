@@ -1,0 +1,15 @@
+using ProtoBuf;
+
+namespace com.proto
+{
+    /// <summary>
+    /// A battle invitation to a team.
+    /// </summary>
+    [ProtoContract]
+    public class ProtoInviteBattle
+    {
+        [ProtoMember(1)] public long userId;
+        [ProtoMember(2)] public string name;
+        [ProtoMember(3)] public int teamId;
+    }
+}

@@ -1,0 +1,402 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using com.proto;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.StandIn;
+using Xunit;
+
+// The battle core (rules, prediction, wire forms) and the battle jobs J18-J24, J62, J94 through the game's own scenes.
+public class BattleTests
+{
+	const float E = 0.55f;
+
+	static string Map(int n, string boxes = "", string items = "") =>
+		"{\"row\":" + n + ",\"col\":" + n + ",\"time\":180,\"box\":[" + boxes + "],\"items\":[" + items + "]}";
+
+	static string Box(int id, int type, int x, int y) =>
+		"{\"id\":" + id + ",\"type\":" + type + ",\"imgId\":1,\"posX\":" + x + ",\"posY\":" + y + "}";
+
+	static string ItemAt(int id, int itemId, int x, int y) =>
+		"{\"id\":" + id + ",\"itemId\":" + itemId + ",\"posX\":" + x + ",\"posY\":" + y + "}";
+
+	static ProtoUnitAdd PlayerUnit(int id, int team, int x, int y, int len = 2, int hp = 100, int bombs = 1)
+	{
+		ProtoUnitAdd u = new ProtoUnitAdd { id = id, type = 1, add = true };
+		u.pos.x = x * E;
+		u.pos.y = -y * E;
+		u.playerInfo.id = id;
+		u.playerInfo.name = "P" + id;
+		u.playerInfo.team = team;
+		u.playerInfo.avatar.AddRange(new int[PlayerAvatar.SIZE]);
+		u.playerInfo.aPoint.AddRange(new[] { 40, hp, 100, bombs, len });
+		return u;
+	}
+
+	static ProtoInitTable Table(int mapId, params ProtoUnitAdd[] units)
+	{
+		ProtoInitTable t = new ProtoInitTable { mapId = mapId };
+		t.aUnitAdd.AddRange(units);
+		return t;
+	}
+
+	static GameState Server(string map, params ProtoUnitAdd[] players)
+	{
+		GameState g = new GameState();
+		g.initServer(Table(1, players), map);
+		g.serverStart(0f);
+		g.serverUpdate(0.01f);
+		return g;
+	}
+
+	static GameInput In(int seq, params int[] keys) => new GameInput { seq = seq, speed = 4f, inputKeys = keys.ToList() };
+
+	static Player P(GameState g, int id) => (Player)g.getUnit(id);
+
+	static Bomb BombAt(GameState g, int x, int y) =>
+		g.lstUnit.Values.OfType<Bomb>().First(b => g.map.getBlock(b.pos).equals(new MapPos(x, y)));
+
+	[Fact]
+	public void InputWireForm()
+	{
+		GameInput move = In(300, PlayerController.RIGHT);
+		GameInput item = In(7, INPUT.USE_ITEM, ItemUseModel.ITEM_CURE);
+		GameInput bomb = In(8, INPUT.PUT_BOMB_AND_MOVE, -1, 0, PlayerController.UP);
+		Assert.Equal(GameScene.INPUT_DATA_SIZE, move.toBytes().Length);
+		Assert.Equal(GameScene.INPUT_DATA_SIZE2, bomb.toBytes().Length);
+		GameInput back = GameInput.fromBytes(bomb.toBytes());
+		Assert.Equal(8, back.seq);
+		Assert.Equal(4f, back.speed);
+		Assert.Equal(bomb.inputKeys, back.inputKeys);
+		Assert.Equal(item.inputKeys, GameInput.fromBytes(item.toBytes()).inputKeys);
+		Assert.Equal(300, GameInput.fromBytes(move.toBytes()).seq);
+	}
+
+	[Fact]
+	public void FireStopsAtHardSquareAndBreaksSoft()
+	{
+		GameState g = Server(Map(5, Box(1001, UnitUI.TYPE_SQUARE, 3, 1) + "," + Box(1002, UnitUI.TYPE_SQUARE_SOFT, 1, 3)), PlayerUnit(1, 1, 1, 1, len: 3, hp: 300));
+		g.serverInput(1, In(1, INPUT.PUT_BOMB, 1, 1));
+		Bomb b = BombAt(g, 1, 1);
+		g.serverUpdate(BoomConfig.boomTimeWait);
+		Assert.True(b.exploded);
+		Assert.Equal(1, b.lengRight);
+		Assert.Equal(2, b.lengDown);
+		Assert.Equal(1, b.lengUp);
+		Assert.Equal(0, g.map.getSquare(1, 3).type);
+		Assert.Equal(UnitUI.TYPE_SQUARE, g.map.getSquare(3, 1).type);
+		Assert.Equal(200f, P(g, 1).currHp);
+	}
+
+	[Fact]
+	public void ChainOfBombs()
+	{
+		GameState g = Server(Map(7), PlayerUnit(1, 1, 1, 1, hp: 1000), PlayerUnit(2, 2, 3, 1, len: 1, hp: 1000));
+		g.serverInput(1, In(1, INPUT.PUT_BOMB, 1, 1));
+		g.serverUpdate(1f);
+		g.serverInput(2, In(1, INPUT.PUT_BOMB, 3, 1));
+		Bomb late = BombAt(g, 3, 1);
+		g.serverUpdate(2f);
+		Assert.True(late.exploded);
+		Assert.True(g.server_time < late.timeExplosive);
+		Assert.Empty(g.lstUnit.Values.OfType<Bomb>());
+	}
+
+	[Fact]
+	public void ItemPickedUpRaisesFire()
+	{
+		GameState g = Server(Map(5, "", ItemAt(3001, Item.ITEM_FIRE, 3, 1)), PlayerUnit(1, 1, 1, 1, len: 1));
+		for (int seq = 1; seq <= 12; seq++)
+		{
+			g.serverInput(1, In(seq, PlayerController.RIGHT));
+		}
+		g.serverUpdate(0.05f);
+		Assert.Equal(2, P(g, 1).bombLength);
+		Assert.DoesNotContain(3001, g.lstItem);
+	}
+
+	[Fact]
+	public void UnitKilledEndsMatch()
+	{
+		GameState g = Server(Map(5), PlayerUnit(1, 1, 1, 1, hp: 300), PlayerUnit(2, 2, 3, 1, hp: 100));
+		g.serverInput(1, In(1, INPUT.PUT_BOMB, 1, 1));
+		Assert.False(g.isEndGame());
+		g.serverUpdate(BoomConfig.boomTimeWait);
+		Assert.False(P(g, 2).isAlive());
+		Assert.True(g.isEndGame());
+		Assert.Equal(1, g.getWinTeam());
+	}
+
+	[Fact]
+	public void ServerMonsterHitsAndDiesInFire()
+	{
+		ProtoUnitAdd mon = new ProtoUnitAdd { id = 500000, type = UnitUI.TYPE_MONSTER, add = true };
+		mon.pos.x = E;
+		mon.pos.y = -E;
+		mon.avatar.Add(1);
+		GameState g = Server(Map(5), PlayerUnit(1, 1, 1, 1, hp: 300), mon);
+		Player m = P(g, 500000);
+		m.speed = 0f;
+		Assert.Equal(290f, P(g, 1).currHp);
+		g.serverInput(1, In(1, INPUT.PUT_BOMB, 1, 1));
+		g.serverUpdate(BoomConfig.boomTimeWait);
+		Assert.Equal(190f, P(g, 1).currHp);
+		// SERVER's activity end: every monster of the table down
+		Assert.All(g.lstUnit.Values.OfType<Player>().Where(u => u.unitType == UnitUI.TYPE_MONSTER), u => Assert.True(u.currHp <= 0f));
+		Assert.False(g.isEndGame());
+		GameState client = new GameState();
+		client.map = new MapData(5, 5);
+		com.flat.ProtoUnitAdd f = new com.flat.ProtoUnitAdd { Id = 500000, Type = UnitUI.TYPE_MONSTER, Avatar = new[] { 1 } };
+		f.Pos.Value.X = E;
+		f.Pos.Value.Y = -E;
+		client.processUnit(f, 0f);
+		client.ProcessKEvent(30, g.serverEncode());
+		Assert.False(((Player)client.getUnit(500000)).isAlive());
+	}
+
+	[Fact]
+	public void PredictedMoveCorrectedByServer()
+	{
+		UserModel.Reset();
+		UserModel.getInstance().userId = 1;
+		// the server knows a hard square at (2,1) the client does not
+		GameState server = Server(Map(5, Box(1001, UnitUI.TYPE_SQUARE, 2, 1)), PlayerUnit(1, 1, 0, 1));
+		GameState client = new GameState();
+		client.map = new MapData(5, 5);
+		com.flat.ProtoUnitAdd f = new com.flat.ProtoUnitAdd { Id = 1, Type = 1, Add = true };
+		f.Pos.Value.Y = -E;
+		f.PlayerInfo.Value = new com.flat.ProtoPlayerInfo { Id = 1, Name = "me", Team = 1, Avatar = new int[PlayerAvatar.SIZE], Speed = 40, MaxHp = 100, Damage = 100, BombNum = 1, BombLength = 1 };
+		client.processUnit(f, 0f);
+		Player me = client.currentPlayer;
+		client.ProcessKEvent(30, server.serverEncode());
+		for (int seq = 1; seq <= 8; seq++)
+		{
+			GameInput input = In(seq, PlayerController.RIGHT);
+			client.input_seq = seq;
+			me.inputs.Add(input);
+			client.client_update_local_position();
+			if (seq <= 5)
+			{
+				server.serverInput(1, GameInput.fromBytes(input.toBytes()));
+			}
+		}
+		Assert.True(me.pos.x > 1f);
+		client.ProcessKEvent(30, server.serverEncode());
+		client.client_process_net_prediction_correction();
+		client.client_update_local_position();
+		Assert.Equal(5, client.lastInputSeq());
+		Assert.Equal(3, me.inputs.Count);
+		Assert.Equal(E + 3 * 4f * GameState.INPUT_DT, me.pos.x, 3);
+		for (int seq = 6; seq <= 8; seq++)
+		{
+			server.serverInput(1, GameInput.fromBytes(me.inputs[seq - 6].toBytes()));
+		}
+		client.ProcessKEvent(30, server.serverEncode());
+		client.client_process_net_prediction_correction();
+		client.client_update_local_position();
+		Assert.Empty(me.inputs);
+		Assert.Equal(E, me.pos.x, 3);
+	}
+
+	// ---- jobs through the scenes ----
+
+	static ProtoInitTable OnlineTable() => Table(1, PlayerUnit(1, 1, 0, 0, len: 2, hp: 300), PlayerUnit(2, 2, 8, 8));
+
+	static void Reset()
+	{
+		Engine.Reset();
+		UserModel.Reset();
+		new GameObject("NetController").AddComponent<NetController>();
+		Game.GetInstance().sessionBattle.DisconnectSocket();
+		Game.GetInstance().sessionBattle = new K2SocketBattle();
+		UserModel.getInstance().userId = 1;
+		UserModel.getInstance().mAvatar.setAvatarIndex(PlayerAvatar.CHARACTER, 1);
+	}
+
+	static GameScene EnterOnline(GameState server)
+	{
+		Reset();
+		UserModel.getInstance().mBattle = new BattleModel { table = OnlineTable(), teamKey = "k" };
+		Engine.LoadScene("GameScene");
+		Engine.Frame();
+		GameScene scene = Object.FindObjectOfType<GameScene>();
+		server.serverStart(0f);
+		server.serverUpdate(0.05f);
+		scene.ProcessKEvent(30, server.serverEncode());
+		Engine.Frame();
+		return scene;
+	}
+
+	static GameState OnlineServer()
+	{
+		GameState server = new GameState();
+		server.initServer(OnlineTable(), null);
+		return server;
+	}
+
+	static byte[] Proto(object o)
+	{
+		MemoryStream ms = new MemoryStream();
+		new PbMethodSerializer().Serialize(ms, o);
+		return ms.ToArray();
+	}
+
+	[Fact]
+	public void J18_EnterMatch()
+	{
+		GameScene scene = EnterOnline(OnlineServer());
+		Assert.Equal(9, scene.gamecore.map.row);
+		Assert.Equal(1, scene.gamecore.currentPlayer.id);
+		Assert.NotNull(scene.gamecore.currentPlayer.playerControl);
+		Assert.NotNull(((Player)scene.gamecore.getUnit(2)).playerControl);
+		Assert.True(scene.startGame);
+	}
+
+	[Fact]
+	public void J19_J20_MoveBombDrawn()
+	{
+		GameState server = OnlineServer();
+		GameScene scene = EnterOnline(server);
+		Player me = scene.gamecore.currentPlayer;
+		for (int i = 0; i < 6; i++)
+		{
+			scene.addInputKey(PlayerController.DOWN);
+			Engine.Frame();
+		}
+		Assert.True(me.pos.y < -0.1f);
+		scene.addInputKey(INPUT_KEYS.PUT_BOMB);
+		Engine.Frame();
+		Assert.Single(me.lstBoomPre);
+		foreach (GameInput input in me.inputs.ToList())
+		{
+			server.serverInput(1, GameInput.fromBytes(input.toBytes()));
+		}
+		server.serverUpdate(0.05f);
+		scene.ProcessKEvent(30, server.serverEncode());
+		Engine.Frame();
+		Bomb bomb = scene.gamecore.lstUnit.Values.OfType<Bomb>().Single();
+		BombUI ui = (BombUI)scene.getUnitUI(bomb.id);
+		Assert.Empty(me.lstBoomPre);
+		Assert.True(ui.gameObject.activeSelf);
+		server.serverUpdate(BoomConfig.boomTimeWait);
+		scene.ProcessKEvent(30, server.serverEncode());
+		Engine.Frame();
+		Assert.True(bomb.exploded);
+		Assert.False(ui.gameObject.activeSelf);
+		Assert.True(me.currHp < me.maxHp);
+	}
+
+	[Fact]
+	public void J21_EndOfMatchClearsBattle()
+	{
+		GameScene scene = EnterOnline(OnlineServer());
+		scene.ProcessKEvent(13, Proto(new ProtoEndgame { winTeam = 1 }));
+		Engine.Frame();
+		PopupEndGame popup = Object.FindObjectOfType<PopupEndGame>();
+		Assert.Equal("VICTORY", popup.labelResult.text);
+		popup.CloseClick();
+		Engine.Frame();
+		Assert.Null(UserModel.getInstance().mBattle);
+		Assert.Equal("GameSelectScene", SceneManager.GetActiveScene().name);
+	}
+
+	[Fact]
+	public void J62_BattleChat()
+	{
+		GameScene scene = EnterOnline(OnlineServer());
+		CommonVector line = new CommonVector();
+		line.aNumber.Add(2);
+		line.aString.Add("hello");
+		scene.ProcessKEvent(15, Proto(line));
+		Assert.Contains("hello", scene.panelChat.lstLine.Last());
+		scene.panelChat.showChat();
+		scene.panelChat.openChat();
+		Assert.True(scene.panelChat.isChat());
+		scene.addInputKey(PlayerController.LEFT);
+		Assert.Empty(scene.gameInput);
+	}
+
+	[Fact]
+	public void J22_OfflineBattleWon()
+	{
+		Reset();
+		LevelScene.currLevel = 2;
+		Engine.LoadScene("GameOfflineScene");
+		Engine.Frame();
+		GameOfflineScene scene = Object.FindObjectOfType<GameOfflineScene>();
+		GameState core = scene.gamecore;
+		Assert.Equal(10000, core.currentPlayer.id);
+		Player monster = scene.lstMonster[0].mMonster;
+		monster.speed = 0f;
+		Square far = core.map.getMap().Cast<Square>().First(s => s.walkAbles() && s.mPos.x + s.mPos.y >= 4 && s.mPos.x + s.mPos.y <= 12);
+		monster.pos = far.pos.clone();
+		scene.addBombPre(far.mPos.x, far.mPos.y);
+		Assert.Single(scene.lstBomb);
+		Assert.True(Engine.WaitUntil(() => Object.FindObjectOfType<PopupEndGameOffline>() != null, 6f));
+		Assert.False(monster.isAlive());
+		Assert.True(Object.FindObjectOfType<PopupEndGameOffline>().isWin);
+		Assert.True(DataManagerOffline.achievements[2] >= 1);
+	}
+
+	[Fact]
+	public void J23_ComputerPlayer()
+	{
+		Reset();
+		Engine.LoadScene("GameOfflineScene");
+		GameOfflineScene scene = Object.FindObjectOfType<GameOfflineScene>();
+		scene.debugId = 1;
+		Pos start = scene.gamecore.currentPlayer.pos.clone();
+		Assert.True(Engine.WaitUntil(() => scene.lstBomb.Count > 0 || scene.gamecore.currentPlayer.pos.x != start.x || scene.gamecore.currentPlayer.pos.y != start.y, 5f));
+		Assert.NotNull(scene.AI);
+	}
+
+	[Fact]
+	public void J24_Tutorial()
+	{
+		Reset();
+		Engine.LoadScene("GameTutorialScene");
+		Engine.Frame();
+		GameTutorialScene scene = Object.FindObjectOfType<GameTutorialScene>();
+		GameState core = scene.gamecore;
+		for (int i = 0; i < 200 && core.map.getBlock(core.currentPlayer.pos).x < 8; i++)
+		{
+			scene.addInputKey(PlayerController.RIGHT);
+			Engine.Frame();
+		}
+		for (int i = 0; i < 200 && core.map.getBlock(core.currentPlayer.pos).y < 5; i++)
+		{
+			scene.addInputKey(PlayerController.DOWN);
+			Engine.Frame();
+		}
+		Engine.Frame();
+		Assert.True(scene.step2.activeSelf);
+		scene.slotInput(INPUT_KEYS.PUT_BOMB);
+		Engine.Frame();
+		Assert.False(scene.step2.activeSelf);
+		Assert.Single(core.currentPlayer.lstBoomPre);
+		Assert.True(Engine.WaitUntil(() => core.currentPlayer.lstBoomPre.Count == 0, 5f));
+	}
+
+	[Fact]
+	public void J94_ActivityBattleEntry()
+	{
+		Reset();
+		TcpListener battle = new TcpListener(IPAddress.Loopback, 0);
+		battle.Start();
+		CommonVector info = new CommonVector();
+		info.aString.Add("127.0.0.1");
+		info.aString.Add("key");
+		info.aNumber.Add(((IPEndPoint)battle.LocalEndpoint).Port);
+		info.aNumber.Add(0);
+		Game.GetInstance().ProcessKEvent(BemConstants.SERVER_BATTLE_INFO, Proto(info));
+		Game.GetInstance().ProcessKEvent(BemConstants.MAP_DATA, Proto(OnlineTable()));
+		Engine.Frame();
+		Engine.Frame();
+		Assert.Equal("GameScene", SceneManager.GetActiveScene().name);
+		Assert.Equal(9, Object.FindObjectOfType<GameScene>().gamecore.map.row);
+		battle.Stop();
+	}
+}

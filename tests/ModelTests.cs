@@ -1,0 +1,181 @@
+using System.Collections.Generic;
+using System.Threading;
+using com.proto;
+using UnityEngine.StandIn;
+using Xunit;
+
+// The player's state as the screens read it: inventory, data cache, clan, saved account, catalogue.
+public class ModelTests
+{
+    static UserModel Fresh()
+    {
+        Engine.Reset();
+        UserModel.Reset();
+        return UserModel.getInstance();
+    }
+
+    static BombModel Bomb(int instanceId, int catalogId, int level)
+    {
+        BombModel b = (BombModel)DatabaseModel.getInstance().dictBomb[catalogId].ShallowCopy();
+        b.idItem = instanceId;
+        b.imgId = catalogId;
+        b.level = level;
+        return b;
+    }
+
+    [Fact]
+    public void InventoryAddsReplacesAndLooksUpByKind()
+    {
+        UserInventoryModel inv = Fresh().inventory;
+        DatabaseModel db = DatabaseModel.getInstance();
+        Assert.Empty(inv.dicInventory);
+
+        inv.addInventer(db.dataHero[1].ShallowCopy());
+        inv.addInventer(Bomb(100, 1, 1));
+        inv.addInventer(Bomb(101, 1, 2));
+        inv.addInventer(Bomb(100, 1, 5));
+        List<ItemModel> bombs = inv.getListItem(EquipModel.TYPE_BOOM);
+        Assert.Equal(2, bombs.Count);
+        Assert.Equal(5, ((BombModel)bombs[0]).level);
+        Assert.Equal(1, inv.getHero(1).idItem);
+        Assert.Null(inv.getHero(2));
+        Assert.Null(inv.getPet(1));
+
+        // a stack: replaced by the new count, hidden from lists when empty but still found
+        MaterialModel m = (MaterialModel)db.dictMaterial[3].ShallowCopy();
+        m.number = 4;
+        inv.addInventer(m);
+        Assert.Equal(4, inv.getMaterial(3).number);
+        MaterialModel m2 = (MaterialModel)db.dictMaterial[3].ShallowCopy();
+        m2.number = 0;
+        inv.addInventer(m2);
+        Assert.Empty(inv.getListItemPool((int)ItemType.MATERIA));
+        Assert.Equal(0, inv.getMaterial(3).number);
+
+        // the bomb worn is left out when asked to
+        UserModel.getInstance().mAvatar.setAvatarIndex(PlayerAvatar.BOMB_ID, 101);
+        Assert.Equal(2, inv.getListItemPool(7).Count);
+        List<object> notWorn = inv.getListItemPool(7, true);
+        Assert.Single(notWorn);
+        Assert.Equal(100, ((BombModel)notWorn[0]).idItem);
+
+        // battle items are the consumables marked equip; costumes by hero
+        foreach (int id in new[] { ItemConsumeModel.CHANGE_NAME, ItemUseModel.ITEM_TNT, ItemUseModel.ITEM_CURE })
+        {
+            ItemModel c = db.dataItemConsume[id].ShallowCopy();
+            c.number = 2;
+            inv.addInventer(c);
+        }
+        Assert.Equal(new[] { ItemUseModel.ITEM_TNT, ItemUseModel.ITEM_CURE }, inv.getListItemEquip().ConvertAll(i => i.idItem));
+        Assert.Equal(2, inv.getItem(ItemConsumeModel.CHANGE_NAME).number);
+        inv.addInventer(db.dataSetAvatar[1].ShallowCopy());
+        inv.addInventer(db.dataSetAvatar[4].ShallowCopy());
+        Assert.Equal(new[] { 4 }, inv.GetListAvatarByCharacter2(3).ConvertAll(i => i.idItem));
+    }
+
+    [Fact]
+    public void RewardListWritesTotalsIntoTheInventory()
+    {
+        UserModel user = Fresh();
+        List<RewardModel> shown = RewardModel.parseListReward(new List<long> { 1, 5200, 200, 8, 3, 7, 2, 7, 55, 2, 3 });
+        Assert.Equal(3, shown.Count);
+        Assert.Equal(5200, user.getGold());
+        Assert.Equal(7, user.inventory.getMaterial(3).number);
+        Assert.Equal(3, ((BombModel)user.inventory.getListItem(7)[0]).level);
+    }
+
+    [Fact]
+    public void DataCacheExpires()
+    {
+        UserModel user = Fresh();
+        Assert.True(user.ExpiredTimeCache(64));
+        user.setDataCache(64, 60);
+        Assert.False(user.ExpiredTimeCache(64));
+        user.setDataCache(-1, 1, null);
+        Thread.Sleep(2100);
+        Assert.True(user.ExpiredTimeCache(-1));
+        Assert.False(user.ExpiredTimeCache(64));
+    }
+
+    [Fact]
+    public void ClanMembersAndPermissions()
+    {
+        UserClanModel clan = Fresh().clan;
+        ProtoUser u = new ProtoUser { id = 7, name = "ann", lvl = 3, online = 1 };
+        u.avatar.AddRange(new int[PlayerAvatar.SIZE]);
+        u.infor.AddRange(new long[] { 2, 0, 0, 0, CLAN_POSITION.LEADER, 0, 0, 0, 0, 0, 40, 5 });
+        ProtoUser v = new ProtoUser { id = 8, name = "bob", online = 3600 };
+        v.infor.Add(1);
+        clan.numbMember = 2;
+        clan.AddMember(clan.ParseInfoMember(v, true));
+        clan.AddMember(clan.ParseInfoMember(u, true));
+
+        MemberClanModel ann = clan.GetMemberById(7);
+        Assert.Equal(CLAN_POSITION.LEADER, ann.position);
+        Assert.Equal(40, ann.dedication);
+        Assert.Equal(5, ann.numbMuster);
+        Assert.Equal("Online", ann.status);
+        Assert.Same(ann, clan.GetListMemberPool()[0]);
+        Assert.Equal(1, clan.GetMemberById(8).VIP);
+
+        clan.position = CLAN_POSITION.ELDER;
+        Assert.False(clan.CanAcceptOrRejectRequestJoin);
+        clan.position = CLAN_POSITION.CO_LEADER;
+        Assert.True(clan.CanAcceptOrRejectRequestJoin);
+
+        clan.RemoveMember(8);
+        Assert.Null(clan.GetMemberById(8));
+        Assert.Equal(1, clan.numbMember);
+        clan.SetDataRule(new List<long> { 1, 500 });
+        Assert.Equal(500, clan.cupJoin);
+    }
+
+    [Fact]
+    public void SavedAccountIsReadBackFromPrefs()
+    {
+        UserModel user = Fresh();
+        user.mSave.username = "player1";
+        user.mSave.password = "pw";
+        user.mSave.loginType = SaveData.LOGIN_PLAYNOW;
+        user.mSave.autoLogin = 1;
+        user.mSave.udid = "u-1";
+        user.mSave.save();
+        user.mSetting.useJoyStick = UserSettingModel.CONTROL_DPAD;
+        user.saveSetting();
+        user.mSave.password = "pw2";
+        user.mSave.savePassworld();
+
+        // as on the next start
+        SaveData read = new SaveData();
+        Assert.Equal("player1", read.username);
+        Assert.Equal("pw2", read.password);
+        Assert.Equal(SaveData.LOGIN_PLAYNOW, read.loginType);
+        Assert.Equal(1, read.autoLogin);
+        Assert.Equal("u-1", read.udid);
+        Assert.Equal(UserSettingModel.CONTROL_DPAD, new UserModel().mSetting.useJoyStick);
+
+        // a new session keeps the account, not the rest
+        user.SetGold(10);
+        UserModel.Reset();
+        Assert.Same(user.mSave, UserModel.getInstance().mSave);
+        Assert.Equal(0, UserModel.getInstance().getGold());
+    }
+
+    [Fact]
+    public void CatalogueHasTheRowsTheScreensIndex()
+    {
+        Fresh();
+        DatabaseModel db = DatabaseModel.getInstance();
+        foreach (int hero in new[] { 1, 3 })
+            Assert.True(db.dataSetAvatar.ContainsKey(db.dataHero[hero].avatarIdDef));
+        for (int i = 1; i <= db.dictMaterial.Count; i++)
+            Assert.Equal(i, db.dictMaterial[i].idItem);
+        Assert.Equal(8, db.dictMaterial[8].type);
+        Assert.Equal(BombConstant.BOMB_LEVEL_MAX, db.dictUpgradeBommb.Count);
+        Assert.Equal(150, db.dataPayOff[8][5] + db.dataPayOff[3][1]);
+        Assert.Equal(3, db.getMapListMap(0).Count);
+        Assert.Equal("Gold Hunting", db.getTipActionById(1).name);
+        Assert.Equal(2, db.dataElementMonster.dataElementMonster[0].type);
+        Assert.NotNull(db.getUserAvatarById(99));
+    }
+}
