@@ -649,7 +649,10 @@ namespace UnityEngine.StandIn
                 int i = parts.Length - 2;
                 for (; i >= 0; i--)
                 {
+                    string below = t.m_GameObject.m_Name;
                     t = t.m_Parent;
+                    // a filled field's holder of the same name counts as one level with it
+                    if (t != null && t.m_GameObject.m_Name == below && below != parts[i]) t = t.m_Parent;
                     if (t == null || t.m_GameObject.m_Name != parts[i]) break;
                 }
                 if (i < 0 && (!name.StartsWith("/") || t.m_Parent == null)) yield return go;
