@@ -33,18 +33,7 @@ public class PopupSlideMessage : MonoBehaviour {
         m_TimeLeft -= Time.deltaTime;
         if (m_TimeLeft <= 0) {
             destroy = true;
-            Destroy(root.gameObject);
-        }
-    }
-
-    // The slide message object Util made (it has no parent).
-    private Transform root {
-        get {
-            Transform t = transform;
-            while (t.parent != null) {
-                t = t.parent;
-            }
-            return t;
+            Destroy(transform.root.gameObject);
         }
     }
 }

@@ -16,25 +16,14 @@ public class Toast : MonoBehaviour {
     public void initData(string msg, float seconds, int sortingOrder) {
         this.msg = msg;
         m_TxtMessage.text = msg;
-        root.GetComponent<Canvas>().sortingOrder = sortingOrder;
+        transform.root.GetComponent<Canvas>().sortingOrder = sortingOrder;
         m_TimeLeft = seconds;
     }
 
     void Update() {
         m_TimeLeft -= Time.deltaTime;
         if (m_TimeLeft <= 0) {
-            Destroy(root.gameObject);
-        }
-    }
-
-    // The toast canvas this sits on (Util makes it without a parent).
-    private Transform root {
-        get {
-            Transform t = transform;
-            while (t.parent != null) {
-                t = t.parent;
-            }
-            return t;
+            Destroy(transform.root.gameObject);
         }
     }
 }

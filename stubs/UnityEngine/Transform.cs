@@ -19,7 +19,7 @@ namespace UnityEngine
         public Quaternion localRotation { get => m_LocalRotation; set => m_LocalRotation = value; }
         public int childCount => m_Children.Count;
 
-        internal Transform RootTransform { get { Transform t = this; while (t.m_Parent != null) t = t.m_Parent; return t; } }
+        public Transform root { get { Transform t = this; while (t.m_Parent != null) t = t.m_Parent; return t; } }
 
         internal Vector3 LossyScale
         {
