@@ -6,8 +6,4 @@ public class ActionSceneModel
 	public ActionModel actionMaterial = new ActionModel();
 	// set when the counts changed, the activity scene then asks for the status again
 	public bool updateInfo;
-
-	public ActionSceneModel()
-	{
-	}
 }

@@ -8,10 +8,6 @@ public class ActiveGiftModel
 	public long timeRemain = -1;
 	public long timeNow;
 
-	public ActiveGiftModel()
-	{
-	}
-
 	public void initData(long activeGiftId)
 	{
 		timeRemain = activeGiftId;

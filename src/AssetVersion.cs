@@ -7,8 +7,4 @@ public class AssetVersion
 	public string url;
 	public int version;
 	public AssetBundle bundle;
-
-	public AssetVersion()
-	{
-	}
 }

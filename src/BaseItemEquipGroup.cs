@@ -77,10 +77,7 @@ public class BaseItemEquipGroup : MonoBehaviour {
     }
 
     private BaseItemEquip createCell() {
-        GameObject go = Instantiate(m_ItemPrefab) as GameObject;
-        go.transform.SetParent(m_ItemGroup);
-        go.transform.localScale = Vector3.one;
-        Util.show(go);
+        GameObject go = PoolGroup.createCell(m_ItemPrefab, m_ItemGroup);
         m_Cells.Add(go);
         return go.GetComponent<BaseItemEquip>();
     }

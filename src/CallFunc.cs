@@ -8,10 +8,6 @@ public class CallFunc
     public delegate void CallBack2();
 
     CallBack2 callback;
-    Action<object> callback1;
-    Action<object, object> callbackAB;
-    object arg1;
-    object arg2;
 
     public CallFunc(CallBack2 callback)
     {
@@ -20,24 +16,17 @@ public class CallFunc
 
     public CallFunc(Action<object> callback, object arg)
     {
-        this.callback1 = callback;
-        this.arg1 = arg;
+        this.callback = delegate { callback(arg); };
     }
 
     public CallFunc(Action<object, object> callback, object arg1, object arg2)
     {
-        this.callbackAB = callback;
-        this.arg1 = arg1;
-        this.arg2 = arg2;
+        this.callback = delegate { callback(arg1, arg2); };
     }
 
     public void execute()
     {
         if (callback != null)
             callback();
-        else if (callback1 != null)
-            callback1(arg1);
-        else if (callbackAB != null)
-            callbackAB(arg1, arg2);
     }
 }

@@ -9,8 +9,4 @@ public class ChatModel
 	public int channel;
 	public int vip;
 	public long timeCreated;
-
-	public ChatModel()
-	{
-	}
 }

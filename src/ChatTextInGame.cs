@@ -24,10 +24,7 @@ public class ChatTextInGame : MonoBehaviour
 	public void openChat()
 	{
 		chatting = true;
-		if (inputChat != null)
-		{
-			inputChat.text = string.Empty;
-		}
+		inputChat.text = string.Empty;
 	}
 
 	public bool isChat()
@@ -47,15 +44,12 @@ public class ChatTextInGame : MonoBehaviour
 
 	void showLines()
 	{
-		if (labelContent != null)
-		{
-			labelContent.text = string.Join("\n", lstLine.ToArray());
-		}
+		labelContent.text = string.Join("\n", lstLine.ToArray());
 	}
 
 	public void SendClick()
 	{
-		string msg = inputChat != null ? inputChat.text.Trim() : string.Empty;
+		string msg = inputChat.text.Trim();
 		if (msg.Length > 0)
 		{
 			Game.GetInstance().sessionBattle.ChatText(msg);
@@ -72,7 +66,7 @@ public class ChatTextInGame : MonoBehaviour
 
 	void Update()
 	{
-		if (chatting && Input.GetKeyDown(KeyCode.Return) && inputChat != null && inputChat.text.Trim().Length > 0)
+		if (chatting && Input.GetKeyDown(KeyCode.Return) && inputChat.text.Trim().Length > 0)
 		{
 			SendClick();
 		}

@@ -36,11 +36,7 @@ public class ChoseGateController : MonoBehaviour {
             gate.currStar = star;
             gate.type = gate.id < currentMap ? GateBossModel.TYPE_OPEN : (gate.id == currentMap ? GateBossModel.TYPE_CURRENT : GateBossModel.TYPE_LOCK);
 
-            GameObject go = Instantiate(m_ItemGate) as GameObject;
-            go.transform.SetParent(m_LayoutGate);
-            go.transform.localScale = Vector3.one;
-            Util.show(go);
-            ItemGateControl item = go.GetComponent<ItemGateControl>();
+            ItemGateControl item = PoolGroup.createCell(m_ItemGate, m_LayoutGate).GetComponent<ItemGateControl>();
             item.onclick = new CallFunc(GateClick, gate.id);
             item.InitItem(gate);
         }

@@ -23,7 +23,7 @@ public class DataManagerOffline
 		PlayerPrefs.SetString(KEY_ACHIEVEMENT, text);
 	}
 
-	public static Dictionary<int, int> LoadAchievement()
+	static Dictionary<int, int> LoadAchievement()
 	{
 		Dictionary<int, int> result = new Dictionary<int, int>();
 		string[] levels = PlayerPrefs.GetString(KEY_ACHIEVEMENT, string.Empty).Split(';');

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 public class EquipModel
 {
-	public const int TYPE_AVATAR = 4, TYPE_BOOM = 7, TYPE_PET = 12, TYPE_HERO = 17;
+	public const int TYPE_AVATAR = RewardModel.AVATAR, TYPE_BOOM = RewardModel.BOMB, TYPE_PET = RewardModel.PET, TYPE_HERO = RewardModel.HERO;
 	public string barrier;
 	public int type;
 	public List<ItemModel> lstItemModel = new List<ItemModel> ();

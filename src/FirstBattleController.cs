@@ -10,10 +10,7 @@ public class FirstBattleController : MonoBehaviour
 
 	public void setTime(int seconds)
 	{
-		if (labelTime != null)
-		{
-			labelTime.text = string.Empty + seconds;
-		}
+		labelTime.text = string.Empty + seconds;
 	}
 
 	public void end()

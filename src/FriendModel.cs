@@ -9,8 +9,4 @@ public class FriendModel
 	// 0 single, 1 married
 	public int sttRelationship;
 	public long idCouple;
-
-	public FriendModel()
-	{
-	}
 }

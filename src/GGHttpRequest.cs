@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -125,20 +124,6 @@ public class GGHttpRequest : MonoBehaviour
         {
             Debug.Log("HTTP " + key + " failed: " + www.error);
         }
-        // handed out like the server events: to a copy of the list, skipping destroyed listeners
-        List<GameStateListener> listeners = new List<GameStateListener>(Game.GetInstance().handler);
-        for (int i = 0; i < listeners.Count; i++)
-        {
-            if (listeners[i] == null || !Game.GetInstance().handler.Contains(listeners[i]))
-                continue;
-            try
-            {
-                listeners[i].RequestHttpComplete(key, text);
-            }
-            catch (Exception e)
-            {
-                Debug.Log("HTTP " + key + " in " + listeners[i].GetType().Name + ": " + e);
-            }
-        }
+        Game.GetInstance().RequestHttpComplete(key, text);
     }
 }

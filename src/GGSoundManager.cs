@@ -15,7 +15,6 @@ public class GGSoundManager : MonoBehaviour
     public string currentMusic;
     public AudioClip musicClip;
     public bool musicPlaying;
-    public string lastSFX;
     public AudioClip sfxClip;
     public bool sfxLoop;
 
@@ -46,7 +45,7 @@ public class GGSoundManager : MonoBehaviour
         if (name != currentMusic)
         {
             currentMusic = name;
-            musicClip = Resources.Load<AudioClip>("Sounds/" + name);
+            musicClip = Util.createAudioClip("Sounds/" + name);
         }
         musicPlaying = isMusicOn == 1;
     }
@@ -62,8 +61,7 @@ public class GGSoundManager : MonoBehaviour
         {
             return;
         }
-        sfxClip = Resources.Load<AudioClip>("Sounds/" + name);
-        lastSFX = name;
+        sfxClip = Util.createAudioClip("Sounds/" + name);
         sfxLoop = loop;
     }
 

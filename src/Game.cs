@@ -49,6 +49,19 @@ public class Game
         {
             Debug.Log("Game event " + eventId + ": " + e);
         }
+        handOut("Event " + eventId, delegate (GameStateListener listener) { listener.ProcessKEvent(eventId, data); });
+    }
+
+    /// <summary>
+    /// A reply of GGHttpRequest, to every live listener.
+    /// </summary>
+    public void RequestHttpComplete(string key, string text)
+    {
+        handOut("HTTP " + key, delegate (GameStateListener listener) { listener.RequestHttpComplete(key, text); });
+    }
+
+    void handOut(string what, Action<GameStateListener> call)
+    {
         // A copy, since listeners come and go while it is handed out (a scene load destroys them).
         List<GameStateListener> listeners = new List<GameStateListener>(handler);
         for (int i = 0; i < listeners.Count; i++)
@@ -57,11 +70,11 @@ public class Game
                 continue;
             try
             {
-                listeners[i].ProcessKEvent(eventId, data);
+                call(listeners[i]);
             }
             catch (Exception e)
             {
-                Debug.Log("Event " + eventId + " in " + listeners[i].GetType().Name + ": " + e);
+                Debug.Log(what + " in " + listeners[i].GetType().Name + ": " + e);
             }
         }
     }

@@ -121,7 +121,6 @@ public class GameState
 		}
 		square.id = id;
 		square.type = type;
-		square.imgId = imgId;
 		if (b && mGame != null)
 		{
 			mGame.addSquareUI(id, type, imgId, x, y);
@@ -218,11 +217,7 @@ public class GameState
 
 	void registerBomb(Bomb bomb)
 	{
-		Square square = map.getSquare(map.getBlock(bomb.pos));
-		if (square != null && !square.aBomb.Contains(bomb))
-		{
-			square.aBomb.Add(bomb);
-		}
+		registerBombSquare(bomb);
 		Player owner = getUnit(bomb.playerId) as Player;
 		if (owner != null)
 		{
@@ -430,7 +425,7 @@ public class GameState
 	/// <summary>
 	/// The direction key an input moves by (0 for none).
 	/// </summary>
-	public static int moveKey(GameInput input)
+	static int moveKey(GameInput input)
 	{
 		if (input.inputKeys.Count == 0)
 		{
@@ -498,6 +493,85 @@ public class GameState
 			cells.Add(new MapPos(c.x - i, c.y));
 		}
 		return cells;
+	}
+
+	/// <summary>
+	/// The bomb goes off: fire no longer than the map and its squares allow, setting off the bombs in
+	/// it. On the server it hurts players and monsters by the bomber's damage, burns the items it
+	/// reaches and breaks soft squares (into broken); on a client GameScene.removeBombUI draws it
+	/// (the offline and tutorial scenes add the damage).
+	/// </summary>
+	void explode(Bomb bomb, int up, int right, int down, int left, List<Square> broken)
+	{
+		if (bomb.exploded)
+		{
+			return;
+		}
+		MapPos c = map.getBlock(bomb.pos);
+		bomb.lengUp = clipArm(c, 0, -1, up);
+		bomb.lengRight = clipArm(c, 1, 0, right);
+		bomb.lengDown = clipArm(c, 0, 1, down);
+		bomb.lengLeft = clipArm(c, -1, 0, left);
+		dropBomb(bomb);
+		if (isServer)
+		{
+			UnitEventBomb e = new UnitEventBomb();
+			e.timeEvent = server_time;
+			e.status = UnitUpdate.BOMB_EXPLOSIVE;
+			e.boomId = bomb.id;
+			e.posX = c.x;
+			e.posY = c.y;
+			e.imageId = bomb.avatar.Length > 0 ? bomb.avatar[0] : 0;
+			e.lengUp = bomb.lengUp;
+			e.lengRight = bomb.lengRight;
+			e.lengDown = bomb.lengDown;
+			e.lengLeft = bomb.lengLeft;
+			lstOut.Add(e);
+		}
+		else if (mGame != null && bomb.gameObj != null)
+		{
+			mGame.removeBombUI(bomb);
+		}
+		Player owner = getUnit(bomb.playerId) as Player;
+		float damage = owner != null ? owner.damage : 100f;
+		List<MapPos> cells = blastCells(c, bomb);
+		for (int i = 0; i < cells.Count; i++)
+		{
+			Square square = map.getSquare(cells[i]);
+			if (square.type == Square.TYPE_SQUARE_SOFT)
+			{
+				if (broken != null && !broken.Contains(square))
+				{
+					broken.Add(square);
+				}
+				continue;
+			}
+			List<Bomb> others = new List<Bomb>(square.aBomb);
+			for (int j = 0; j < others.Count; j++)
+			{
+				explode(others[j], others[j].length, others[j].length, others[j].length, others[j].length, broken);
+			}
+			if (!isServer)
+			{
+				continue;
+			}
+			for (int j = 0; j < lstPlayerId.Count; j++)
+			{
+				Player p = getUnit(lstPlayerId[j]) as Player;
+				if (p != null && p.isAlive() && map.getBlock(p.pos).equals(cells[i]))
+				{
+					p.currHp = Mathf.Max(0f, p.currHp - damage);
+				}
+			}
+			for (int j = lstItem.Count - 1; j >= 0; j--)
+			{
+				Item item = getUnit(lstItem[j]) as Item;
+				if (item != null && !item.hidden && map.getBlock(item.pos).equals(cells[i]))
+				{
+					removeUnit(item.id);
+				}
+			}
+		}
 	}
 	#endregion
 
@@ -649,15 +723,11 @@ public class GameState
 			if (bomb.timeExplosive <= 0f)
 			{
 				bomb.timeExplosive = server_time + BoomConfig.boomTimeWait;
-				Square square = map.getSquare(map.getBlock(bomb.pos));
-				if (square != null && !square.aBomb.Contains(bomb))
-				{
-					square.aBomb.Add(bomb);
-				}
+				registerBombSquare(bomb);
 			}
 			else if (server_time >= bomb.timeExplosive)
 			{
-				explodeLocal(bomb, bomb.length, bomb.length, bomb.length, bomb.length);
+				explode(bomb, bomb.length, bomb.length, bomb.length, bomb.length, null);
 			}
 		}
 	}
@@ -732,7 +802,7 @@ public class GameState
 		}
 		if (e.status == UnitUpdate.BOMB_EXPLOSIVE)
 		{
-			explodeLocal(bomb, e.lengUp, e.lengRight, e.lengDown, e.lengLeft);
+			explode(bomb, e.lengUp, e.lengRight, e.lengDown, e.lengLeft, null);
 		}
 		else if (mGame == null)
 		{
@@ -765,42 +835,6 @@ public class GameState
 		if (square != null && !square.aBomb.Contains(bomb))
 		{
 			square.aBomb.Add(bomb);
-		}
-	}
-
-	/// <summary>
-	/// The bomb goes off (fire no longer than the map and its squares allow) and sets off the bombs
-	/// in its fire; GameScene.removeBombUI draws it (offline and tutorial scenes add the damage).
-	/// </summary>
-	void explodeLocal(Bomb bomb, int up, int right, int down, int left)
-	{
-		if (bomb.exploded)
-		{
-			return;
-		}
-		MapPos c = map.getBlock(bomb.pos);
-		bomb.lengUp = clipArm(c, 0, -1, up);
-		bomb.lengRight = clipArm(c, 1, 0, right);
-		bomb.lengDown = clipArm(c, 0, 1, down);
-		bomb.lengLeft = clipArm(c, -1, 0, left);
-		dropBomb(bomb);
-		if (mGame != null && bomb.gameObj != null)
-		{
-			mGame.removeBombUI(bomb);
-		}
-		List<MapPos> cells = blastCells(c, bomb);
-		for (int i = 0; i < cells.Count; i++)
-		{
-			Square square = map.getSquare(cells[i]);
-			if (square == null)
-			{
-				continue;
-			}
-			List<Bomb> others = new List<Bomb>(square.aBomb);
-			for (int j = 0; j < others.Count; j++)
-			{
-				explodeLocal(others[j], others[j].length, others[j].length, others[j].length, others[j].length);
-			}
 		}
 	}
 
@@ -1272,7 +1306,7 @@ public class GameState
 		List<Square> broken = new List<Square>();
 		for (int i = 0; i < due.Count; i++)
 		{
-			explodeServer(due[i], broken);
+			explode(due[i], due[i].length, due[i].length, due[i].length, due[i].length, broken);
 		}
 		for (int i = 0; i < broken.Count; i++)
 		{
@@ -1339,68 +1373,6 @@ public class GameState
 		}
 		removeUnit(item.id);
 		lstOut.Add(new UnitEventItem { playerId = p.id, itemId = item.itemId, value = value, timeEvent = server_time });
-	}
-
-	void explodeServer(Bomb bomb, List<Square> broken)
-	{
-		if (bomb.exploded)
-		{
-			return;
-		}
-		MapPos c = map.getBlock(bomb.pos);
-		bomb.lengUp = clipArm(c, 0, -1, bomb.length);
-		bomb.lengRight = clipArm(c, 1, 0, bomb.length);
-		bomb.lengDown = clipArm(c, 0, 1, bomb.length);
-		bomb.lengLeft = clipArm(c, -1, 0, bomb.length);
-		dropBomb(bomb);
-		UnitEventBomb e = new UnitEventBomb();
-		e.timeEvent = server_time;
-		e.status = UnitUpdate.BOMB_EXPLOSIVE;
-		e.boomId = bomb.id;
-		e.posX = c.x;
-		e.posY = c.y;
-		e.imageId = bomb.avatar.Length > 0 ? bomb.avatar[0] : 0;
-		e.lengUp = bomb.lengUp;
-		e.lengRight = bomb.lengRight;
-		e.lengDown = bomb.lengDown;
-		e.lengLeft = bomb.lengLeft;
-		lstOut.Add(e);
-		Player owner = getUnit(bomb.playerId) as Player;
-		float damage = owner != null ? owner.damage : 100f;
-		List<MapPos> cells = blastCells(c, bomb);
-		for (int i = 0; i < cells.Count; i++)
-		{
-			Square square = map.getSquare(cells[i]);
-			if (square.type == Square.TYPE_SQUARE_SOFT)
-			{
-				if (!broken.Contains(square))
-				{
-					broken.Add(square);
-				}
-				continue;
-			}
-			List<Bomb> others = new List<Bomb>(square.aBomb);
-			for (int j = 0; j < others.Count; j++)
-			{
-				explodeServer(others[j], broken);
-			}
-			for (int j = 0; j < lstPlayerId.Count; j++)
-			{
-				Player p = getUnit(lstPlayerId[j]) as Player;
-				if (p != null && p.isAlive() && map.getBlock(p.pos).equals(cells[i]))
-				{
-					p.currHp = Mathf.Max(0f, p.currHp - damage);
-				}
-			}
-			for (int j = lstItem.Count - 1; j >= 0; j--)
-			{
-				Item item = getUnit(lstItem[j]) as Item;
-				if (item != null && !item.hidden && map.getBlock(item.pos).equals(cells[i]))
-				{
-					removeUnit(item.id);
-				}
-			}
-		}
 	}
 
 	int countTeams(bool aliveOnly)

@@ -10,8 +10,4 @@ public class GateMaterialModel
 	public int levelRequired;
 	public int countDown;
 	public long fee;
-
-	public GateMaterialModel()
-	{
-	}
 }

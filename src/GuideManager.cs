@@ -13,9 +13,6 @@ public class GuideManager
 
     static GuideManager instance;
 
-    // the hint showing now, null when none
-    public string currentGuide;
-
     public static GuideManager getInstance()
     {
         if (instance == null)
@@ -27,13 +24,11 @@ public class GuideManager
 
     public void initGuideScene(string key)
     {
-        currentGuide = null;
         int id = System.Array.IndexOf(GUIDE_SCENES, key);
         if (id <= 0 || getGuide(GUIDE_ALL_DONE) || getGuide(id))
         {
             return;
         }
-        currentGuide = key;
         Debug.Log("Guide: " + key);
         setGuideDone(id);
     }

@@ -10,8 +10,4 @@ public class InformModel
 	public string title;
 	public string content;
 	public string actionData;
-
-	public InformModel()
-	{
-	}
 }

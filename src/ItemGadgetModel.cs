@@ -5,7 +5,7 @@ public class ItemGadgetModel : ItemModel
 {
 	public const int LEVEL_MAX = 10;
 
-	public int level;
+	public int Level;
 	// what the gadget adds to the hero's ranges (UserCharacterModel)
 	public int addLength;
 	public float addSpeed;
@@ -16,15 +16,9 @@ public class ItemGadgetModel : ItemModel
 		type = 20;
 	}
 
-	public int Level
-	{
-		get { return level; }
-		set { level = value; }
-	}
-
 	public bool IsMaxLevel
 	{
-		get { return level >= LEVEL_MAX; }
+		get { return Level >= LEVEL_MAX; }
 	}
 
 	public static long goldUpgrade(int level, int rank)

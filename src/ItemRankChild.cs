@@ -16,9 +16,6 @@ public class ItemRankChild : MonoBehaviour {
     }
 
     public static void showYourSelf(Transform parent, int rankId, string rankName, long trophy, long max) {
-        GameObject go = Instantiate(Util.createPrefab("Prefabs/ToolTip/ItemRankChild")) as GameObject;
-        go.transform.SetParent(parent);
-        go.transform.localScale = Vector3.one;
-        go.GetComponent<ItemRankChild>().fillData(rankId, rankName, trophy, max);
+        PoolGroup.createCell((GameObject)Util.createPrefab("Prefabs/ToolTip/ItemRankChild"), parent).GetComponent<ItemRankChild>().fillData(rankId, rankName, trophy, max);
     }
 }

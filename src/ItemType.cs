@@ -1,14 +1,12 @@
-/// <summary>
-/// ItemModel.type codes as the inventory tabs name them (same codes as RewardModel).
-/// </summary>
+// ItemModel.type codes as the inventory tabs name them
 public enum ItemType
 {
-	ITEM_TYPE_CONSUME = 3,
-	ITEM_TYPE_EQUIP = 3,
-	BOMB = 3,
-	MATERIA = 8,
-	CHECK_IN_REWARD = 9,
-	BATTERY = 10,
-	FOOT = 11,
-	STONE = 27
+	ITEM_TYPE_CONSUME = RewardModel.ITEM_CONSUME,
+	ITEM_TYPE_EQUIP = RewardModel.ITEM_CONSUME,
+	BOMB = RewardModel.ITEM_CONSUME,
+	MATERIA = RewardModel.MATERIAL,
+	CHECK_IN_REWARD = RewardModel.PET_FOOD,
+	BATTERY = RewardModel.PET_FRAGMENT,
+	FOOT = RewardModel.AVATAR_FRAGMENT,
+	STONE = RewardModel.STONE
 }

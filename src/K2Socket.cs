@@ -1,6 +1,4 @@
-/// <summary>
-/// Older name of the reply parser, kept for its callers.
-/// </summary>
+// the reply parser (K2Socket1.parse) under the name some screens use
 public static class K2Socket
 {
     public static T parse<T>(byte[] data)

@@ -23,24 +23,19 @@ public class K2SocketBattle : K2Socket1
 
 	public void SendClientInput(GameInput input)
 	{
-		sendInput(input);
+		K2Packet packet = new K2Packet(input.toBytes());
+		packet.serviceId = 31;
+		packet.header = K2Packet.HEADER_BATTLE;
+		SendPacket(packet);
 	}
 
 	public void SendClientInput2(GameInput input)
 	{
-		sendInput(input);
+		SendClientInput(input);
 	}
 
 	public void sendPing()
 	{
 		SendProto(10001, null);
-	}
-
-	void sendInput(GameInput input)
-	{
-		K2Packet packet = new K2Packet(input.toBytes());
-		packet.serviceId = 31;
-		packet.header = K2Packet.HEADER_BATTLE;
-		SendPacket(packet);
 	}
 }

@@ -1,4 +1,3 @@
-using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
@@ -14,7 +13,6 @@ public class LevelScene : GameStateListener
 
 	void Start()
 	{
-		DataManagerOffline.achievements = DataManagerOffline.LoadAchievement();
 		string text = string.Empty;
 		for (int level = 1; level <= LEVEL_COUNT; level++)
 		{
@@ -22,15 +20,12 @@ public class LevelScene : GameStateListener
 			DataManagerOffline.achievements.TryGetValue(level, out stars);
 			text += "Level " + level + ": " + new string('*', stars) + "\n";
 		}
-		if (labelStars != null)
-		{
-			labelStars.text = text;
-		}
+		labelStars.text = text;
 	}
 
 	public void LevelClick(int level)
 	{
-		currLevel = Mathf.Clamp(level, 1, LEVEL_COUNT);
+		currLevel = level;
 		loadScene("GameOfflineScene");
 	}
 

@@ -17,10 +17,6 @@ public class MEventModel
 	public MEventInfo eventInfo;
 	public List<MEventReward> lstEventReward;
 
-	public MEventModel()
-	{
-	}
-
 	public class MEventInfo : MEventModel
 	{
 		public string name;

@@ -5,8 +5,4 @@ public class MapBossStatusModel
 {
 	public int currentMode = MapBossController.MAP_NORMAL;
 	public Dictionary<int, ModeBossStatus> lstMode = new Dictionary<int, ModeBossStatus>();
-
-	public MapBossStatusModel()
-	{
-	}
 }

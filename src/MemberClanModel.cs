@@ -18,8 +18,4 @@ public class MemberClanModel
 	public string status;
 	// 0 member, 1 asking to join
 	public int type_member;
-
-	public MemberClanModel()
-	{
-	}
 }

@@ -48,10 +48,6 @@ public class MiniModel
 	public OpenChestModel openChestModel = new OpenChestModel();
 	public NotifyFreeEnergyModel mNotifyFreeEnergyModel = new NotifyFreeEnergyModel();
 
-	public MiniModel()
-	{
-	}
-
 	// music of the login screen or of the home screen
 	public string getTheme(bool login)
 	{

@@ -11,8 +11,4 @@ public class ModeBossStatus
 	public Dictionary<int, int> lstGateStar = new Dictionary<int, int>();
 	// gate id -> attacks done
 	public Dictionary<int, int> lstGateCount = new Dictionary<int, int>();
-
-	public ModeBossStatus()
-	{
-	}
 }

@@ -11,13 +11,9 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class NetController : MonoBehaviour
 {
-    /// <summary>
-    /// showLoading waits this long before the indicator appears.
-    /// </summary>
+    // showLoading waits this long before the indicator appears
     public const float TIME_DELAY_LOADING = 0.5f;
-    /// <summary>
-    /// With no reply after this long the wait ends and onCannotReceiveDataCallback runs.
-    /// </summary>
+    // with no reply after this long the wait ends and onCannotReceiveDataCallback runs
     public const float TIME_OUT_LOADING = 15f;
 
     public GameObject loading;

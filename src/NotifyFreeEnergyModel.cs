@@ -3,10 +3,6 @@ public class NotifyFreeEnergyModel
 {
 	public TimeStruct deltaTime;
 
-	public NotifyFreeEnergyModel()
-	{
-	}
-
 	public void calculateTime()
 	{
 		long pass = Timer.calculatingTimePass(deltaTime.timeNow);

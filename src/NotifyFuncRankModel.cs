@@ -4,10 +4,6 @@ public class NotifyFuncRankModel
 	public bool open = true;
 	public string desc = string.Empty;
 
-	public NotifyFuncRankModel()
-	{
-	}
-
 	public bool CheckStatusRank()
 	{
 		return open;

@@ -5,7 +5,7 @@ public class NotifyModel
 {
 	public const int POPUP_INBOX = 0;
 	public const int UR_CHEST = 1;
-	public const int EVENT = 2;
+	// 2: events (PopupEvent)
 	public const int UR_CHEST_GEM = 3;
 	public const int POPUP_TEAM = 4;
 	public const int POPUP_FRIEND = 5;
@@ -14,10 +14,6 @@ public class NotifyModel
 
 	private Dictionary<int, bool> dictStatus = new Dictionary<int, bool>();
 	public NotifyFuncRankModel notifyFuncRank = new NotifyFuncRankModel();
-
-	public NotifyModel()
-	{
-	}
 
 	public void SetStatusNotify(int type, bool on)
 	{

@@ -6,8 +6,4 @@ public class OpenChestModel
 	public long timeNowGold;
 	public long timeFreeRemainGem;
 	public long timeNowGem;
-
-	public OpenChestModel()
-	{
-	}
 }

@@ -26,10 +26,6 @@ public class PlayerAvatar
 
 	public List<int> arrAvatar = new List<int>();
 
-	public PlayerAvatar()
-	{
-	}
-
 	public void setAvatar(int[] ids)
 	{
 		setData(ids);

@@ -68,11 +68,11 @@ public class PoolGroup : MonoBehaviour {
             if (i < m_Cells.Count && m_CellSources[i] != prefab) {
                 Util.hide(m_Cells[i]);
                 Destroy(m_Cells[i]);
-                m_Cells[i] = createCell(prefab);
+                m_Cells[i] = createCell(prefab, transform);
                 m_CellSources[i] = prefab;
             }
             if (i >= m_Cells.Count) {
-                m_Cells.Add(createCell(prefab));
+                m_Cells.Add(createCell(prefab, transform));
                 m_CellSources.Add(prefab);
             }
             GameObject cell = m_Cells[i];
@@ -93,10 +93,12 @@ public class PoolGroup : MonoBehaviour {
         }
     }
 
-    private GameObject createCell(GameObject prefab) {
+    // A shown copy of prefab under parent (a row of a list).
+    public static GameObject createCell(GameObject prefab, Transform parent) {
         GameObject go = Instantiate(prefab) as GameObject;
-        go.transform.SetParent(transform);
+        go.transform.SetParent(parent);
         go.transform.localScale = Vector3.one;
+        Util.show(go);
         return go;
     }
 }

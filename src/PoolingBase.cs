@@ -9,28 +9,18 @@ using UnityEngine;
 
 public abstract class PoolingBase<T> {
     public int VERTICAL = 0;
-    public int HORIZONTAL = 1;
 
     protected Transform m_Layout;
-    protected int m_Direction;
     protected List<GameObject> m_Items = new List<GameObject>();
 
     public abstract string GetPrefabName();
     public abstract void SetItemData(GameObject go, T data);
     protected abstract Vector2 GetItemPosition(int index);
 
-    protected void init(Transform scroll, Transform layout, int direction) {
-        m_Layout = layout;
-        m_Direction = direction;
-    }
-
     public void SetListData(List<T> data, bool resetPos = true) {
         for (int i = 0; i < data.Count; i++) {
             if (i >= m_Items.Count) {
-                GameObject go = Object.Instantiate(Util.createPrefab(GetPrefabName())) as GameObject;
-                go.transform.SetParent(m_Layout);
-                go.transform.localScale = Vector3.one;
-                m_Items.Add(go);
+                m_Items.Add(PoolGroup.createCell((GameObject)Util.createPrefab(GetPrefabName()), m_Layout));
             }
             GameObject item = m_Items[i];
             Util.show(item);

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A grid pool: cells GetCellSize big and GetSpacing apart, GetConstraintCount to a row when
-/// VERTICAL (to a column when HORIZONTAL).
+/// A grid pool: cells GetCellSize big and GetSpacing apart, GetConstraintCount to a row (every
+/// caller's direction is VERTICAL).
 /// </summary>
 public abstract class PoolingGrid<T> : PoolingBase<T> {
     public abstract Vector2 GetCellSize();
@@ -10,16 +10,11 @@ public abstract class PoolingGrid<T> : PoolingBase<T> {
     public abstract int GetConstraintCount();
 
     public void InitPool(Transform scroll, Transform layout, int direction, bool fitContent) {
-        init(scroll, layout, direction);
+        m_Layout = layout;
     }
 
     protected override Vector2 GetItemPosition(int index) {
-        int line = index / GetConstraintCount();
-        int cell = index % GetConstraintCount();
         Vector2 step = GetCellSize() + GetSpacing();
-        if (m_Direction == VERTICAL) {
-            return new Vector2(cell * step.x, -line * step.y);
-        }
-        return new Vector2(line * step.x, -cell * step.y);
+        return new Vector2(index % GetConstraintCount() * step.x, -(index / GetConstraintCount()) * step.y);
     }
 }

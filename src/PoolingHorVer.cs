@@ -1,19 +1,18 @@
 using UnityEngine;
 
 /// <summary>
-/// A vertical or horizontal list pool: items GetItemSize long, GetSpacing apart, in a column
-/// (VERTICAL) or a row (HORIZONTAL).
+/// A list pool: items GetItemSize long and GetSpacing apart, in a column (every caller's direction
+/// is VERTICAL).
 /// </summary>
 public abstract class PoolingHorVer<T> : PoolingBase<T> {
     public abstract float GetItemSize();
     public abstract float GetSpacing();
 
     public void InitPool(Transform scroll, Transform layout, int direction) {
-        init(scroll, layout, direction);
+        m_Layout = layout;
     }
 
     protected override Vector2 GetItemPosition(int index) {
-        float pos = index * (GetItemSize() + GetSpacing());
-        return m_Direction == VERTICAL ? new Vector2(0, -pos) : new Vector2(pos, 0);
+        return new Vector2(0, -index * (GetItemSize() + GetSpacing()));
     }
 }

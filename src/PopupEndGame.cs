@@ -14,20 +14,15 @@ public class PopupEndGame : MonoBehaviour
 	public bool forceQuit;
 	public Text labelResult;
 	public Text labelPlayers;
-	public Text labelReward;
-	public ProtoEndgame result;
+	public Transform rewardGroup;
 	private float timeQuit;
 	private bool left;
 
 	public void show(ProtoEndgame result, int myTeamId)
 	{
-		this.result = result;
 		bool draw = result.winTeam == -1;
 		bool win = result.winTeam == myTeamId;
-		if (labelResult != null)
-		{
-			labelResult.text = draw ? "DRAW" : (win ? "VICTORY" : "DEFEAT");
-		}
+		labelResult.text = draw ? "DRAW" : (win ? "VICTORY" : "DEFEAT");
 		string players = string.Empty;
 		for (int i = 0; i < result.aUser.Count; i++)
 		{
@@ -35,14 +30,8 @@ public class PopupEndGame : MonoBehaviour
 			long team = user.infor.Count > 0 ? user.infor[0] : 0;
 			players += user.name + (team == result.winTeam ? " (win)" : string.Empty) + "\n";
 		}
-		if (labelPlayers != null)
-		{
-			labelPlayers.text = players;
-		}
-		if (labelReward != null)
-		{
-			labelReward.text = string.Empty + RewardModel.parseListReward(result.aReward).Count;
-		}
+		labelPlayers.text = players;
+		PopupGift.initPopupGift(RewardModel.parseListReward(result.aReward), rewardGroup);
 		GGSoundManager.getInstance().playSFX(draw || win ? "Win" : "Lose", false);
 		timeQuit = TIME_FORCE_QUIT;
 	}

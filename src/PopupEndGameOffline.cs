@@ -9,20 +9,12 @@ public class PopupEndGameOffline : MonoBehaviour
 	public Text labelResult;
 	public Text labelStar;
 	public bool isWin;
-	public int star;
 
 	public void showOffline(bool isWin, int star)
 	{
 		this.isWin = isWin;
-		this.star = star;
-		if (labelResult != null)
-		{
-			labelResult.text = isWin ? "VICTORY" : "DEFEAT";
-		}
-		if (labelStar != null)
-		{
-			labelStar.text = new string('*', star);
-		}
+		labelResult.text = isWin ? "VICTORY" : "DEFEAT";
+		labelStar.text = new string('*', star);
 	}
 
 	public void ReplayClick()

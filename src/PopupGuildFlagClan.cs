@@ -24,11 +24,7 @@ public class PopupGuildFlagClan : MonoBehaviour {
             CloseClick();
         };
         for (int i = 1; i <= FLAG_COUNT; i++) {
-            GameObject go = Instantiate(m_ItemFlag) as GameObject;
-            go.transform.SetParent(m_LayoutFlag);
-            go.transform.localScale = Vector3.one;
-            Util.show(go);
-            ItemFlagClanController item = go.GetComponent<ItemFlagClanController>();
+            ItemFlagClanController item = PoolGroup.createCell(m_ItemFlag, m_LayoutFlag).GetComponent<ItemFlagClanController>();
             item.GuildFlagClan = this;
             item.InitItem(i);
         }

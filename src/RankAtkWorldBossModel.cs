@@ -5,8 +5,4 @@ public class RankAtkWorldBossModel
 	public string name;
 	public int level;
 	public long totalAtk;
-
-	public RankAtkWorldBossModel()
-	{
-	}
 }

@@ -62,7 +62,7 @@ public class RewardModel {
 	public const int UFO = 26;
 	public const int STONE = 27;
 	public const int SYMBOL = 28;
-	public const int SHOP_TYPE_HERO = 17;
+	public const int SHOP_TYPE_HERO = HERO;
 	/// <summary>
 	/// Decodes a flat list of longs where each reward starts with its type code and is followed by
 	/// fields that depend on the type and on preview. When preview is false, the server also sends

@@ -9,8 +9,4 @@ public class RewardWarClanModel
 	public int totalNumber;
 	public List<RewardModel> lstReward = new List<RewardModel>();
 	public List<StatisticalClanWarModel> dsMember = new List<StatisticalClanWarModel>();
-
-	public RewardWarClanModel()
-	{
-	}
 }

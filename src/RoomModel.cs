@@ -21,10 +21,6 @@ public class RoomModel
 	public int[] lstIdEquip = new int[3];
 	public int currMapBossId;
 
-	public RoomModel()
-	{
-	}
-
 	public bool isHost()
 	{
 		return hostId == UserModel.getInstance().userId;
@@ -37,6 +33,8 @@ public class RoomModel
 			return ScriptLocalization.Solomode;
 		case TEAM:
 			return ScriptLocalization.Doi;
+		case TRAIN:
+			return ScriptLocalization.Title_Luyentap;
 		case BOSS:
 			return ScriptLocalization.Boss;
 		case WAR_CLAN:

@@ -9,8 +9,4 @@ public class ServerModel
 	public bool playing;
 	public bool recommend;
 	public bool selected;
-
-	public ServerModel()
-	{
-	}
 }

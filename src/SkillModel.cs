@@ -7,8 +7,4 @@ public class SkillModel
 
 	public int id;
 	public int type;
-
-	public SkillModel()
-	{
-	}
 }

@@ -16,7 +16,6 @@ public class Square : IPathNode<object>
 
 	public int id;
 	public int type;
-	public int imgId;
 	public MapPos mPos;
 	public Pos pos;
 	public Pos cur_state_pos;

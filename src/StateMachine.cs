@@ -3,5 +3,4 @@
 /// </summary>
 public class StateMachine<T>
 {
-	public T m_pOwner;
 }

@@ -6,8 +6,4 @@ public class SupportBossModel
 	public long feeBuySupport;
 	public long feeSkipTimeSupport;
 	public TimeStruct timeRefresh;
-
-	public SupportBossModel()
-	{
-	}
 }

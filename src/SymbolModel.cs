@@ -13,10 +13,6 @@ public class SymbolModel
 	public int require;
 	public int currNumber;
 
-	public SymbolModel()
-	{
-	}
-
 	public SymbolModel ShallowCopy()
 	{
 		return (SymbolModel)this.MemberwiseClone();

@@ -3,10 +3,10 @@ public class TypeUtil
 	// price and reward type codes (RewardModel codes, shop priceType)
 	public enum TYPE
 	{
-		GOLD = 1,
-		DIAMOND = 2,
-		GEM = 2,
-		BOMB = 7,
-		MATERIAL = 8
+		GOLD = RewardModel.GOLD,
+		DIAMOND = RewardModel.GEM,
+		GEM = RewardModel.GEM,
+		BOMB = RewardModel.BOMB,
+		MATERIAL = RewardModel.MATERIAL
 	}
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Converts a world point into the anchored position of a rect whose anchors are anchorMin and
-/// anchorMax in the canvas; [0] is that position, [1] the point from the canvas's bottom-left.
+/// anchorMax in the canvas ([0]).
 /// </summary>
 public class UIAdjust {
     public static Vector2[] PixelAdjustPoint(Vector2 anchorMin, Vector2 anchorMax, Vector3 worldPoint, Canvas canvas) {
@@ -12,6 +12,6 @@ public class UIAdjust {
         Vector3 local = worldPoint - rectCanvas.position;
         Vector2 fromCorner = new Vector2(local.x + width * rectCanvas.pivot.x, local.y + height * rectCanvas.pivot.y);
         Vector2 anchor = new Vector2(width * (anchorMin.x + anchorMax.x) / 2, height * (anchorMin.y + anchorMax.y) / 2);
-        return new Vector2[] { fromCorner - anchor, fromCorner };
+        return new Vector2[] { fromCorner - anchor };
     }
 }

@@ -3,10 +3,6 @@ public class UserAtomicModel
 {
 	private int atomic;
 
-	public UserAtomicModel()
-	{
-	}
-
 	public void SetAtomic(int atomic)
 	{
 		this.atomic = atomic;

@@ -12,10 +12,6 @@ public class UserCharacterModel
 	public int addBoomMin;
 	public int addBoomMax;
 
-	public UserCharacterModel()
-	{
-	}
-
 	public void ProcessHpAtkData(PlayerAvatar avatar)
 	{
 		hp = 0;

@@ -23,10 +23,6 @@ public class UserClanModel
 	public TimeStruct timeMuster;
 	public List<MemberClanModel> listMemberClan = new List<MemberClanModel>();
 
-	public UserClanModel()
-	{
-	}
-
 	public bool CanAcceptOrRejectRequestJoin
 	{
 		get { return position >= CLAN_POSITION.CO_LEADER; }
@@ -34,13 +30,8 @@ public class UserClanModel
 
 	public void SetDataRule(List<long> rule)
 	{
-		if (rule == null) {
-			return;
-		}
-		if (rule.Count > 0) {
-			typeJoin = (int)rule[0];
-		}
 		if (rule.Count > 1) {
+			typeJoin = (int)rule[0];
 			cupJoin = (int)rule[1];
 		}
 	}

@@ -8,10 +8,6 @@ public class UserFriendModel
 {
 	public List<List<FriendModel>> lstFriends = new List<List<FriendModel>>();
 
-	public UserFriendModel()
-	{
-	}
-
 	public FriendModel GetFiendById(long id, int list = 0)
 	{
 		if (list >= lstFriends.Count) {

@@ -8,10 +8,6 @@ public class UserInventoryModel
 {
 	public Dictionary<int, Dictionary<int, ItemModel>> dicInventory = new Dictionary<int, Dictionary<int, ItemModel>>();
 
-	public UserInventoryModel()
-	{
-	}
-
 	// adds the item, or replaces the one of the same type and id
 	public void addInventer(ItemModel item)
 	{

@@ -3,11 +3,8 @@ public class UserLevelModel
 {
 	public int currLevel = 1;
 	private int exp;
-	private int numberX2Exp;
-
-	public UserLevelModel()
-	{
-	}
+	// battles left with double exp
+	public int NumberX2Exp;
 
 	public int getLevel()
 	{
@@ -27,12 +24,5 @@ public class UserLevelModel
 	public void SetExp(int exp)
 	{
 		this.exp = exp;
-	}
-
-	// battles left with double exp
-	public int NumberX2Exp
-	{
-		get { return numberX2Exp; }
-		set { numberX2Exp = value; }
 	}
 }

@@ -27,8 +27,9 @@ public class UserModel
 	private long gem;
 	private long trophy;
 	private long rank;
-	private long boss;
-	private long medal;
+	// boss tokens and medals
+	public long Boss;
+	public long Medal;
 
 	public PlayerAvatar mAvatar = new PlayerAvatar();
 	public UserLevelModel mLevel = new UserLevelModel();
@@ -147,19 +148,6 @@ public class UserModel
 	public string getRankName()
 	{
 		return Util.getRankName((int)rank);
-	}
-
-	// boss tokens
-	public long Boss
-	{
-		get { return boss; }
-		set { boss = value; }
-	}
-
-	public long Medal
-	{
-		get { return medal; }
-		set { medal = value; }
 	}
 
 	// keeps a reply (or only the time it came) for the given seconds

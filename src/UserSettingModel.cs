@@ -10,8 +10,4 @@ public class UserSettingModel
 	public int displayNameIngame = 1;
 	// 0 vi, 1 en, 2 cn
 	public int languageIngame;
-
-	public UserSettingModel()
-	{
-	}
 }

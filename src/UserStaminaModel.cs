@@ -10,10 +10,6 @@ public class UserStaminaModel
 	// seconds until the next point
 	public TimeStruct timeCountDown = TIME_REGEN;
 
-	public UserStaminaModel()
-	{
-	}
-
 	public void calculateTime()
 	{
 		long pass = Timer.calculatingTimePass(timeCountDown.timeNow);

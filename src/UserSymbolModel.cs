@@ -6,10 +6,6 @@ public class UserSymbolModel
 	public Dictionary<int, SymbolModel> dicSymbol = new Dictionary<int, SymbolModel>();
 	public Dictionary<int, SymbolModel> dicSymbolNoExist = new Dictionary<int, SymbolModel>();
 
-	public UserSymbolModel()
-	{
-	}
-
 	public void addSymbol(SymbolModel mItem)
 	{
 		dicSymbolNoExist.Remove(mItem.id);

@@ -6,7 +6,6 @@ public static class Program
 {
     public static void Main()
     {
-        Engine.LoadScene("TeamScene");
         Engine.Run(Console.In, Console.Out);
         Environment.Exit(0);
     }

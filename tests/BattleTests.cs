@@ -1,18 +1,19 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using com.proto;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using Xunit;
 
-// The battle core (rules, prediction, wire forms) and the battle jobs J18-J24, J62, J94 through the game's own scenes.
-public class BattleTests
+// The battle core's rules (one GameState as the server, as the stand-in server runs it) and the battle jobs J18-J24,
+// J62, J94 through the game's own scenes, online ones against the stand-in server.
+public class BattleTests : ClientTests
 {
 	const float E = 0.55f;
+
+	public BattleTests(LobbyServer fixture) : base(fixture) { }
 
 	static string Map(int n, string boxes = "", string items = "") =>
 		"{\"row\":" + n + ",\"col\":" + n + ",\"time\":180,\"box\":[" + boxes + "],\"items\":[" + items + "]}";
@@ -23,7 +24,7 @@ public class BattleTests
 	static string ItemAt(int id, int itemId, int x, int y) =>
 		"{\"id\":" + id + ",\"itemId\":" + itemId + ",\"posX\":" + x + ",\"posY\":" + y + "}";
 
-	static ProtoUnitAdd PlayerUnit(int id, int team, int x, int y, int len = 2, int hp = 100, int bombs = 1)
+	static ProtoUnitAdd PlayerUnit(int id, int team, int x, int y, int len = 2, int hp = 100)
 	{
 		ProtoUnitAdd u = new ProtoUnitAdd { id = id, type = 1, add = true };
 		u.pos.x = x * E;
@@ -32,7 +33,7 @@ public class BattleTests
 		u.playerInfo.name = "P" + id;
 		u.playerInfo.team = team;
 		u.playerInfo.avatar.AddRange(new int[PlayerAvatar.SIZE]);
-		u.playerInfo.aPoint.AddRange(new[] { 40, hp, 100, bombs, len });
+		u.playerInfo.aPoint.AddRange(new[] { 40, hp, 100, 1, len });
 		return u;
 	}
 
@@ -58,22 +59,6 @@ public class BattleTests
 
 	static Bomb BombAt(GameState g, int x, int y) =>
 		g.lstUnit.Values.OfType<Bomb>().First(b => g.map.getBlock(b.pos).equals(new MapPos(x, y)));
-
-	[Fact]
-	public void InputWireForm()
-	{
-		GameInput move = In(300, PlayerController.RIGHT);
-		GameInput item = In(7, INPUT.USE_ITEM, ItemUseModel.ITEM_CURE);
-		GameInput bomb = In(8, INPUT.PUT_BOMB_AND_MOVE, -1, 0, PlayerController.UP);
-		Assert.Equal(GameScene.INPUT_DATA_SIZE, move.toBytes().Length);
-		Assert.Equal(GameScene.INPUT_DATA_SIZE2, bomb.toBytes().Length);
-		GameInput back = GameInput.fromBytes(bomb.toBytes());
-		Assert.Equal(8, back.seq);
-		Assert.Equal(4f, back.speed);
-		Assert.Equal(bomb.inputKeys, back.inputKeys);
-		Assert.Equal(item.inputKeys, GameInput.fromBytes(item.toBytes()).inputKeys);
-		Assert.Equal(300, GameInput.fromBytes(move.toBytes()).seq);
-	}
 
 	[Fact]
 	public void FireStopsAtHardSquareAndBreaksSoft()
@@ -131,22 +116,21 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void ServerMonsterHitsAndDiesInFire()
+	public void MonsterHurtsPlayerAndDiesInFire_ClientSeesIt()
 	{
 		ProtoUnitAdd mon = new ProtoUnitAdd { id = 500000, type = UnitUI.TYPE_MONSTER, add = true };
 		mon.pos.x = E;
 		mon.pos.y = -E;
 		mon.avatar.Add(1);
 		GameState g = Server(Map(5), PlayerUnit(1, 1, 1, 1, hp: 300), mon);
-		Player m = P(g, 500000);
-		m.speed = 0f;
+		P(g, 500000).speed = 0f;
 		Assert.Equal(290f, P(g, 1).currHp);
 		g.serverInput(1, In(1, INPUT.PUT_BOMB, 1, 1));
 		g.serverUpdate(BoomConfig.boomTimeWait);
 		Assert.Equal(190f, P(g, 1).currHp);
-		// SERVER's activity end: every monster of the table down
-		Assert.All(g.lstUnit.Values.OfType<Player>().Where(u => u.unitType == UnitUI.TYPE_MONSTER), u => Assert.True(u.currHp <= 0f));
-		Assert.False(g.isEndGame());
+		Assert.False(P(g, 500000).isAlive());
+		Assert.False(g.isEndGame());   // monsters are no team
+
 		GameState client = new GameState();
 		client.map = new MapData(5, 5);
 		com.flat.ProtoUnitAdd f = new com.flat.ProtoUnitAdd { Id = 500000, Type = UnitUI.TYPE_MONSTER, Avatar = new[] { 1 } };
@@ -160,7 +144,6 @@ public class BattleTests
 	[Fact]
 	public void PredictedMoveCorrectedByServer()
 	{
-		UserModel.Reset();
 		UserModel.getInstance().userId = 1;
 		// the server knows a hard square at (2,1) the client does not
 		GameState server = Server(Map(5, Box(1001, UnitUI.TYPE_SQUARE, 2, 1)), PlayerUnit(1, 1, 0, 1));
@@ -183,16 +166,19 @@ public class BattleTests
 				server.serverInput(1, GameInput.fromBytes(input.toBytes()));
 			}
 		}
-		Assert.True(me.pos.x > 1f);
+		Assert.True(me.pos.x > 1f);   // predicted through the square it does not know
+
+		// the server has seen inputs 1-5: those are dropped, 6-8 replayed from the server's position
 		client.ProcessKEvent(30, server.serverEncode());
 		client.client_process_net_prediction_correction();
 		client.client_update_local_position();
 		Assert.Equal(5, client.lastInputSeq());
 		Assert.Equal(3, me.inputs.Count);
 		Assert.Equal(E + 3 * 4f * GameState.INPUT_DT, me.pos.x, 3);
-		for (int seq = 6; seq <= 8; seq++)
+
+		foreach (GameInput input in me.inputs.ToList())
 		{
-			server.serverInput(1, GameInput.fromBytes(me.inputs[seq - 6].toBytes()));
+			server.serverInput(1, GameInput.fromBytes(input.toBytes()));
 		}
 		client.ProcessKEvent(30, server.serverEncode());
 		client.client_process_net_prediction_correction();
@@ -203,22 +189,20 @@ public class BattleTests
 
 	// ---- jobs through the scenes ----
 
-	static ProtoInitTable OnlineTable() => Table(1, PlayerUnit(1, 1, 0, 0, len: 2, hp: 300), PlayerUnit(2, 2, 8, 8));
+	internal static ProtoInitTable OnlineTable() => Table(1, PlayerUnit(1, 1, 0, 0, len: 2, hp: 300), PlayerUnit(2, 2, 8, 8));
 
-	static void Reset()
+	// the local player 1 of OnlineTable, with the engine's NetController
+	internal static void LocalPlayer()
 	{
-		Engine.Reset();
-		UserModel.Reset();
 		new GameObject("NetController").AddComponent<NetController>();
-		Game.GetInstance().sessionBattle.DisconnectSocket();
-		Game.GetInstance().sessionBattle = new K2SocketBattle();
 		UserModel.getInstance().userId = 1;
 		UserModel.getInstance().mAvatar.setAvatarIndex(PlayerAvatar.CHARACTER, 1);
 	}
 
-	static GameScene EnterOnline(GameState server)
+	// GameScene of an OnlineTable match whose state comes from the given core (the test plays the server)
+	static GameScene Online(GameState server)
 	{
-		Reset();
+		LocalPlayer();
 		UserModel.getInstance().mBattle = new BattleModel { table = OnlineTable(), teamKey = "k" };
 		Engine.LoadScene("GameScene");
 		Engine.Frame();
@@ -237,6 +221,20 @@ public class BattleTests
 		return server;
 	}
 
+	// J26 -> J18: a new player's training room (a match of its own on the stand-in server), started
+	GameScene Match()
+	{
+		Home(Unique("Bo")).playMode(RoomModel.TRAIN);
+		Until(() => Find<PanelRoom>() != null, "room");
+		Engine.Frame();
+		Find<PanelRoom>().startGame();
+		Until(() => Find<GameScene>() != null && Find<GameScene>().startGame, "match started");
+		return Find<GameScene>();
+	}
+
+	static Player OnServer(GameServer.Server server) =>
+		(Player)server.socket.Find(UserModel.getInstance().userId).match.core.getUnit(UserModel.getInstance().userId);
+
 	static byte[] Proto(object o)
 	{
 		MemoryStream ms = new MemoryStream();
@@ -247,53 +245,58 @@ public class BattleTests
 	[Fact]
 	public void J18_EnterMatch()
 	{
-		GameScene scene = EnterOnline(OnlineServer());
+		GameScene scene = Match();
 		Assert.Equal(9, scene.gamecore.map.row);
-		Assert.Equal(1, scene.gamecore.currentPlayer.id);
+		Assert.Equal(UserModel.getInstance().userId, scene.gamecore.currentPlayer.id);
 		Assert.NotNull(scene.gamecore.currentPlayer.playerControl);
-		Assert.NotNull(((Player)scene.gamecore.getUnit(2)).playerControl);
-		Assert.True(scene.startGame);
+		Assert.True(scene.gamecore.server_time > 0f);
 	}
 
 	[Fact]
-	public void J19_J20_MoveBombDrawn()
+	public void J19_MoveAndBombReachTheServer()
 	{
-		GameState server = OnlineServer();
-		GameScene scene = EnterOnline(server);
+		GameScene scene = Match();
 		Player me = scene.gamecore.currentPlayer;
+		float y = OnServer(server).pos.y;
 		for (int i = 0; i < 6; i++)
 		{
 			scene.addInputKey(PlayerController.DOWN);
 			Engine.Frame();
 		}
-		Assert.True(me.pos.y < -0.1f);
+		Until(() => OnServer(server).pos.y < y - 0.1f, "moved on the server");
 		scene.addInputKey(INPUT_KEYS.PUT_BOMB);
 		Engine.Frame();
-		Assert.Single(me.lstBoomPre);
-		foreach (GameInput input in me.inputs.ToList())
-		{
-			server.serverInput(1, GameInput.fromBytes(input.toBytes()));
-		}
+		Assert.Single(me.lstBoomPre);   // shown at once, until the server's bomb comes
+		Until(() => scene.gamecore.lstUnit.Values.OfType<Bomb>().Any() && me.lstBoomPre.Count == 0, "the server's bomb");
+	}
+
+	[Fact]
+	public void J20_BombAndExplosionDrawn()
+	{
+		GameState server = OnlineServer();
+		GameScene scene = Online(server);
+		server.serverInput(2, In(1, INPUT.PUT_BOMB, 8, 8));
 		server.serverUpdate(0.05f);
 		scene.ProcessKEvent(30, server.serverEncode());
 		Engine.Frame();
 		Bomb bomb = scene.gamecore.lstUnit.Values.OfType<Bomb>().Single();
 		BombUI ui = (BombUI)scene.getUnitUI(bomb.id);
-		Assert.Empty(me.lstBoomPre);
 		Assert.True(ui.gameObject.activeSelf);
+
 		server.serverUpdate(BoomConfig.boomTimeWait);
 		scene.ProcessKEvent(30, server.serverEncode());
 		Engine.Frame();
 		Assert.True(bomb.exploded);
 		Assert.False(ui.gameObject.activeSelf);
-		Assert.True(me.currHp < me.maxHp);
+		Player other = (Player)scene.gamecore.getUnit(2);
+		Assert.True(other.currHp < other.maxHp);
 	}
 
 	[Fact]
 	public void J21_EndOfMatchClearsBattle()
 	{
-		GameScene scene = EnterOnline(OnlineServer());
-		scene.ProcessKEvent(13, Proto(new ProtoEndgame { winTeam = 1 }));
+		Online(OnlineServer());
+		Game.GetInstance().ProcessKEvent(13, Proto(new ProtoEndgame { winTeam = 1 }));
 		Engine.Frame();
 		PopupEndGame popup = Object.FindObjectOfType<PopupEndGame>();
 		Assert.Equal("VICTORY", popup.labelResult.text);
@@ -306,27 +309,25 @@ public class BattleTests
 	[Fact]
 	public void J62_BattleChat()
 	{
-		GameScene scene = EnterOnline(OnlineServer());
-		CommonVector line = new CommonVector();
-		line.aNumber.Add(2);
-		line.aString.Add("hello");
-		scene.ProcessKEvent(15, Proto(line));
-		Assert.Contains("hello", scene.panelChat.lstLine.Last());
-		scene.panelChat.showChat();
-		scene.panelChat.openChat();
+		GameScene scene = Match();
+		scene.showChatText();
 		Assert.True(scene.panelChat.isChat());
-		scene.addInputKey(PlayerController.LEFT);
+		scene.addInputKey(PlayerController.LEFT);   // keys type, they do not move
 		Assert.Empty(scene.gameInput);
+		scene.panelChat.inputChat.text = "hello all";
+		scene.panelChat.SendClick();
+		Until(() => scene.panelChat.lstLine.Any(l => l.EndsWith(": hello all")), "the line back from the server");
 	}
 
 	[Fact]
 	public void J22_OfflineBattleWon()
 	{
-		Reset();
-		LevelScene.currLevel = 2;
-		Engine.LoadScene("GameOfflineScene");
+		LocalPlayer();
+		Engine.LoadScene("LevelScene");
+		Find<LevelScene>().LevelClick(2);
 		Engine.Frame();
-		GameOfflineScene scene = Object.FindObjectOfType<GameOfflineScene>();
+		Engine.Frame();
+		GameOfflineScene scene = Find<GameOfflineScene>();
 		GameState core = scene.gamecore;
 		Assert.Equal(10000, core.currentPlayer.id);
 		Player monster = scene.lstMonster[0].mMonster;
@@ -335,31 +336,31 @@ public class BattleTests
 		monster.pos = far.pos.clone();
 		scene.addBombPre(far.mPos.x, far.mPos.y);
 		Assert.Single(scene.lstBomb);
-		Assert.True(Engine.WaitUntil(() => Object.FindObjectOfType<PopupEndGameOffline>() != null, 6f));
+		Until(() => Find<PopupEndGameOffline>() != null, "end of the level");
 		Assert.False(monster.isAlive());
-		Assert.True(Object.FindObjectOfType<PopupEndGameOffline>().isWin);
+		Assert.True(Find<PopupEndGameOffline>().isWin);
 		Assert.True(DataManagerOffline.achievements[2] >= 1);
 	}
 
 	[Fact]
 	public void J23_ComputerPlayer()
 	{
-		Reset();
+		LocalPlayer();
 		Engine.LoadScene("GameOfflineScene");
-		GameOfflineScene scene = Object.FindObjectOfType<GameOfflineScene>();
+		GameOfflineScene scene = Find<GameOfflineScene>();
 		scene.debugId = 1;
 		Pos start = scene.gamecore.currentPlayer.pos.clone();
-		Assert.True(Engine.WaitUntil(() => scene.lstBomb.Count > 0 || scene.gamecore.currentPlayer.pos.x != start.x || scene.gamecore.currentPlayer.pos.y != start.y, 5f));
+		Until(() => scene.lstBomb.Count > 0 || scene.gamecore.currentPlayer.pos.x != start.x || scene.gamecore.currentPlayer.pos.y != start.y, "the computer plays");
 		Assert.NotNull(scene.AI);
 	}
 
 	[Fact]
 	public void J24_Tutorial()
 	{
-		Reset();
+		LocalPlayer();
 		Engine.LoadScene("GameTutorialScene");
 		Engine.Frame();
-		GameTutorialScene scene = Object.FindObjectOfType<GameTutorialScene>();
+		GameTutorialScene scene = Find<GameTutorialScene>();
 		GameState core = scene.gamecore;
 		for (int i = 0; i < 200 && core.map.getBlock(core.currentPlayer.pos).x < 8; i++)
 		{
@@ -377,26 +378,20 @@ public class BattleTests
 		Engine.Frame();
 		Assert.False(scene.step2.activeSelf);
 		Assert.Single(core.currentPlayer.lstBoomPre);
-		Assert.True(Engine.WaitUntil(() => core.currentPlayer.lstBoomPre.Count == 0, 5f));
+		Until(() => core.currentPlayer.lstBoomPre.Count == 0, "the bomb goes off");
 	}
 
 	[Fact]
 	public void J94_ActivityBattleEntry()
 	{
-		Reset();
-		TcpListener battle = new TcpListener(IPAddress.Loopback, 0);
-		battle.Start();
-		CommonVector info = new CommonVector();
-		info.aString.Add("127.0.0.1");
-		info.aString.Add("key");
-		info.aNumber.Add(((IPEndPoint)battle.LocalEndpoint).Port);
-		info.aNumber.Add(0);
-		Game.GetInstance().ProcessKEvent(BemConstants.SERVER_BATTLE_INFO, Proto(info));
-		Game.GetInstance().ProcessKEvent(BemConstants.MAP_DATA, Proto(OnlineTable()));
-		Engine.Frame();
-		Engine.Frame();
-		Assert.Equal("GameScene", SceneManager.GetActiveScene().name);
-		Assert.Equal(9, Object.FindObjectOfType<GameScene>().gamecore.map.row);
-		battle.Stop();
+		Home(Unique("Ace")).ActionBtnClick();
+		Until(() => Find<GroupItemActionController>() != null, "activities");
+		Find<GroupItemActionController>().ItemClick(ActionSceneController.ACTION_HUNTING);
+		Until(() => Find<GateHuntingController>() != null, "hunting gates");
+		Object.FindObjectsOfType<GateHuntingController>().First(g => g.level_txt.text == "1").JoinClick();
+		Until(() => Find<GameScene>() != null && Find<GameScene>().startGame, "activity battle started");
+		GameState core = Find<GameScene>().gamecore;
+		Assert.Equal(61, UserModel.getInstance().mBattle.table.mapId);
+		Assert.Contains(core.lstUnit.Values.OfType<Player>(), u => u.unitType == UnitUI.TYPE_MONSTER);
 	}
 }

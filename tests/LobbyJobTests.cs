@@ -1,9 +1,10 @@
-// The jobs from the start to the home screen (J1-J17, J106-J110) through the game's own scenes, against the stand-in
-// server run in-process (HTTP login API + socket game server). LoginHttpTests covers the HTTP calls one by one.
+// The jobs from the start to the home screen (J1-J17, J26, J106-J110) through the game's own scenes, against the
+// stand-in server run in-process (HTTP login API + socket game server).
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Sockets;
 using com.proto;
 using UnityEngine;
@@ -16,22 +17,33 @@ using Object = UnityEngine.Object;
 public sealed class LobbyServer : IDisposable
 {
     public readonly GameServer.Server Server = new GameServer.Server();
-    public readonly int HttpPort = LoginHttpTests.FreePort();
+    public readonly int HttpPort = FreePort();
 
-    public LobbyServer() => Server.Start(HttpPort, LoginHttpTests.FreePort());
+    public LobbyServer() => Server.Start(HttpPort, FreePort());
 
     public void Dispose() => Server.Stop();
+
+    public static int FreePort()
+    {
+        var l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        return port;
+    }
 }
 
-public class LobbyJobTests : IClassFixture<LobbyServer>, IDisposable
+// A fresh engine, models and prefs file for each test, the login hosts mapped to the server, and the player's steps.
+public abstract class ClientTests : IClassFixture<LobbyServer>, IDisposable
 {
-    // another device of a player: raw requests on its own session (the account's HTTP session is renewed for it)
-    sealed class Device : IDisposable
+    // another device of a player: raw requests on its own connection
+    protected sealed class Device : IDisposable
     {
         readonly TcpClient tcp;
         readonly NetworkStream stream;
         readonly string session;
 
+        // session null = a new one (the account's HTTP session is renewed for it)
         public Device(GameServer.Server server, GameServer.Account account, string session = null)
         {
             this.session = session ?? server.accounts.NewSession(account);
@@ -74,71 +86,77 @@ public class LobbyJobTests : IClassFixture<LobbyServer>, IDisposable
         public void Dispose() => tcp.Close();
     }
 
-    class Probe : GameStateListener
-    {
-        public readonly List<int> events = new List<int>();
-        public override void ProcessKEvent(int eventId, byte[] data) => events.Add(eventId);
-    }
+    protected readonly GameServer.Server server;
 
-    readonly LobbyServer fixture;
-    readonly GameServer.Server server;
-
-    public LobbyJobTests(LobbyServer fixture)
+    protected ClientTests(LobbyServer fixture)
     {
-        this.fixture = fixture;
         server = fixture.Server;
         string host = "=127.0.0.1:" + fixture.HttpPort;
         Environment.SetEnvironmentVariable("UNITY_HOSTS", "api-vn.game.example" + host + ",api.game.example" + host);
-        Environment.SetEnvironmentVariable("UNITY_PREFS", Path.Combine(Path.GetTempPath(), "lobby-prefs-" + Guid.NewGuid().ToString("N")));
+        NewStart();
+    }
+
+    // as a first start of the game: no objects, new models, a new prefs file
+    public static void NewStart()
+    {
+        Environment.SetEnvironmentVariable("UNITY_PREFS", Path.Combine(Path.GetTempPath(), "test-prefs-" + Guid.NewGuid().ToString("N")));
         Engine.Reset();
         UserModel.Reset();
-        UserModel.getInstance().mSave = new SaveData();   // from the new prefs file
-        I2.Loc.LocalizationManager.CurrentLanguage = "Vietnamese";   // as at a start (J107 changes it)
+        UserModel fresh = new UserModel();   // the account and settings of the new prefs file (Reset keeps the old ones)
+        UserModel.getInstance().mSave = fresh.mSave;
+        UserModel.getInstance().mSetting = fresh.mSetting;
+        I2.Loc.LocalizationManager.CurrentLanguage = "Vietnamese";   // J107 changes it
     }
 
     public void Dispose()
     {
         Game.GetInstance().session.DisconnectSocket();
+        Game.GetInstance().sessionBattle.DisconnectSocket();
         Engine.Reset();
     }
 
-    static string Unique(string name) => name + Guid.NewGuid().ToString("N").Substring(0, 6);
-    static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
-    // a popup made from its prefab (the component is the prefab's), after its Start
-    static T Popup<T>(string clone) where T : Component
+    protected static string Unique(string name) => name + Guid.NewGuid().ToString("N").Substring(0, 6);
+    protected static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
+    // a popup made from its prefab, after its Start
+    protected static T Popup<T>(string clone) where T : Component
     {
         T popup = GameObject.Find(clone).GetComponent<T>();
         Engine.Frame();
         return popup;
     }
-    static void Until(Func<bool> cond, string what) => Assert.True(Engine.WaitUntil(cond, 10f), what);
-    static bool Toast(string msg) => Object.FindObjectsOfType<Toast>().Any(t => t.msg == msg);
-    static string Scene => SceneManager.GetActiveScene().name;
-    static SaveData Save => UserModel.getInstance().mSave;
+    protected static void Until(Func<bool> cond, string what) => Assert.True(Engine.WaitUntil(cond, 10f), what);
+    protected static bool Toast(string msg) => Object.FindObjectsOfType<Toast>().Any(t => t.msg == msg);
+    protected static string Scene => SceneManager.GetActiveScene().name;
+    protected static SaveData Save => UserModel.getInstance().mSave;
 
-    GameServer.Account Account(string name, string pass = "pw") => server.accounts.Register(name, pass);
+    protected GameServer.Account Account(string name, string pass = "pw") => server.accounts.Register(name, pass);
 
-    // an account whose first character (hero 3) is made, from another device
-    GameServer.Account Player(string name)
+    // another player, whose first character (hero 3) is made from its own device
+    protected GameServer.Account Player(string name)
     {
         GameServer.Account a = Account(name);
-        using (var device = new Device(server, a))
-        {
-            device.Ask(50, new CommonVector { aString = { "", name } });
-            device.Ask(57, new CommonVector { aNumber = { 3 }, aString = { name } });
-        }
+        FirstCharacter(a, null);
         return a;
     }
 
+    void FirstCharacter(GameServer.Account a, string session)
+    {
+        using (var device = new Device(server, a, session))
+        {
+            device.Ask(50, new CommonVector());
+            device.Ask(57, new CommonVector { aNumber = { 3 }, aString = { a.username } });
+        }
+    }
+
     // J1 + J2: the login scene (its Splash object picks the language and login server) with the first config
-    PopupLoginEvvaTorController OpenLogin()
+    protected PopupLoginEvvaTorController OpenLogin()
     {
         Engine.LoadScene("TeamScene");
         Until(() => UserModel.getInstance().loadRes && Find<PopupLoginEvvaTorController>() != null, "first config");
         return Find<PopupLoginEvvaTorController>();
     }
 
-    void LoginAs(string name, string pass = "pw")
+    protected void LoginAs(string name, string pass = "pw")
     {
         PopupLoginEvvaTorController form = OpenLogin();
         form.inputUserNameLogin.text = name;
@@ -147,22 +165,38 @@ public class LobbyJobTests : IClassFixture<LobbyServer>, IDisposable
         Until(() => Save.sessionID != "" && Save.sessionID == server.accounts.ByName(name).sessionId, "login of " + name);
     }
 
-    // J3 + J7: logged in and in the game (home, or the first-character popup of a new player)
-    void Enter(string name)
+    // J7: the logged-in player enters the game (home, or the first-character popup of a new player)
+    protected void Enter()
     {
-        LoginAs(name);
         Until(() => Find<LoginScene>().currentServer.text != "", "server chosen");
         Find<LoginScene>().startGame();
         Until(() => Scene == "GameSelectScene" || GameObject.Find("PopupSelectCharacter(Clone)") != null, "in the game");
     }
 
-    GameSelectScene Home(string name)
+    // home of a new account (name) or of the logged-in one (null); its first character is made on the same session
+    protected GameSelectScene Home(string name = null)
     {
-        Player(name);
-        Enter(name);
+        if (name != null)
+        {
+            Account(name);
+            LoginAs(name);
+        }
+        FirstCharacter(server.accounts.BySession(Save.sessionID), Save.sessionID);
+        Enter();
         Until(() => Find<GameSelectScene>() != null, "home");
         return Find<GameSelectScene>();
     }
+}
+
+public class LobbyJobTests : ClientTests
+{
+    class Probe : GameStateListener
+    {
+        public readonly List<int> events = new List<int>();
+        public override void ProcessKEvent(int eventId, byte[] data) => events.Add(eventId);
+    }
+
+    public LobbyJobTests(LobbyServer fixture) : base(fixture) { }
 
     [Fact]
     public void J1_SplashPicksLanguageAndLoginServer()
@@ -181,7 +215,6 @@ public class LobbyJobTests : IClassFixture<LobbyServer>, IDisposable
         LoginAs(name);
         string first = Save.sessionID;
         Assert.Equal(1, Save.autoLogin);
-        Assert.NotNull(Game.GetInstance().mNetController);
 
         OpenLogin();   // a second start: the stored login type logs in again
         Until(() => Save.sessionID != first, "auto-login");
@@ -189,7 +222,7 @@ public class LobbyJobTests : IClassFixture<LobbyServer>, IDisposable
     }
 
     [Fact]
-    public void J3_LogInWithPassword_WrongPasswordRefused()
+    public void J3_LogInWithPasswordOrFacebook_WrongPasswordRefused()
     {
         string name = Unique("Bea");
         Account(name);
@@ -200,11 +233,16 @@ public class LobbyJobTests : IClassFixture<LobbyServer>, IDisposable
         Until(() => Engine.Show().Contains("Wrong user name or password"), "refused");
         Assert.Equal("", Save.sessionID);
 
-        LoginAs(name);
+        form.inputPassLogin.text = "pw";
+        form.login();
+        Until(() => Save.sessionID != "" && Save.sessionID == server.accounts.ByName(name).sessionId, "logged in");
         Assert.Equal(SaveData.LOGIN_NORMAL, Save.loginType);
         Assert.Equal("127.0.0.1", ServerInfo.mHost);
         Assert.Equal(server.SocketPort, ServerInfo.mPort);
 
+        form.LoginByFacebook();
+        Until(() => Save.loginType == SaveData.LOGIN_FACEBOOk, "Facebook login");
+        Assert.Equal(FBUtilities.facebook.Id, server.accounts.BySession(Save.sessionID).facebookId);
     }
 
     [Fact]
@@ -264,7 +302,8 @@ public class LobbyJobTests : IClassFixture<LobbyServer>, IDisposable
         server.socket.Command("inform Welcome|Season one has begun");
         string name = Unique("Flo");
         Account(name);
-        Enter(name);
+        LoginAs(name);
+        Enter();
         Assert.NotNull(Popup<PopupSelectCharacter>("PopupSelectCharacter(Clone)"));
         Assert.Equal(server.accounts.ByName(name).userId, UserModel.getInstance().userId);
         Assert.Equal(0, UserModel.getInstance().mAvatar.getAvatarId(PlayerAvatar.CHARACTER));
@@ -276,7 +315,8 @@ public class LobbyJobTests : IClassFixture<LobbyServer>, IDisposable
     {
         string name = Unique("Gus");
         Account(name);
-        Enter(name);
+        LoginAs(name);
+        Enter();
         PopupSelectCharacter popup = Popup<PopupSelectCharacter>("PopupSelectCharacter(Clone)");
         popup.charClick("boy");
         Engine.Execute("set m_InputField Gustav");
@@ -317,17 +357,28 @@ public class LobbyJobTests : IClassFixture<LobbyServer>, IDisposable
     }
 
     [Fact]
-    public void J11_LinkGuestAccount()
+    public void J11_LinkGuestAccount_TakenNameRefused()
     {
-        string name = Unique("Jo");
+        string taken = Unique("Jo"), name = Unique("Jay");
+        Account(taken);
         PopupLoginEvvaTorController form = OpenLogin();
         form.loginGuest();
         Until(() => Save.loginType == SaveData.LOGIN_PLAYNOW && Save.sessionID != "", "guest");
-        form.ShowPopupEvvaTor(2);
-        form.inputUserNameRegister.text = name;
+        form.ShowPopupEvvaTor(2);   // the login screen's form
+        form.inputUserNameRegister.text = taken;
         form.inputPassRegister.text = form.inputRePass.text = "pw";
         form.RegisterClick();
+        Until(() => Engine.Show().Contains("User name already exists"), "taken name refused");
+
+        Home().showSetting();   // in the game: the profile's link button
+        Find<HistoryPlayer>().onLinkAccount();
+        PopupLinkAccount popup = Popup<PopupLinkAccount>("PopupLinkAccount(Clone)");
+        Engine.Execute("set m_InfUsername " + name);
+        Engine.Execute("set m_InfPwd pw");
+        Engine.Execute("set m_InfPwdRepead pw");
+        popup.onLink();
         Until(() => Toast("Account linked"), "linked");
+        Assert.Equal(name.ToLower(), Save.usernameLink);
         Assert.Equal(name.ToLower(), server.accounts.BySession(Save.sessionID).usernameLink);
     }
 
@@ -358,7 +409,7 @@ public class LobbyJobTests : IClassFixture<LobbyServer>, IDisposable
     [Fact]
     public void J14_HomeScreen_InventoryHeroPricesGiftChat()
     {
-        GameSelectScene home = Home(Unique("Mo"));
+        Home(Unique("Mo"));
         Until(() => UserModel.getInstance().inventory.getHero(3) != null, "inventory");
         Until(() => !UserModel.getInstance().ExpiredTimeCache(SessionBase.EVENT_ID_SHOP_GET_LIST_HERO), "hero prices");
         Until(() => !MiniModel.Instance.activeGiftModel.needUpdate, "gift status");
@@ -374,9 +425,7 @@ public class LobbyJobTests : IClassFixture<LobbyServer>, IDisposable
     {
         string name = Unique("Ned");
         Home(name);
-        Engine.Wait(0.2f);
-        string screen = Engine.Show();
-        Assert.Contains(name, screen);
+        Until(() => Engine.Show().Contains(name), "name shown");
         Assert.Equal(2000, UserModel.getInstance().getGold());
         Assert.Equal(30, UserModel.getInstance().mStamina.count);
     }
@@ -385,8 +434,7 @@ public class LobbyJobTests : IClassFixture<LobbyServer>, IDisposable
     public void J16_ChatPreviewShowsWorldChat()
     {
         string line = Unique("hello from ");
-        GameServer.Account other = Player(Unique("Ola"));
-        using (var device = new Device(server, other))
+        using (var device = new Device(server, Player(Unique("Ola"))))
         {
             device.Ask(50, new CommonVector());
             device.Ask(94, new CommonVector { aNumber = { 0 }, aString = { line } });
@@ -456,15 +504,16 @@ public class LobbyJobTests : IClassFixture<LobbyServer>, IDisposable
     }
 
     [Fact]
-    public void J109_EveryRequestAnswered_LoadingHidden()
+    public void J109_ReplyRouted_LoadingHidden_LostConnectionNoticed()
     {
         Home(Unique("Tia"));
-        Probe probe = new GameObject("Probe").AddComponent<Probe>();
-        NetController net = Game.GetInstance().mNetController;
-        Game.GetInstance().session.sendPingIdle();
+        List<int> replies = new GameObject("Probe").AddComponent<Probe>().events;
         Game.GetInstance().session.GetHistoryPlayer(UserModel.getInstance().userId);
-        Until(() => probe.events.Contains(10003) && probe.events.Contains(121), "replies");
-        Assert.False(net.loading.activeSelf);
+        Until(() => replies.Contains(121), "reply");
+        Assert.False(Game.GetInstance().mNetController.loading.activeSelf);
+
+        server.socket.Find(UserModel.getInstance().userId).lobby.Close();
+        Until(() => Engine.Show().Contains(I2.Loc.ScriptLocalization.KhongtheketnoimangVuilongketnoilai), "connection lost");
     }
 
     [Fact]

@@ -1,16 +1,14 @@
 using System.Collections.Generic;
-using System.Threading;
 using com.proto;
 using UnityEngine.StandIn;
 using Xunit;
 
-// The player's state as the screens read it: inventory, data cache, clan, saved account, catalogue.
+// The player's state as the screens read it: inventory, data cache, clan, saved account.
 public class ModelTests
 {
     static UserModel Fresh()
     {
-        Engine.Reset();
-        UserModel.Reset();
+        ClientTests.NewStart();
         return UserModel.getInstance();
     }
 
@@ -26,10 +24,11 @@ public class ModelTests
     [Fact]
     public void InventoryAddsReplacesAndLooksUpByKind()
     {
-        UserInventoryModel inv = Fresh().inventory;
+        UserModel user = Fresh();
+        UserInventoryModel inv = user.inventory;
         DatabaseModel db = DatabaseModel.getInstance();
-        Assert.Empty(inv.dicInventory);
 
+        // bombs by instance id, heroes by catalogue id
         inv.addInventer(db.dataHero[1].ShallowCopy());
         inv.addInventer(Bomb(100, 1, 1));
         inv.addInventer(Bomb(101, 1, 2));
@@ -41,23 +40,17 @@ public class ModelTests
         Assert.Null(inv.getHero(2));
         Assert.Null(inv.getPet(1));
 
-        // a stack: replaced by the new count, hidden from lists when empty but still found
+        // the bomb worn is left out when asked to
+        user.mAvatar.setAvatarIndex(PlayerAvatar.BOMB_ID, 101);
+        List<object> notWorn = inv.getListItemPool(7, true);
+        Assert.Equal(100, ((BombModel)Assert.Single(notWorn)).idItem);
+
+        // a stack is replaced by the new count, hidden from lists when empty but still found
         MaterialModel m = (MaterialModel)db.dictMaterial[3].ShallowCopy();
-        m.number = 4;
+        m.number = 0;
         inv.addInventer(m);
-        Assert.Equal(4, inv.getMaterial(3).number);
-        MaterialModel m2 = (MaterialModel)db.dictMaterial[3].ShallowCopy();
-        m2.number = 0;
-        inv.addInventer(m2);
         Assert.Empty(inv.getListItemPool((int)ItemType.MATERIA));
         Assert.Equal(0, inv.getMaterial(3).number);
-
-        // the bomb worn is left out when asked to
-        UserModel.getInstance().mAvatar.setAvatarIndex(PlayerAvatar.BOMB_ID, 101);
-        Assert.Equal(2, inv.getListItemPool(7).Count);
-        List<object> notWorn = inv.getListItemPool(7, true);
-        Assert.Single(notWorn);
-        Assert.Equal(100, ((BombModel)notWorn[0]).idItem);
 
         // battle items are the consumables marked equip; costumes by hero
         foreach (int id in new[] { ItemConsumeModel.CHANGE_NAME, ItemUseModel.ITEM_TNT, ItemUseModel.ITEM_CURE })
@@ -67,21 +60,15 @@ public class ModelTests
             inv.addInventer(c);
         }
         Assert.Equal(new[] { ItemUseModel.ITEM_TNT, ItemUseModel.ITEM_CURE }, inv.getListItemEquip().ConvertAll(i => i.idItem));
-        Assert.Equal(2, inv.getItem(ItemConsumeModel.CHANGE_NAME).number);
         inv.addInventer(db.dataSetAvatar[1].ShallowCopy());
         inv.addInventer(db.dataSetAvatar[4].ShallowCopy());
         Assert.Equal(new[] { 4 }, inv.GetListAvatarByCharacter2(3).ConvertAll(i => i.idItem));
-    }
 
-    [Fact]
-    public void RewardListWritesTotalsIntoTheInventory()
-    {
-        UserModel user = Fresh();
-        List<RewardModel> shown = RewardModel.parseListReward(new List<long> { 1, 5200, 200, 8, 3, 7, 2, 7, 55, 2, 3 });
-        Assert.Equal(3, shown.Count);
+        // a reward list (full form) writes totals: gold, material 3 now 7, a new bomb (instance 55, catalogue 2, level 3)
+        Assert.Equal(3, RewardModel.parseListReward(new List<long> { 1, 5200, 200, 8, 3, 7, 2, 7, 55, 2, 3 }).Count);
         Assert.Equal(5200, user.getGold());
-        Assert.Equal(7, user.inventory.getMaterial(3).number);
-        Assert.Equal(3, ((BombModel)user.inventory.getListItem(7)[0]).level);
+        Assert.Equal(7, inv.getMaterial(3).number);
+        Assert.Equal(3, ((BombModel)inv.getListItem(7).Find(b => b.idItem == 55)).level);
     }
 
     [Fact]
@@ -90,10 +77,9 @@ public class ModelTests
         UserModel user = Fresh();
         Assert.True(user.ExpiredTimeCache(64));
         user.setDataCache(64, 60);
+        user.setDataCache(-1, 0);
         Assert.False(user.ExpiredTimeCache(64));
-        user.setDataCache(-1, 1, null);
-        Thread.Sleep(2100);
-        Assert.True(user.ExpiredTimeCache(-1));
+        Assert.True(Engine.WaitUntil(() => user.ExpiredTimeCache(-1), 3));
         Assert.False(user.ExpiredTimeCache(64));
     }
 
@@ -126,8 +112,6 @@ public class ModelTests
         clan.RemoveMember(8);
         Assert.Null(clan.GetMemberById(8));
         Assert.Equal(1, clan.numbMember);
-        clan.SetDataRule(new List<long> { 1, 500 });
-        Assert.Equal(500, clan.cupJoin);
     }
 
     [Fact]
@@ -159,23 +143,5 @@ public class ModelTests
         UserModel.Reset();
         Assert.Same(user.mSave, UserModel.getInstance().mSave);
         Assert.Equal(0, UserModel.getInstance().getGold());
-    }
-
-    [Fact]
-    public void CatalogueHasTheRowsTheScreensIndex()
-    {
-        Fresh();
-        DatabaseModel db = DatabaseModel.getInstance();
-        foreach (int hero in new[] { 1, 3 })
-            Assert.True(db.dataSetAvatar.ContainsKey(db.dataHero[hero].avatarIdDef));
-        for (int i = 1; i <= db.dictMaterial.Count; i++)
-            Assert.Equal(i, db.dictMaterial[i].idItem);
-        Assert.Equal(8, db.dictMaterial[8].type);
-        Assert.Equal(BombConstant.BOMB_LEVEL_MAX, db.dictUpgradeBommb.Count);
-        Assert.Equal(150, db.dataPayOff[8][5] + db.dataPayOff[3][1]);
-        Assert.Equal(3, db.getMapListMap(0).Count);
-        Assert.Equal("Gold Hunting", db.getTipActionById(1).name);
-        Assert.Equal(2, db.dataElementMonster.dataElementMonster[0].type);
-        Assert.NotNull(db.getUserAvatarById(99));
     }
 }

@@ -12,31 +12,18 @@ using Xunit;
 // Sockets, framing and event hand-out, through K2Socket1 / InputHandler with a TcpListener as the server.
 public class NetTests
 {
-    public class Recorder : GameStateListener
+    class Recorder : GameStateListener
     {
         public List<(int id, byte[] data)> events = new List<(int, byte[])>();
         public override void ProcessKEvent(int eventId, byte[] data) { events.Add((eventId, data)); }
         public int Count(int id) => events.Count(e => e.id == id);
     }
 
-    // Stands in for GameScene as the receiver of battle state ("K3").
-    public class BattleProbe : GameScene
-    {
-        public List<(int id, byte[] data)> events = new List<(int, byte[])>();
-        public override void Awake() { }
-        void Start() { }
-        public override void Update() { }
-        void FixedUpdate() { }
-        void LateUpdate() { }
-        public override void ProcessKEvent(int eventId, byte[] data) { events.Add((eventId, data)); }
-    }
-
     static TcpListener listener;
 
     static int Setup()
     {
-        Engine.Reset();
-        UserModel.Reset();
+        ClientTests.NewStart();
         UserModel.getInstance().mSave.sessionID = "s1";
         new GameObject("NetController").AddComponent<NetController>();
         if (listener == null)
@@ -66,13 +53,6 @@ public class NetTests
         return b;
     }
 
-    static byte[] Proto(object o)
-    {
-        MemoryStream ms = new MemoryStream();
-        new PbMethodSerializer().Serialize(ms, o);
-        return ms.ToArray();
-    }
-
     static byte[] Frame(string magic, byte[] body)
     {
         byte[] len = BitConverter.GetBytes(body.Length);
@@ -80,14 +60,15 @@ public class NetTests
         return System.Text.Encoding.ASCII.GetBytes(magic).Concat(len).Concat(body).ToArray();
     }
 
-    static byte[] Reply(int service, object payload)
+    static byte[] Reply(int service, long number)
     {
+        MemoryStream data = new MemoryStream(), body = new MemoryStream();
+        new PbMethodSerializer().Serialize(data, new CommonVector { aNumber = { number } });
         ResponseData r = new ResponseData();
-        r.actions.Add(new com.proto.Action { service = service, data = payload == null ? null : Proto(payload) });
-        return Proto(r);
+        r.actions.Add(new com.proto.Action { service = service, data = data.ToArray() });
+        new PbMethodSerializer().Serialize(body, r);
+        return body.ToArray();
     }
-
-    static Recorder Listener(string name) => new GameObject(name).AddComponent<Recorder>();
 
     [Fact]
     public void RequestGoesOutAsK2FrameOfRequestData()
@@ -97,17 +78,9 @@ public class NetTests
         session.Connect("127.0.0.1", port);
         using NetworkStream peer = Accept();
 
-        session.logout();
-        // "K2", length 8, RequestData{session "s1" (1), actions (2) [Action{service 56 (1)}]}
-        Assert.Equal(new byte[] { 0x4B, 0x32, 0, 0, 0, 8, 0x0A, 2, 0x73, 0x31, 0x12, 2, 0x08, 56 }, Read(peer, 14));
-
         session.SendGiftCode("abc");
-        byte[] head = Read(peer, 6);
-        Assert.Equal("K2", System.Text.Encoding.ASCII.GetString(head, 0, 2));
-        RequestData req = K2Socket1.parse<RequestData>(Read(peer, (head[4] << 8) | head[5]));
-        Assert.Equal("s1", req.session);
-        Assert.Equal(124, Assert.Single(req.actions).service);
-        Assert.Equal(new[] { "abc" }, K2Socket1.parse<CommonVector>(req.actions[0].data).aString);
+        // "K2", length 15, RequestData{session "s1", actions [Action{service 124, data CommonVector{aString ["abc"]}}]}
+        Assert.Equal(new byte[] { 0x4B, 0x32, 0, 0, 0, 15, 0x0A, 2, 0x73, 0x31, 0x12, 9, 0x08, 124, 0x12, 5, 0x12, 3, 0x61, 0x62, 0x63 }, Read(peer, 21));
         session.DisconnectSocket();
     }
 
@@ -115,42 +88,48 @@ public class NetTests
     public void ReplySplitOverTwoReadsReachesListenerOnce()
     {
         int port = Setup();
-        Recorder rec = Listener("rec");
+        Recorder rec = new GameObject("rec").AddComponent<Recorder>();
         K2Socket1 session = Game.GetInstance().session;
         session.Connect("127.0.0.1", port);
         using NetworkStream peer = Accept();
-        Assert.True(Engine.WaitUntil(() => rec.Count(-1) == 1, 5));
 
-        CommonVector v = new CommonVector();
-        v.aNumber.Add(7);
-        byte[] frame = Frame("K2", Reply(88, v));
+        byte[] frame = Frame("K2", Reply(88, 7));
         peer.Write(frame, 0, 9);
         peer.Flush();
-        Engine.Wait(0.3f);
-        Assert.Equal(0, rec.Count(88));
+        Engine.Wait(0.2f);   // the first part is read alone
         peer.Write(frame, 9, frame.Length - 9);
-        Assert.True(Engine.WaitUntil(() => rec.Count(88) > 0, 5));
-        Engine.Wait(0.3f);
+        peer.Write(Frame("K2", Reply(89, 0)));
+        Assert.True(Engine.WaitUntil(() => rec.Count(89) == 1, 5));
         Assert.Equal(1, rec.Count(88));
         Assert.Equal(7, K2Socket1.parse<CommonVector>(rec.events.First(e => e.id == 88).data).aNumber[0]);
         session.DisconnectSocket();
     }
 
     [Fact]
-    public void K3FrameReachesTheBattle()
+    public void K3StateBeforeTheBattleSceneIsKeptForIt()
     {
         int port = Setup();
-        UserModel.getInstance().mBattle = new BattleModel();
-        BattleProbe probe = new GameObject("GameScene").AddComponent<BattleProbe>();
-        UserModel.getInstance().mBattle.mGame = probe;
+        UserModel.getInstance().userId = 1;
+        UserModel.getInstance().mAvatar.setAvatarIndex(PlayerAvatar.CHARACTER, 1);
+        UserModel.getInstance().mBattle = new BattleModel { table = BattleTests.OnlineTable(), teamKey = "k" };
+        GameState server = new GameState();
+        server.initServer(BattleTests.OnlineTable(), null);
+        server.serverStart(0f);
+        server.serverUpdate(0.05f);
         K2Socket1 battle = Game.GetInstance().sessionBattle;
         battle.Connect("127.0.0.1", port);
         using NetworkStream peer = Accept();
 
-        peer.Write(Frame("K3", new byte[] { 1, 2, 3 }));
-        Assert.True(Engine.WaitUntil(() => probe.events.Count > 0, 5));
-        Assert.Equal(30, probe.events[0].id);
-        Assert.Equal(new byte[] { 1, 2, 3 }, probe.events[0].data);
+        // a bomb is put while the client still loads the scene; the state after it no longer tells of it
+        server.serverInput(1, new GameInput { seq = 1, speed = 4f, inputKeys = new List<int> { INPUT.PUT_BOMB, 0, 0 } });
+        server.serverUpdate(0.05f);
+        peer.Write(Frame("K3", server.serverEncode()));
+        Engine.Wait(0.2f);
+        Engine.LoadScene("GameScene");
+        server.serverUpdate(0.05f);
+        peer.Write(Frame("K3", server.serverEncode()));
+        GameScene scene = UnityEngine.Object.FindObjectOfType<GameScene>();
+        Assert.True(Engine.WaitUntil(() => scene.gamecore.lstUnit.Values.OfType<Bomb>().Any(), 5));
         battle.DisconnectSocket();
     }
 
@@ -158,11 +137,13 @@ public class NetTests
     public void EventReachesEveryLiveListenerAndNoDestroyedOne()
     {
         Setup();
-        Recorder a = Listener("a"), b = Listener("b"), c = Listener("c");
+        Recorder a = new GameObject("a").AddComponent<Recorder>();
+        Recorder b = new GameObject("b").AddComponent<Recorder>();
+        Recorder c = new GameObject("c").AddComponent<Recorder>();
         UnityEngine.Object.Destroy(b.gameObject);
         Engine.Frame();
 
-        new InputHandler().ProcessPacket("K2", new K2Packet(Reply(88, null)));
+        new InputHandler().ProcessPacket("K2", new K2Packet(Reply(88, 1)));
         Assert.Equal(1, a.Count(88));
         Assert.Equal(1, c.Count(88));
         Assert.Equal(0, b.Count(88));

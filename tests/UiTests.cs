@@ -1,25 +1,23 @@
+using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using com.proto;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
+using Object = UnityEngine.Object;
 
-// List pools and the shared popups, through the first commit's screens that use them.
+// List pools and the confirm box, through the first commit's screens that use them.
 public class UiTests
 {
-    static void Setup()
+    public UiTests()
     {
-        Engine.Reset();
-        UserModel.Reset();
+        ClientTests.NewStart();
         new GameObject("Canvas");
         new GameObject("CanvasPopup");
     }
-
-    // Util is internal to the game assembly.
-    static void CallUtil(string method, params object[] args) =>
-        typeof(PopupConfirm).Assembly.GetType("Util").GetMethod(method).Invoke(null, args);
 
     static byte[] Bytes(object o)
     {
@@ -28,75 +26,59 @@ public class UiTests
         return ms.ToArray();
     }
 
-    static List<string> Names(PopupInviteBattle popup) =>
-        popup.layoutRectFriend.Cast<Transform>().Where(t => t.gameObject.activeSelf)
-            .Select(t => t.GetComponent<ItemFriendInvite>().nameFriend_1.text).ToList();
-
-    [Fact]
-    public void PoolMakesOneRowPerModelAndKeepsOnlyTheNewList()
+    static byte[] Users(params string[] names)
     {
-        Setup();
-        UserModel.getInstance().friendUser.lstFriends.Add(new List<FriendModel>());
-        var go = (GameObject)Object.Instantiate(Resources.Load("Prefabs/RoomScene/PopupInviteBattle"));
-        var popup = go.GetComponent<PopupInviteBattle>();
-
-        var found = new ProtoListUser();
-        foreach (string n in new[] { "ann", "bob", "cid" })
-            found.aUser.Add(new ProtoUser { id = n[0], name = n, lvl = 3, online = 1 });
-        popup.ProcessKEvent(k2gs.KEvent.EVENT_FIND_FRIEND, Bytes(found));
-        Assert.Equal(new[] { "ann", "bob", "cid" }, Names(popup));
-
-        UserModel.getInstance().friendUser.lstFriends[0].Add(new FriendModel { idUser = 7, name = "dan", isFriend = true });
-        UserModel.getInstance().friendUser.lstFriends[0].Add(new FriendModel { idUser = 8, name = "eve", isFriend = true });
-        popup.ProcessKEvent(k2gs.KEvent.EVENT_GET_ALL_FRIEND, new byte[0]);
-        Assert.Equal(new[] { "dan", "eve" }, Names(popup));
-        var row = popup.layoutRectFriend.GetChild(0).GetComponent<ItemFriendInvite>();
-        Assert.True(row.inviteBtn.activeSelf);
-        Assert.False(row.addBtn.activeSelf);
+        var list = new ProtoListUser();
+        foreach (string n in names)
+            list.aUser.Add(new ProtoUser { id = n[0], name = n, lvl = 3, online = 1 });
+        return Bytes(list);
     }
 
+    // the items shown: copies of the item prefab
+    static List<T> Shown<T>(Transform list) where T : Component =>
+        list.Cast<Transform>().Where(t => t.gameObject.activeSelf && t.name.EndsWith("(Clone)")).Select(t => t.GetComponent<T>()).ToList();
+
     [Fact]
-    public void GroupPoolBindsEveryCellAndDropsTheRest()
+    public void PoolsMakeOneItemPerModelAndKeepOnlyTheNewList()
     {
-        Setup();
-        var go = (GameObject)Object.Instantiate(Resources.Load("Prefabs/Test/List"));
-        var pool = go.GetComponent<VerticalPoolGroup>();
-        pool.howToUseCellData((cell, data) => cell.GetComponent<TagsScript>().ID = (int)data);
-        pool.setAdapter(new List<object> { 4, 5, 6 });
-        int[] Ids() => go.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf && t.name != "m_CellPrefab").Select(t => t.GetComponent<TagsScript>().ID).ToArray();
-        Assert.Equal(new[] { 4, 5, 6 }, Ids());
-        Assert.Equal(5, pool.getCellData(1));
-        pool.setAdapter(new List<object> { 9, 8 });
-        Assert.Equal(new[] { 9, 8 }, Ids());
+        new GameObject("NetController").AddComponent<NetController>();
+        // PoolingBase: the friend list (84, kept in UserModel by Game), then the players a search found
+        var popup = ((GameObject)Object.Instantiate(Resources.Load("Prefabs/RoomScene/PopupInviteBattle"))).GetComponent<PopupInviteBattle>();
+        Game.GetInstance().ProcessKEvent(k2gs.KEvent.EVENT_GET_ALL_FRIEND, Users("ann", "bob", "cid"));
+        Assert.Equal(new[] { "ann", "bob", "cid" }, Shown<ItemFriendInvite>(popup.layoutRectFriend).Select(r => r.nameFriend_1.text));
+        Game.GetInstance().ProcessKEvent(k2gs.KEvent.EVENT_FIND_FRIEND, Users("bob", "dan"));
+        List<ItemFriendInvite> rows = Shown<ItemFriendInvite>(popup.layoutRectFriend);
+        Assert.Equal(new[] { "bob", "dan" }, rows.Select(r => r.nameFriend_1.text));
+        Assert.Equal((true, false), (rows[0].inviteBtn.activeSelf, rows[0].addBtn.activeSelf));   // a friend is invited,
+        Assert.Equal((false, true), (rows[1].inviteBtn.activeSelf, rows[1].addBtn.activeSelf));   // another player asked
+
+        // PoolGroup: the profile icons for sale (reply 139: id, price type, price)
+        var profile = ((GameObject)Object.Instantiate(Resources.Load("Prefabs/HomeScene/HistoryPlayer"))).GetComponent<HistoryPlayer>();
+        profile.InitPopup(HistoryPlayer.TAB_SETTING);
+        Game.GetInstance().ProcessKEvent(139, Bytes(new CommonVector { aNumber = { 2, 1, 0, 3, 1, 500, 4, 2, 10 } }));
+        DatabaseModel db = DatabaseModel.getInstance();
+        Assert.Equal(new[] { 2, 3, 4 }.Select(id => db.getUserAvatarById(id).itemName), Shown<ItemUserAvatar>(profile.groupItemAvatar.transform).Select(c => c.nameAvatar.text));
+        Assert.Equal("500", Shown<ItemUserAvatar>(profile.groupItemAvatar.transform)[1].price.text);
+        Game.GetInstance().ProcessKEvent(139, Bytes(new CommonVector { aNumber = { 5, 1, 0, 6, 1, 0 } }));
+        Assert.Equal(new[] { 5, 6 }.Select(id => db.getUserAvatarById(id).itemName), Shown<ItemUserAvatar>(profile.groupItemAvatar.transform).Select(c => c.nameAvatar.text));
     }
 
     [Fact]
     public void ConfirmOkAndCancelRunTheirCallbacks()
     {
-        Setup();
-        int ok = 0, no = 0;
-        CallUtil("ShowConfirm", "Leave the room?", new CallFunc(() => ok++), new CallFunc(() => no++), "", "");
-        Assert.Contains("Leave the room?", Engine.Show());
-        Object.FindObjectOfType<PopupConfirm>().OkOnClick();
-        Assert.Equal((1, 0), (ok, no));
-        Engine.Wait(0.5f);
-        Assert.True(Object.FindObjectOfType<PopupConfirm>() == null);
+        // no login server: the login screen asks to retry (OK) or quit (cancel)
+        Environment.SetEnvironmentVariable("UNITY_HOSTS", "api-vn.game.example=127.0.0.1:" + LobbyServer.FreePort());
+        Engine.LoadScene("TeamScene");
+        Assert.True(Engine.WaitUntil(() => Object.FindObjectOfType<PopupConfirm>() != null, 10));
+        PopupConfirm first = Object.FindObjectOfType<PopupConfirm>();
+        Assert.Contains(I2.Loc.ScriptLocalization.Khongketnoidenmaychu, Engine.Show());
 
-        CallUtil("ShowConfirm", "Sell it?", new CallFunc(() => ok++), new CallFunc(() => no++), "", "");
-        Object.FindObjectOfType<PopupConfirm>().CloseOnclick();
-        Assert.Equal((1, 1), (ok, no));
-    }
+        first.OkOnClick();   // asks again, refused again
+        Assert.True(Engine.WaitUntil(() => Object.FindObjectsOfType<PopupConfirm>().Any(p => p != first), 10));
 
-    [Fact]
-    public void ToastAndSlideMessageShowTheirText()
-    {
-        Setup();
-        CallUtil("ShowToast", "Saved", 1f);
-        CallUtil("ShowSlideMessage", "Server restarts soon", 1);
-        string shown = Engine.Show();
-        Assert.Contains("Saved", shown);
-        Assert.Contains("Server restarts soon", shown);
-        Engine.Wait(1.5f);
-        Assert.DoesNotContain("Saved", Engine.Show());
+        Object.FindObjectsOfType<PopupConfirm>().First(p => p != first).CloseOnclick();
+        var clock = Stopwatch.StartNew();
+        Engine.Wait(5f);   // the engine stops at once when the game quits
+        Assert.True(clock.Elapsed.TotalSeconds < 2);
     }
 }

@@ -8,7 +8,7 @@ namespace SettlersEngine
 	/// </summary>
 	public class SpatialAStar<TPathNode, TUserContext> where TPathNode : IPathNode<TUserContext>
 	{
-		protected class PathNode : IPathNode<TUserContext>, IComparer<PathNode>, IIndexedObject
+		protected class PathNode : IComparer<PathNode>, IIndexedObject
 		{
 			public static readonly PathNode Comparer = new PathNode(0, 0, default(TPathNode));
 
@@ -30,11 +30,6 @@ namespace SettlersEngine
 			public int Weight()
 			{
 				return UserContext.Weight();
-			}
-
-			public int NodeType(TUserContext inContext)
-			{
-				return UserContext.NodeType(inContext);
 			}
 
 			public bool IsWalkable(TUserContext inContext)

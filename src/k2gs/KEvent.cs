@@ -5,10 +5,10 @@ namespace k2gs
     /// </summary>
     public class KEvent
     {
-        public const int EVENT_TOP_BOSS_DETAIL = 41;
-        public const int EVENT_GET_FIRST_TIME = 57;
-        public const int EVENT_EQUIP_IN_BATTLE = 68;
-        public const int EVENT_FIND_FRIEND = 83;
-        public const int EVENT_GET_ALL_FRIEND = 84;
+        public const int EVENT_TOP_BOSS_DETAIL = BemConstants.TOP_BOSS;
+        public const int EVENT_GET_FIRST_TIME = BemConstants.SELECT_FIRST_CHARACTER;
+        public const int EVENT_EQUIP_IN_BATTLE = BemConstants.CHOOSE_BATTLE_ITEM;
+        public const int EVENT_FIND_FRIEND = BemConstants.FIND_FRIENDS;
+        public const int EVENT_GET_ALL_FRIEND = BemConstants.FRIENDS_USER;
     }
 }

@@ -12,8 +12,9 @@ namespace GameServer
     // monster map (hunting gate L: map 60+L, material gate L: map 64+L, world boss: map 69); cleared = every monster down.
     public partial class SocketServer
     {
-        public const int ACT_TIMES = 5, ACT_WAIT = 300, ACT_SKIP_GEM = 10, GATES = 5, BOSS_MAP = 69;
-        const int HUNTING = 1, WORLD_BOSS = 2, MATERIAL = 3;   // ActionSceneController.ACTION_*
+        public const int ACT_TIMES = 5, ACT_WAIT = 300, ACT_SKIP_GEM = 10, GATES = 5, BOSS_MAP = 69, MATERIAL_RANK = 1;
+        const int HUNTING = ActionSceneController.ACTION_HUNTING, WORLD_BOSS = ActionSceneController.ACTION_WORLD_BOSS,
+            MATERIAL = ActionSceneController.ACTION_MATERIAL;
 
         static int GateLevel(int gate) => 1 + 5 * (gate - 1);
         static int GateMap(int action, int gate) => action == HUNTING ? 60 + gate : action == MATERIAL ? 64 + gate : BOSS_MAP;
@@ -31,12 +32,13 @@ namespace GameServer
                 case 200:   // ACTION_STATUS
                     var list = new ListCommonVector();
                     list.aVector.Add(new CommonVector { aNumber = { HUNTING, p.actLeft[HUNTING] }, aString = { "Hunt monsters for gold." } });
-                    list.aVector.Add(new CommonVector { aNumber = { WORLD_BOSS, 1, 0 }, aString = { "Hit the world boss as hard as you can." } });
+                    // the world boss is open (1) for the rest of the day: the client closes it when that countdown ends
+                    list.aVector.Add(new CommonVector { aNumber = { WORLD_BOSS, 1, 86400 - PlayerData.Now() % 86400 }, aString = { "Hit the world boss as hard as you can." } });
                     list.aVector.Add(new CommonVector { aNumber = { MATERIAL, p.actLeft[MATERIAL] }, aString = { "Win materials for your bombs." } });
                     reply.Add(Act(200, list));
                     return true;
                 case 210:   // HUNTING_STATUS: [enemy ids], then [level, gold, level required] per gate
-                    ProtoGameStatus hunt = Status(p, HUNTING);
+                    ProtoGameStatus hunt = ActivityStatus(p, HUNTING);
                     CommonVector enemies = Num();
                     for (int g = 1; g <= GATES; g++)
                         foreach (Monster m in MapMonsters(GateMap(HUNTING, g)))
@@ -45,14 +47,13 @@ namespace GameServer
                     for (int g = 1; g <= GATES; g++) hunt.info.aVector.Add(Num(g, 1000 * g, GateLevel(g)));
                     reply.Add(Act(210, hunt));
                     return true;
-                case 212:   // MATERIAL_STATUS: per gate [level, toxic, element, level required, material ids won]
-                    ProtoGameStatus material = Status(p, MATERIAL);
-                    for (int g = 1; g <= GATES; g++) material.info.aVector.Add(Num(g, g, g, GateLevel(g), 5 * (g - 1) + 1));
+                case 212:   // MATERIAL_STATUS: per gate [level, toxic, element, level required, ranks of the materials won]
+                    ProtoGameStatus material = ActivityStatus(p, MATERIAL);
+                    for (int g = 1; g <= GATES; g++) material.info.aVector.Add(Num(g, g, g, GateLevel(g), MATERIAL_RANK));
                     reply.Add(Act(212, material));
                     return true;
                 case 214:   // WORLD_BOSS_STATUS: the best damages, [rank, level, damage, avatar...] S[name]
-                    ProtoGameStatus boss = Status(p, WORLD_BOSS);
-                    boss.fee = 0;
+                    ProtoGameStatus boss = ActivityStatus(p, WORLD_BOSS);
                     var best = new List<PlayerData>(players.Values).FindAll(o => o.bossDamage > 0);
                     best.Sort((a, b) => b.bossDamage.CompareTo(a.bossDamage));
                     for (int i = 0; i < best.Count && i < 10; i++)
@@ -98,7 +99,7 @@ namespace GameServer
             return false;
         }
 
-        ProtoGameStatus Status(PlayerData p, int action) =>
+        ProtoGameStatus ActivityStatus(PlayerData p, int action) =>
             new ProtoGameStatus { status = 1, numberAtk = p.actLeft[action], cownDown = (int)Math.Max(0, p.actWait[action] - PlayerData.Now()), fee = ACT_SKIP_GEM };
 
         static Monster[] MapMonsters(int mapId)
@@ -133,7 +134,7 @@ namespace GameServer
             }
             if (m.activity == MATERIAL && cleared)
             {
-                int id = 5 * (m.gate - 1) + 1;
+                int id = 5 * (m.gate - 1) + MATERIAL_RANK;   // of the gate's element (GateMaterialController's id rule)
                 p.materials[id] = (p.materials.TryGetValue(id, out long n) ? n : 0) + 2;
                 list.AddRange(new[] { RewardModel.MATERIAL, id, p.materials[id], 2 });
             }

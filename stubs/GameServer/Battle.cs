@@ -50,7 +50,7 @@ namespace GameServer
                 foreach (PlayerData p in sides[s])
                 {
                     PlayerPosDef at = map.player_pos[match.players.Count % map.player_pos.Length];
-                    var unit = new ProtoUnitAdd { id = p.id, type = UnitUI.TYPE_PLAYER, add = true, pos = Pos(at.x, at.y), playerInfo = Info(p, s + 1, mode == 1) };
+                    var unit = new ProtoUnitAdd { id = p.id, type = UnitUI.TYPE_PLAYER, add = true, pos = At(map, at.x, at.y), playerInfo = Info(p, s + 1) };
                     unit.avatar.AddRange(p.avatar);
                     match.table.aUnitAdd.Add(unit);
                     match.players.Add(p);
@@ -59,7 +59,7 @@ namespace GameServer
                 }
             for (int i = 0; i < map.monsters.Length; i++)
             {
-                var unit = new ProtoUnitAdd { id = 500000 + i, type = UnitUI.TYPE_MONSTER, add = true, pos = Pos(map.monsters[i].posX, map.monsters[i].posY) };
+                var unit = new ProtoUnitAdd { id = 500000 + i, type = UnitUI.TYPE_MONSTER, add = true, pos = At(map, map.monsters[i].posX, map.monsters[i].posY) };
                 unit.avatar.Add(map.monsters[i].monsterId);
                 match.table.aUnitAdd.Add(unit);
             }
@@ -70,14 +70,20 @@ namespace GameServer
             matches.Add(match);
             foreach (Team t in rooms) t.searching = false;
             foreach (PlayerData p in match.players)
-                Push(p, Act(48, new CommonVector { aString = { "127.0.0.1", match.key }, aNumber = { Port, 0 } }), Act(27, match.table));
+                Push(p, Act(48, new CommonVector { aString = { "127.0.0.1", match.key }, aNumber = { server.SocketPort, 0 } }), Act(27, match.table));
             return match;
         }
 
-        static ProtoPos Pos(int x, int y) => new ProtoPos { x = x * BoomConfig.squareEdge, y = -y * BoomConfig.squareEdge };
+        // the world position of a map square
+        static ProtoPos At(MapData map, int x, int y)
+        {
+            Pos w = map.getUnit(x, y);
+            return new ProtoPos { x = w.x, y = w.y };
+        }
 
-        // aPoint [speed tenths, max hp, damage, bombs, bomb length] from the worn hero and costume (catalogue rules)
-        ProtoPlayerInfo Info(PlayerData p, int team, bool items)
+        // aPoint [speed tenths, max hp, damage, bombs, bomb length, zombie] from the worn hero and costume (catalogue rules);
+        // no battle items (aItem): nothing here hands them out
+        ProtoPlayerInfo Info(PlayerData p, int team)
         {
             var info = new ProtoPlayerInfo { id = p.id, name = p.name, team = team };
             info.avatar.AddRange(p.avatar);
@@ -100,12 +106,10 @@ namespace GameServer
                 atk += costume.getTotalAtk();
             }
             info.aPoint.AddRange(new[] { speed, hp, atk, bombs, length, 0 });
-            if (items)
-                foreach (int id in p.battleItems)
-                    if (id > 0 && p.Count(id) > 0) info.aItem.AddRange(new[] { id, (int)p.Count(id) });
             return info;
         }
 
+        // a map file, read here and not through Resources.Load: the engine stand-in's cache is its main thread's
         static string MapJson(int mapId)
         {
             string dir = Environment.GetEnvironmentVariable("UNITY_RESOURCES");
@@ -154,11 +158,10 @@ namespace GameServer
             }
         }
 
-        // svc 31: GameInput bytes in a "K3" frame
+        // svc 31: GameInput bytes in a "K3" frame (the core drops those before the start)
         void BattleInput(Conn c, byte[] body)
         {
-            if (c.match != null && c.match.started && body.Length >= 10)
-                c.match.core.serverInput(c.player.id, GameInput.fromBytes(body));
+            if (c.match != null) c.match.core.serverInput(c.player.id, GameInput.fromBytes(body));
         }
 
         void Begin(Match m)
@@ -234,8 +237,6 @@ namespace GameServer
             {
                 p.match = null;
                 int team = m.teamOf[p.id];
-                if (m.core.getUnit(p.id) is global::Player unit)
-                    foreach (var item in unit.lstItem) if (p.items.ContainsKey(item.Key)) p.items[item.Key] = item.Value;
                 var mine = new ProtoEndgame { winTeam = win, mode = m.type };
                 mine.aUser.AddRange(end.aUser);
                 mine.aReward.AddRange(Reward(m, p, win == -1 ? 0 : win == team ? 1 : -1));

@@ -10,7 +10,7 @@ using System.Web;
 
 namespace GameServer
 {
-    // Paths and parameters as GGHttpRequest sends them (AGREEMENTS.md "Decisions"); every reply is JSON.
+    // Paths (GGHttpRequest.HTTP_*, and "linkfb") and parameters as GGHttpRequest sends them; every reply is JSON.
     public class HttpApi
     {
         readonly Server server;
@@ -62,23 +62,23 @@ namespace GameServer
             Account a;
             switch (path)
             {
-                case "config":
+                case GGHttpRequest.HTTP_SUBMITTING:
                     return new { on = false, registerFull = false, loadRes = true, inputCount = 0 };
-                case "login":
+                case GGHttpRequest.HTTP_LOGIN:
                     a = accounts.ByName(user);
                     return a == null || a.password != pass || pass == "" ? Status(1, "Wrong user name or password") : Login(a);
-                case "playnow":
+                case GGHttpRequest.HTTP_PLAYNOW:
                     return Login(accounts.Guest(p["udid"]));
-                case "loginfb":
+                case GGHttpRequest.HTTP_LOGIN_FB:
                     return string.IsNullOrEmpty(p["fbid"]) || string.IsNullOrEmpty(p["token"])
                         ? Status(1, "Facebook sign-in failed") : Login(accounts.Facebook(p["fbid"]));
-                case "register":
+                case GGHttpRequest.HTTP_REGISTER:
                     if (user.Trim() == "" || pass == "") return Status(3, "Enter a user name and a password");
                     a = accounts.Register(user.Trim(), pass);
                     if (a == null) return Status(2, "User name already exists");
                     Profile(a, p);
                     return Status(0, "Registered, you can log in now");
-                case "link":
+                case GGHttpRequest.HTTP_LINK_ACC:
                 case "linkfb":
                     a = accounts.BySession(p["session"]);
                     if (a == null || (path == "linkfb" && (a.facebookId == "" || a.facebookId != p["fbid"])))
@@ -88,18 +88,18 @@ namespace GameServer
                     if (!accounts.Link(a, user.Trim(), pass)) return Status(2, "User name already exists");
                     Profile(a, p);
                     return Status(0, "Account linked");
-                case "changepass":
+                case GGHttpRequest.HTTP_CHANGE_PASS:
                     a = accounts.ByName(user);
                     if (a == null || a.password != pass || pass == "") return Status(1, "Wrong user name or password");
                     if (string.IsNullOrEmpty(p["newpassword"])) return Status(3, "Enter a new password");
                     a.password = p["newpassword"];
                     return Status(0, "Password changed");
-                case "profile":
+                case GGHttpRequest.HTTP_UPDATE_PROFILE:
                     a = accounts.ByName(user);
                     if (a == null || a.password != pass || pass == "") return Status(1, "Wrong user name or password");
                     Profile(a, p);
                     return Status(0, "Profile updated");
-                case "resources":
+                case GGHttpRequest.HTTP_PACK:
                     return new { assetFiles = Array.Empty<string>(), urlPrefix = "" };
             }
             return null;
@@ -130,7 +130,7 @@ namespace GameServer
                 ["servers"] = new[] { new Dictionary<string, object> {
                     ["id"] = 1, ["address"] = "127.0.0.1:" + server.SocketPort, ["name"] = "Server 1",
                     ["new"] = false, ["recentLogin"] = true, ["recommend"] = true, ["selected"] = true } },
-                ["latestVersion"] = "1.4.9",
+                ["latestVersion"] = BemConstants.version,
                 ["forceUpdate"] = false,
                 ["latestVersionUrl"] = "",
                 ["topUrls"] = Array.Empty<object>()

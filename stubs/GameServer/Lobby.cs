@@ -78,14 +78,13 @@ namespace GameServer
                 case 93:   // WORLD_CHAT_DATA N[lastRqTime]: newer messages, newest first
                     reply.Add(Act(93, WorldChat(v.aNumber.Count > 0 ? v.aNumber[0] : 0)));
                     return true;
-                case 94:   // WORLD_CHAT N[lastRqTime] S[msg]: uses a LOA (the client takes one off) when there is one
+                case 94:   // WORLD_CHAT N[lastRqTime] S[msg] (the client takes a LOA off itself)
                     if (v.aString.Count > 0 && v.aString[0].Trim() != "")
                     {
-                        if (p.Count(ItemConsumeModel.LOA) > 0) p.items[ItemConsumeModel.LOA]--;
                         worldChat.Add(new ProtoChat
                         {
                             msgId = ++chatId, channel = 0, userId = p.id, name = p.name, avatar = "" + p.avatar[PlayerAvatar.USER_AVATAR],
-                            vip = p.vip, message = v.aString[0], time = PlayerData.Now()
+                            message = v.aString[0], time = PlayerData.Now()
                         });
                         if (worldChat.Count > 100) worldChat.RemoveAt(0);
                     }
@@ -130,12 +129,6 @@ namespace GameServer
                     reply.Add(Act(95, Users(p.requests)));
                     reply.Add(Act(82));
                     return true;
-                case 85:   // DELETE_FRIEND N[userId]
-                    int gone = (int)v.aNumber[0];
-                    p.friends.Remove(gone);
-                    if (players.TryGetValue(gone, out PlayerData ex)) ex.friends.Remove(p.id);
-                    reply.Add(Act(84, Users(p.friends)));
-                    return true;
                 case 91:   // LOCK_ADD_FRIEND: toggles -> N[flag]
                     p.lockFriend = 1 - p.lockFriend;
                     reply.Add(Act(91, Num(p.lockFriend)));
@@ -143,9 +136,6 @@ namespace GameServer
                 case 509:  // LANGUAGE_IN_GAME S[lang]
                     if (v.aString.Count > 0) p.language = v.aString[0];
                     reply.Add(Act(509));
-                    return true;
-                case 10003:  // PING_IDLE
-                    reply.Add(Act(10003));
                     return true;
             }
             return false;

@@ -7,29 +7,22 @@ namespace GameServer
 {
     public class PlayerData
     {
-        public const int STAMINA_SECONDS = 300;   // one point per 300 s (MODELS' decision)
-        public static readonly long[] GIFT_WAIT = { 0, 600, 1800 };   // active gifts of a day: wait since login / last gift
+        public const int STAMINA = 30;   // full and never spent: nothing here costs stamina
+        public static readonly long[] GIFT_WAIT = { 0, 600, 1800 };   // active gifts of a day: wait after the day's first look / the last gift
         public static readonly long[] GIFT_GOLD = { 500, 1000, 2000 };
 
         public readonly Account account;
         public string name;
-        public int level = 1, rank = 1, vip, atomic;
+        public int level = 1, rank = 1;
         public long exp, gold = 2000, gem = 20, trophy;
-        public int stamina = 30, staminaMax = 30;
-        public long staminaAt = Now();
         public int[] avatar = new int[PlayerAvatar.SIZE];
         public int wins, losses, streak;
         public string language = "vi";
-        public int clanId, clanPosition;
-        public string clanName = "";
         public long lastOnline = Now();
-        // inventory (type code RewardModel.*, ids from DatabaseModel)
+        // inventory (ids from DatabaseModel); nothing here hands out consumables
         public Dictionary<int, long[]> heroes = new Dictionary<int, long[]>();     // hero id -> [exp, level]
         public Dictionary<int, int[]> costumes = new Dictionary<int, int[]>();     // costume id -> [level, fragments]
-        public Dictionary<int, int[]> bombs = new Dictionary<int, int[]>();        // instance id -> [catalogue id, level]
-        public Dictionary<int, long> items = new Dictionary<int, long>();          // consumable id -> count
         public Dictionary<int, long> materials = new Dictionary<int, long>();      // material id -> count
-        public List<int> battleItems = new List<int> { 0, 0, 0 };                  // 68: consumables taken into a battle
         public List<int> friends = new List<int>(), requests = new List<int>();
         public int lockFriend;                 // 1: friend requests refused (91)
         public int giftIndex, giftDay;
@@ -54,16 +47,6 @@ namespace GameServer
         public int id => account.userId;
 
         public static long Now() => DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-
-        // stamina comes back one point per STAMINA_SECONDS up to the max
-        public void UpdateStamina()
-        {
-            long now = Now();
-            if (stamina >= staminaMax) { staminaAt = now; return; }
-            long points = (now - staminaAt) / STAMINA_SECONDS;
-            stamina = (int)Math.Min(staminaMax, stamina + points);
-            staminaAt += points * STAMINA_SECONDS;
-        }
 
         // seconds until the next active gift of today (0 ready, -1 none left today)
         public long GiftRemain()
@@ -90,21 +73,18 @@ namespace GameServer
                 if (trophy >= r.trophy && r.trophy > at) { at = r.trophy; rank = r.id; }
         }
 
-        public long Count(int itemId) => items.TryGetValue(itemId, out long n) ? n : 0;
-
-        // the profile as ProtoUser (reply 50 for the player, 121/34/37/83/84 for others; infor as NET decided)
+        // the profile as ProtoUser (reply 50 for the player, 121/34/37/83/84 for others; infor as NET decided:
+        // VIP, gold, win streak, clan id, clan position, stamina, max, countdown, atomic, GemLoaded; no VIP, clan or atomic here)
         public ProtoUser ToUser(bool self)
         {
-            UpdateStamina();
             var u = new ProtoUser
             {
                 id = id, name = name, username = account.username, lvl = level, exp = exp, gem = self ? gem : 0,
-                trophy = trophy, rank = rank, clanName = clanName, online = lobby != null ? 1 : Math.Max(2, Now() - lastOnline)
+                trophy = trophy, rank = rank, clanName = "", online = lobby != null ? 1 : Math.Max(2, Now() - lastOnline)
             };
             u.avatar.AddRange(avatar);
             u.winRate.AddRange(new[] { wins, losses });
-            long countdown = stamina >= staminaMax ? 0 : staminaAt + STAMINA_SECONDS - Now();
-            u.infor.AddRange(new long[] { vip, self ? gold : 0, streak, clanId, clanPosition, stamina, staminaMax, countdown, atomic, 0 });
+            u.infor.AddRange(new long[] { 0, self ? gold : 0, streak, 0, 0, STAMINA, STAMINA, 0, 0, 0 });
             return u;
         }
 
@@ -113,10 +93,8 @@ namespace GameServer
         {
             var s = new ProtoStorage();
             foreach (var h in heroes) s.hero.aNumber.AddRange(new[] { h.Key, h.Value[0], h.Value[1] });
-            foreach (var b in bombs) s.bomb.aNumber.AddRange(new long[] { b.Key, b.Value[0], b.Value[1] });
             foreach (var c in costumes) s.avatar.aNumber.AddRange(new long[] { c.Key, c.Value[0], c.Value[1] });
-            foreach (var i in items) if (i.Value > 0) s.item.aNumber.AddRange(new[] { i.Key, i.Value });
-            foreach (var m in materials) if (m.Value > 0) s.material.aNumber.AddRange(new[] { m.Key, m.Value });
+            foreach (var m in materials) s.material.aNumber.AddRange(new[] { m.Key, m.Value });
             return s;
         }
     }

@@ -16,12 +16,12 @@ namespace GameServer
 
     public partial class SocketServer
     {
-        public const int TEAM_MAX = 4;   // a map has four spawn squares
+        public const int SPAWNS = 4;   // a map has four spawn squares: a TRAIN room fills them, a TEAM room half (two rooms play)
         readonly Dictionary<int, Team> teams = new Dictionary<int, Team>();
         int teamId;
 
         // Matching rule: SOLO and TEAM rooms are matched two by two, in the order they started searching (no computer
-        // opponent: the code has none for these modes); a TRAIN room plays at once among its own members.
+        // opponent: the code has none for these modes); a TRAIN room plays at once among its own members; no boss battles.
         bool Rooms(PlayerData p, int service, CommonVector v, List<Action> reply)
         {
             Team t = p.team;
@@ -32,26 +32,27 @@ namespace GameServer
                     t = p.team = new Team { id = ++teamId, type = (int)v.aNumber[0], host = p };
                     t.members.Add(p);
                     teams[t.id] = t;
-                    reply.Add(Act(34, Status(t)));
+                    reply.Add(Act(34, TeamStatus(t)));
                     return true;
                 case 34:   // TEAM_STATUS
-                    reply.Add(Act(34, t != null ? Status(t) : new ProtoTeamStatus()));
+                    reply.Add(Act(34, t != null ? TeamStatus(t) : new ProtoTeamStatus()));
                     return true;
                 case 21:   // TEAM_JOIN N[teamId]: an invitation accepted -> 21 ProtoTeamStatus (Game opens the room), 37 to the others
-                    if (teams.TryGetValue((int)v.aNumber[0], out Team join) && join != t && !join.searching && join.members.Count < TEAM_MAX
+                    if (teams.TryGetValue((int)v.aNumber[0], out Team join) && join != t && !join.searching
+                        && join.members.Count < (join.type == RoomModel.TEAM ? SPAWNS / 2 : SPAWNS)
                         && (join.type == RoomModel.TEAM || join.type == RoomModel.TRAIN || join.type == RoomModel.BOSS))
                     {
                         LeaveTeam(p);
                         foreach (PlayerData m in join.members) Push(m, Act(37, p.ToUser(false)));
                         join.members.Add(p);
                         p.team = join;
-                        reply.Add(Act(21, Status(join)));
+                        reply.Add(Act(21, TeamStatus(join)));
                     }
                     else reply.AddRange(new[] { Act(BemConstants.SLIDE_MSG, Text("The room is full, searching or gone.")), Act(21) });
                     return true;
                 case 22:   // TEAM_LEAVE
                     LeaveTeam(p);
-                    reply.Add(Act(22, Num(p.id, t != null && t.host != null ? t.host.id : 0)));
+                    reply.Add(Act(22, Num(p.id, t != null ? t.host.id : 0)));
                     return true;
                 case 32:   // KICK_MEMBER N[userId] (host): 32 to everyone in the room, the kicked one included
                     PlayerData kicked = t != null && t.host == p ? t.members.Find(m => m.id == v.aNumber[0] && m != p) : null;
@@ -84,26 +85,17 @@ namespace GameServer
                     if (t != null && t.host == p && db.lstMap.Exists(m => m.id == v.aNumber[0])) t.mapId = (int)v.aNumber[0];
                     reply.Add(Act(35));
                     return true;
-                case 68:   // CHOOSE_BATTLE_ITEM N[ids]: the owned ones are taken into battle
-                    for (int i = 0; i < p.battleItems.Count; i++)
-                        p.battleItems[i] = i < v.aNumber.Count && p.Count((int)v.aNumber[i]) > 0 ? (int)v.aNumber[i] : 0;
-                    CommonVector chosen = Num();
-                    foreach (int id in p.battleItems) chosen.aNumber.Add(id);
-                    reply.Add(Act(68, chosen));
+                case 68:   // CHOOSE_BATTLE_ITEM N[ids]: only owned items go into battle, and nothing here hands them out
+                    reply.Add(Act(68, Num(new long[v.aNumber.Count])));
                     return true;
-                case 25:   // MATCH_SEARCH [N[mapId]] (host; SOLO right after 20) -> 25 to the room (searching panel)
-                    if (t == null)
-                    {
-                        t = p.team = new Team { id = ++teamId, type = RoomModel.SOLO, host = p };
-                        t.members.Add(p);
-                        teams[t.id] = t;
-                    }
-                    if (t.searching) reply.Add(Act(25));
-                    else if (t.host != p || p.match != null)
-                        reply.Add(Act(BemConstants.SLIDE_MSG, Text(t.host != p ? "Only the host of the room can start." : "You are already in a battle.")));
+                case 25:   // MATCH_SEARCH (host; SOLO right after 20) -> 25 to the room (searching panel); the map is the room's (35)
+                    string why = t == null ? "You are not in a room."
+                        : t.host != p ? "Only the host of the room can start."
+                        : p.match != null ? "You are already in a battle."
+                        : t.type != RoomModel.SOLO && t.type != RoomModel.TEAM && t.type != RoomModel.TRAIN ? "This mode is not open on this server." : null;
+                    if (why != null) reply.Add(Act(BemConstants.SLIDE_MSG, Text(why)));
                     else
                     {
-                        if (v.aNumber.Count > 0 && db.lstMap.Exists(m => m.id == v.aNumber[0])) t.mapId = (int)v.aNumber[0];
                         t.searching = true;   // matched by the tick (Search), after this reply
                         ToRoom(t, p, reply, Act(25));
                     }
@@ -120,7 +112,7 @@ namespace GameServer
             return false;
         }
 
-        ProtoTeamStatus Status(Team t)
+        ProtoTeamStatus TeamStatus(Team t)
         {
             var s = new ProtoTeamStatus { type = t.type, hostId = t.host.id };
             foreach (PlayerData m in t.members) s.aUser.Add(m.ToUser(false));
@@ -164,7 +156,6 @@ namespace GameServer
                 StartMatch(t.type, t.mapId, 0, sides, t);
                 return;
             }
-            if (t.type != RoomModel.SOLO && t.type != RoomModel.TEAM) return;
             foreach (Team other in teams.Values)
                 if (other != t && other.searching && other.type == t.type)
                 {

@@ -4,13 +4,12 @@ namespace GameServer
     public class Server
     {
         public readonly Accounts accounts = new Accounts();
-        public int HttpPort, SocketPort;
+        public int SocketPort;
         HttpApi http;
         public SocketServer socket;
 
         public void Start(int httpPort, int socketPort)
         {
-            HttpPort = httpPort;
             SocketPort = socketPort;
             http = new HttpApi(this);
             http.Start(httpPort);

@@ -78,14 +78,12 @@ namespace GameServer
         TcpListener listener;
         DatabaseModel db;
         volatile bool running;
-        public int Port;
 
         public SocketServer(Server server) { this.server = server; }
 
         public void Start(int port)
         {
             db = DatabaseModel.getInstance();   // on the starting thread: it loads through the engine stand-in
-            Port = port;
             listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             running = true;
@@ -151,7 +149,7 @@ namespace GameServer
                 return;
             }
             if (magic != "K2") return;
-            RequestData req = Parse<RequestData>(body);
+            RequestData req = K2Socket1.parse<RequestData>(body);
             Account account = server.accounts.BySession(req.session);
             var reply = new List<Action>();
             foreach (Action a in req.actions)
@@ -164,7 +162,7 @@ namespace GameServer
 
         void Handle(Conn c, Account account, Action a, List<Action> reply)
         {
-            CommonVector v = a.data == null ? new CommonVector() : Parse<CommonVector>(a.data);
+            CommonVector v = a.data == null ? new CommonVector() : K2Socket1.parse<CommonVector>(a.data);
             if (a.service == 28 || c.match != null)
             {
                 Battle(c, account, a.service, v, reply);
@@ -271,7 +269,5 @@ namespace GameServer
             K2Socket1.bs.Serialize(ms, message);
             return ms.ToArray();
         }
-
-        public static T Parse<T>(byte[] data) => K2Socket1.parse<T>(data);
     }
 }

@@ -4,74 +4,44 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
-public enum GoEaseType
-{
-    Linear,
-    BackIn, BackOut, BackInOut,
-    backIn = BackIn, backOut = BackOut,
-    BackEaseIn = BackIn, BackEaseOut = BackOut,
-    BACK_IN = BackIn, BACK_OUT = BackOut,
-    InBack = BackIn, OutBack = BackOut, InOutBack = BackInOut,
-}
+// the easing is not used: a tween has no duration here
+public enum GoEaseType { Linear, BackIn, BackOut, backIn, backOut, BackEaseIn, BackEaseOut, BACK_IN, BACK_OUT, OutBack, InOutBack }
 
-public abstract class AbstractGoTween
-{
-    public float duration { get; protected set; }
-    public bool isComplete { get; protected set; }
-}
+public abstract class AbstractGoTween { }
 
-public class GoTween : AbstractGoTween
-{
-    public object target { get; }
-
-    public GoTween(object target, float duration, GoTweenConfig config)
-    {
-        this.target = target;
-        this.duration = duration;
-        Type t = target.GetType();
-        foreach (GoTweenConfig.Prop p in config.props)
-        {
-            PropertyInfo pi = t.GetProperty(p.name, BindingFlags.Public | BindingFlags.Instance);
-            if (pi == null) { Debug.Log("GoKit: " + t.Name + " has no property " + p.name + ", skipped"); continue; }
-            object end = p.value;
-            if (p.relative) end = Add(pi.GetValue(target), end);
-            pi.SetValue(target, end);
-        }
-        isComplete = true;
-        config.complete?.Invoke(this);
-    }
-
-    static object Add(object a, object b)
-    {
-        if (a is Vector3 v) return v + (Vector3)b;
-        Color x = (Color)a, y = (Color)b;
-        return new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a);
-    }
-}
+public class GoTween : AbstractGoTween { }
 
 public class GoTweenConfig
 {
-    internal struct Prop { public string name; public object value; public bool relative; }
-
-    internal readonly List<Prop> props = new List<Prop>();
+    internal readonly List<(string name, object value)> props = new List<(string, object)>();
     internal Action<AbstractGoTween> complete;
-    public GoEaseType easeType = GoEaseType.Linear;
 
-    GoTweenConfig Add(string name, object value, bool isRelative)
+    GoTweenConfig Add(string name, object value)
     {
-        props.Add(new Prop { name = name, value = value, relative = isRelative });
+        props.Add((name, value));
         return this;
     }
 
-    public GoTweenConfig scale(Vector3 endValue, bool isRelative = false) => Add("localScale", endValue, isRelative);
-    public GoTweenConfig localPosition(Vector3 endValue, bool isRelative = false) => Add("localPosition", endValue, isRelative);
-    public GoTweenConfig position(Vector3 endValue, bool isRelative = false) => Add("position", endValue, isRelative);
-    public GoTweenConfig colorProp(string propertyName, Color endValue, bool isRelative = false) => Add(propertyName, endValue, isRelative);
-    public GoTweenConfig setEaseType(GoEaseType easeType) { this.easeType = easeType; return this; }
+    public GoTweenConfig scale(Vector3 endValue, bool isRelative = false) => Add("localScale", endValue);
+    public GoTweenConfig localPosition(Vector3 endValue, bool isRelative = false) => Add("localPosition", endValue);
+    public GoTweenConfig position(Vector3 endValue, bool isRelative = false) => Add("position", endValue);
+    public GoTweenConfig colorProp(string propertyName, Color endValue, bool isRelative = false) => Add(propertyName, endValue);
+    public GoTweenConfig setEaseType(GoEaseType easeType) => this;
     public GoTweenConfig onComplete(Action<AbstractGoTween> onComplete) { complete = onComplete; return this; }
 }
 
 public class Go
 {
-    public static GoTween to(object target, float duration, GoTweenConfig config) => new GoTween(target, duration, config);
+    public static GoTween to(object target, float duration, GoTweenConfig config)
+    {
+        var tween = new GoTween();
+        foreach (var (name, value) in config.props)
+        {
+            PropertyInfo pi = target.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
+            if (pi == null) Debug.Log("GoKit: " + target.GetType().Name + " has no property " + name + ", skipped");
+            else pi.SetValue(target, value);
+        }
+        config.complete?.Invoke(tween);
+        return tween;
+    }
 }

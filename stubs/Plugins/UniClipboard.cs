@@ -1,8 +1,5 @@
-// Stand-in for the UniClipboard plugin (device clipboard): the text is kept in memory.
+// Stand-in for the UniClipboard plugin (device clipboard): no clipboard here, the text is dropped.
 public class UniClipboard
 {
-    static string text = "";
-
-    public static void SetText(string str) { text = str ?? ""; }
-    public static string GetText() => text;
+    public static void SetText(string str) { }
 }

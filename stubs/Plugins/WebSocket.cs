@@ -1,5 +1,6 @@
 // Stand-in for BestHTTP's WebSocket (BestHTTP.WebSocket): a small client over System.Net.WebSockets.ClientWebSocket.
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Net.WebSockets;
 using System.Threading;
@@ -28,8 +29,7 @@ namespace BestHTTP.WebSocket
     public delegate void OnWebSocketClosedDelegate(WebSocket webSocket, UInt16 code, string message);
     public delegate void OnWebSocketErrorDelegate(WebSocket webSocket, Exception ex);
 
-    // Events are raised on the SynchronizationContext current at Open() (the main thread's, if the player has one),
-    // otherwise on the receiving thread.
+    // The events are raised on the main thread, from a kept object's Update, as the plugin does.
     public class WebSocket
     {
         public OnWebSocketOpenDelegate OnOpen;
@@ -43,10 +43,6 @@ namespace BestHTTP.WebSocket
 
         readonly string protocol;
         ClientWebSocket ws;
-        SynchronizationContext context;
-        readonly object sendLock = new object();
-
-        public WebSocket(Uri uri) : this(uri, string.Empty, string.Empty) { }
 
         public WebSocket(Uri uri, string origin, string protocol)
         {
@@ -56,7 +52,7 @@ namespace BestHTTP.WebSocket
 
         public void Open()
         {
-            context = SynchronizationContext.Current;
+            HTTPUpdateDelegator.Ensure();
             ws = new ClientWebSocket();
             ws.Options.CollectHttpResponseDetails = true;
             if (!string.IsNullOrEmpty(protocol)) ws.Options.AddSubProtocol(protocol);
@@ -104,29 +100,31 @@ namespace BestHTTP.WebSocket
             }
         }
 
-        void Raise(Action a)
-        {
-            if (context != null) context.Post(_ => a(), null);
-            else a();
-        }
+        void Raise(Action a) => HTTPUpdateDelegator.events.Enqueue(a);
 
         public void Send(byte[] buffer)
         {
             if (!IsOpen) throw new InvalidOperationException("WebSocket is not open");
-            lock (sendLock)
-                ws.SendAsync(new ArraySegment<byte>(buffer), WebSocketMessageType.Binary, true, CancellationToken.None).GetAwaiter().GetResult();
+            ws.SendAsync(new ArraySegment<byte>(buffer), WebSocketMessageType.Binary, true, CancellationToken.None).GetAwaiter().GetResult();
+        }
+    }
+
+    sealed class HTTPUpdateDelegator : UnityEngine.MonoBehaviour
+    {
+        internal static readonly ConcurrentQueue<Action> events = new ConcurrentQueue<Action>();
+        static HTTPUpdateDelegator instance;
+
+        internal static void Ensure()
+        {
+            if (instance) return;
+            var go = new UnityEngine.GameObject("HTTP Update Delegator");
+            DontDestroyOnLoad(go);
+            instance = go.AddComponent<HTTPUpdateDelegator>();
         }
 
-        public void Send(string message)
+        void Update()
         {
-            if (!IsOpen) throw new InvalidOperationException("WebSocket is not open");
-            lock (sendLock)
-                ws.SendAsync(new ArraySegment<byte>(System.Text.Encoding.UTF8.GetBytes(message)), WebSocketMessageType.Text, true, CancellationToken.None).GetAwaiter().GetResult();
-        }
-
-        public void Close()
-        {
-            if (IsOpen) ws.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None).GetAwaiter().GetResult();
+            while (events.TryDequeue(out Action a)) a();
         }
     }
 }

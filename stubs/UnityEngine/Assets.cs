@@ -9,29 +9,18 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         internal string m_Text = "";
-        internal byte[] m_Bytes = new byte[0];
         public string text => m_Text;
-        public byte[] bytes => m_Bytes;
     }
 
     public sealed class Sprite : Object
     {
-        internal Texture2D m_Texture;
-        internal Rect m_Rect;
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) =>
-            new Sprite { m_Texture = texture, m_Rect = rect, m_Name = texture != null ? texture.name : "" };
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { m_Name = texture != null ? texture.name : "" };
     }
 
-    public class Texture : Object
+    public sealed class Texture2D : Object
     {
-        internal int m_Width = 8, m_Height = 8;
-        public virtual int width { get => m_Width; set => m_Width = value; }
-        public virtual int height { get => m_Height; set => m_Height = value; }
-    }
-
-    public sealed class Texture2D : Texture
-    {
-        internal Texture2D(int width, int height) { m_Width = width; m_Height = height; }
+        public int width => 8;
+        public int height => 8;
     }
 
     public class Material : Object { }
@@ -40,7 +29,6 @@ namespace UnityEngine
 
     public class AssetBundle : Object
     {
-        internal byte[] m_Bytes;
         public Object LoadAsset(string name) => null;
         public void Unload(bool unloadAllLoadedObjects) { }
     }
@@ -97,12 +85,10 @@ namespace UnityEngine
             {
                 string file = FindFile(path);
                 if (file == null) return null;
-                byte[] data = File.ReadAllBytes(file);
-                o = new TextAsset { m_Bytes = data, m_Text = System.Text.Encoding.UTF8.GetString(data), m_Name = name };
+                o = new TextAsset { m_Text = File.ReadAllText(file), m_Name = name };
             }
             else if (type == typeof(GameObject)) o = Runtime.LoadPrefab(path);
-            else if (type == typeof(Sprite)) o = new Sprite { m_Name = name, m_Texture = new Texture2D(8, 8) { m_Name = name } };
-            else if (type == typeof(Texture2D) || type == typeof(Texture)) o = new Texture2D(8, 8) { m_Name = name };
+            else if (type == typeof(Sprite)) o = new Sprite { m_Name = name };
             else if (type == typeof(Material)) o = new Material { m_Name = name };
             else if (type == typeof(AudioClip)) o = new AudioClip { m_Name = name };
             else return null;

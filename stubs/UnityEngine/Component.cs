@@ -15,8 +15,6 @@ namespace UnityEngine
         public T GetComponent<T>() => m_GameObject.GetComponent<T>();
         public T GetComponentInChildren<T>() => m_GameObject.GetComponentInChildren<T>();
         public T GetComponentInParent<T>() => m_GameObject.GetComponentInParent<T>();
-        public void SendMessage(string methodName) => Runtime.SendMessage(m_GameObject, methodName, null, false);
-        public void SendMessage(string methodName, object value) => Runtime.SendMessage(m_GameObject, methodName, value, true);
     }
 
     public class Behaviour : Component
@@ -41,7 +39,5 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => Runtime.StartCoroutine(this, routine);
         public void Invoke(string methodName, float time) => Runtime.AddInvoke(this, methodName, time, -1f);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Runtime.AddInvoke(this, methodName, time, repeatRate);
-        public void CancelInvoke() => Runtime.CancelInvoke(this, null);
-        public void CancelInvoke(string methodName) => Runtime.CancelInvoke(this, methodName);
     }
 }

@@ -15,9 +15,7 @@ namespace UnityEngine
         internal bool m_Placeholder;  // stands for unwritten content (see Runtime.Fill)
         internal int m_Depth;         // placeholder fill depth
         internal bool m_Listed;       // built from a scene of the list: gets no components or children by being asked
-        string m_Tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false, false, false) { }
 
         internal GameObject(string name, bool asset, bool placeholder, bool rect)
@@ -33,14 +31,14 @@ namespace UnityEngine
 
         public Transform transform => m_Transform;
         public GameObject gameObject => this;
-        public string tag { get => m_Tag; set => m_Tag = value; }
+        public string tag { get; set; } = "Untagged";
         public bool activeSelf => m_ActiveSelf;
-        public bool activeInHierarchy => !m_Asset && !m_Destroyed && ActiveChain;
 
-        internal bool ActiveChain
+        public bool activeInHierarchy
         {
             get
             {
+                if (m_Asset || m_Destroyed) return false;
                 for (Transform t = m_Transform; t != null; t = t.m_Parent)
                     if (!t.m_GameObject.m_ActiveSelf) return false;
                 return true;
@@ -64,23 +62,11 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>()
         {
-            T found = FindInChildren<T>(m_Transform);
-            return found != null || !m_Placeholder ? found : Runtime.AddForPlaceholder<T>(this);
+            T[] found = GetComponentsInChildren<T>();
+            return found.Length > 0 ? found[0] : m_Placeholder ? Runtime.AddForPlaceholder<T>(this) : default;
         }
 
-        static T FindInChildren<T>(Transform t)
-        {
-            if (!t.m_GameObject.m_ActiveSelf) return default;
-            foreach (Component c in t.m_GameObject.m_Components)
-                if (c is T r) return r;
-            foreach (Transform ch in t.m_Children)
-            {
-                T r = FindInChildren<T>(ch);
-                if (r != null) return r;
-            }
-            return default;
-        }
-
+        // the active objects' components, the object's first, then each child's in order
         public T[] GetComponentsInChildren<T>()
         {
             var list = new List<T>();
@@ -105,10 +91,7 @@ namespace UnityEngine
         }
 
         public T AddComponent<T>() where T : Component => (T)Runtime.AddComponent(this, typeof(T));
-        public Component AddComponent(Type componentType) => Runtime.AddComponent(this, componentType);
-
-        public void SendMessage(string methodName) => Runtime.SendMessage(this, methodName, null, false);
-        public void SendMessage(string methodName, object value) => Runtime.SendMessage(this, methodName, value, true);
+        public void SendMessage(string methodName, object value = null) => Runtime.SendMessage(this, methodName, value);
 
         public static GameObject Find(string name) => Runtime.FindActive(name);
 
@@ -116,7 +99,7 @@ namespace UnityEngine
         {
             var list = new List<GameObject>();
             foreach (GameObject go in Runtime.Objects)
-                if (go.activeInHierarchy && go.m_Tag == tag) list.Add(go);
+                if (go.activeInHierarchy && go.tag == tag) list.Add(go);
             return list.ToArray();
         }
     }

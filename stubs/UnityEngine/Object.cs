@@ -33,8 +33,7 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original) => Runtime.Instantiate(original);
         public static T Instantiate<T>(T original) where T : Object => (T)Runtime.Instantiate(original);
-        public static void Destroy(Object obj) => Runtime.Destroy(obj, 0f);
-        public static void Destroy(Object obj, float t) => Runtime.Destroy(obj, t);
+        public static void Destroy(Object obj, float t = 0f) => Runtime.Destroy(obj, t);
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;

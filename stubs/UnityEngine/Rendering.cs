@@ -1,35 +1,36 @@
-// Part of the stand-in for the Unity engine: Camera, Canvas, renderers, Animator, Rigidbody2D (no drawing, no physics).
+// Part of the stand-in for the Unity engine: Camera, Canvas, renderers, Animator, Rigidbody2D (no drawing, no animation, no physics), scenes.
 using UnityEngine.StandIn;
 
 namespace UnityEngine
 {
     public sealed class Camera : Behaviour
     {
-        float m_Size = 5f;
         public static Camera main
         {
             get
             {
                 foreach (GameObject go in Runtime.Objects)
-                    if (go.tag == "MainCamera" && go.activeInHierarchy && go.GetComponent<Camera>() is Camera c && c.enabled) return c;
+                    if (go.tag == "MainCamera" && go.activeInHierarchy)
+                        foreach (Component c in go.m_Components)
+                            if (c is Camera cam && cam.enabled) return cam;
                 return null;
             }
         }
-        public float aspect { get; set; } = (float)Screen.width / Screen.height;
-        public float orthographicSize { get => m_Size; set => m_Size = value; }
+        public float aspect => (float)Screen.width / Screen.height;
+        public float orthographicSize { get; set; } = 5f;
         public Color backgroundColor { get; set; }
 
         // Orthographic mapping between screen pixels and world units around the camera's position.
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
             Vector3 c = transform.position;
-            float unit = 2f * m_Size / Screen.height;
+            float unit = 2f * orthographicSize / Screen.height;
             return new Vector3(c.x + (position.x - Screen.width / 2f) * unit, c.y + (position.y - Screen.height / 2f) * unit, position.z);
         }
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             Vector3 c = transform.position;
-            float unit = 2f * m_Size / Screen.height;
+            float unit = 2f * orthographicSize / Screen.height;
             return new Vector3((position.x - c.x) / unit + Screen.width / 2f, (position.y - c.y) / unit + Screen.height / 2f, position.z - c.z);
         }
         public Vector3 ScreenToViewportPoint(Vector3 position) => new Vector3(position.x / Screen.width, position.y / Screen.height, position.z);
@@ -46,7 +47,7 @@ namespace UnityEngine
     public sealed class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
-        public Color color { get; set; } = new Color(1, 1, 1, 1);
+        public Color color { get; set; }
     }
 
     public sealed class RectTransformUtility
@@ -54,18 +55,16 @@ namespace UnityEngine
         public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam) => false;
     }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAnchor { UpperLeft, UpperRight, MiddleCenter }
 
     public class Animator : Behaviour
     {
-        internal string m_State;
-        public void Play(string stateName) => m_State = stateName;
+        public void Play(string stateName) { }
     }
 
     public sealed class Rigidbody2D : Component
     {
-        internal Vector2 m_Force;
-        public void AddForce(Vector2 force) => m_Force = force;
+        public void AddForce(Vector2 force) { }
     }
 }
 
@@ -73,7 +72,7 @@ namespace UnityEngine.SceneManagement
 {
     public struct Scene
     {
-        public string name { get; set; }
+        public string name { get; internal set; }
     }
 
     public class SceneManager

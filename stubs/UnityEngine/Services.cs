@@ -2,26 +2,15 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Text.Json;
-using System.Text.Json.Serialization;
-using System.Text.Json.Serialization.Metadata;
-using UnityEngine.StandIn;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
     public class Debug
     {
-        static readonly object s_Lock = new object();
-        static void Write(string prefix, object message)
-        {
-            lock (s_Lock) Console.Error.WriteLine(prefix + (message == null ? "Null" : message.ToString()));
-        }
-        public static void Log(object message) => Write("", message);
-        public static void LogWarning(object message) => Write("Warning: ", message);
-        public static void LogError(object message) => Write("Error: ", message);
+        public static void Log(object message) => Console.Error.WriteLine(message ?? "Null");
+        public static void LogError(object message) => Console.Error.WriteLine("Error: " + (message ?? "Null"));
     }
 
     public class Time
@@ -34,14 +23,11 @@ namespace UnityEngine
         public static float time => s_Time;
         public static float unscaledTime => s_Time;
         public static float realtimeSinceStartup => (float)s_Clock.Elapsed.TotalSeconds;
-        public static int frameCount => s_FrameCount;
     }
 
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B = 98, C = 99, D = 100, E = 101, F = 102, G = 103, H = 104, I = 105, J = 106, K = 107, L = 108, M = 109, N = 110, O = 111, P = 112, Q = 113, R = 114, S = 115, T = 116, U = 117, V = 118, W = 119, X = 120, Y = 121, Z = 122,
+        Return = 13, Escape = 27, Space = 32, Q = 113, R = 114, W = 119,
         UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
     }
 
@@ -106,59 +92,25 @@ namespace UnityEngine
             }
         }
 
-        static void Set(string key, object value) { Data[key] = JsonSerializer.SerializeToElement(value); Save(); }
+        static void Set(string key, object value)
+        {
+            Data[key] = JsonSerializer.SerializeToElement(value);
+            File.WriteAllText(FilePath, JsonSerializer.Serialize(Data));
+        }
 
-        public static void Save() => File.WriteAllText(FilePath, JsonSerializer.Serialize(Data));
-        public static bool HasKey(string key) => Data.ContainsKey(key);
-        public static void DeleteKey(string key) { if (Data.Remove(key)) Save(); }
         public static void SetInt(string key, int value) => Set(key, value);
-        public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value ?? "");
         public static int GetInt(string key, int defaultValue) =>
             Data.TryGetValue(key, out var e) && e.ValueKind == JsonValueKind.Number && e.TryGetInt32(out int v) ? v : defaultValue;
-        public static int GetInt(string key) => GetInt(key, 0);
-        public static float GetFloat(string key, float defaultValue) =>
-            Data.TryGetValue(key, out var e) && e.ValueKind == JsonValueKind.Number ? e.GetSingle() : defaultValue;
-        public static float GetFloat(string key) => GetFloat(key, 0f);
         public static string GetString(string key, string defaultValue) =>
             Data.TryGetValue(key, out var e) && e.ValueKind == JsonValueKind.String ? e.GetString() : defaultValue;
-        public static string GetString(string key) => GetString(key, "");
     }
 
-    // Hands on to System.Text.Json with Unity's rules: public fields (and [SerializeField] ones), no properties.
+    // Hands on to System.Text.Json with Unity's rules for the classes read here: public fields.
     public static class JsonUtility
     {
-        static readonly JsonSerializerOptions s_Options = new JsonSerializerOptions
-        {
-            IncludeFields = true,
-            NumberHandling = JsonNumberHandling.AllowReadingFromString | JsonNumberHandling.AllowNamedFloatingPointLiterals,
-            TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { UnityRules } },
-        };
-
-        static void UnityRules(JsonTypeInfo info)
-        {
-            if (info.Kind != JsonTypeInfoKind.Object) return;
-            for (int i = info.Properties.Count - 1; i >= 0; i--)
-                if (!(info.Properties[i].AttributeProvider is FieldInfo f) || f.IsNotSerialized) info.Properties.RemoveAt(i);
-            foreach (FieldInfo f in info.Type.GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
-            {
-                if (f.GetCustomAttribute<SerializeField>() == null) continue;
-                JsonPropertyInfo p = info.CreateJsonPropertyInfo(f.FieldType, f.Name);
-                p.Get = f.GetValue;
-                p.Set = f.SetValue;
-                info.Properties.Add(p);
-            }
-            if (info.Type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) is ConstructorInfo c)
-                info.CreateObject = () => c.Invoke(null);
-            else if (!info.Type.IsValueType)
-            {
-                Type t = info.Type;
-                info.CreateObject = () => RuntimeHelpers.GetUninitializedObject(t);
-            }
-        }
+        static readonly JsonSerializerOptions s_Options = new JsonSerializerOptions { IncludeFields = true };
 
         public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, s_Options);
-        public static object FromJson(string json, Type type) => JsonSerializer.Deserialize(json, type, s_Options);
-        public static string ToJson(object obj) => obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), s_Options);
     }
 }

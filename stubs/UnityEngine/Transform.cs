@@ -11,12 +11,11 @@ namespace UnityEngine
         internal readonly List<Transform> m_Children = new List<Transform>();
         internal Vector3 m_LocalPosition;
         internal Vector3 m_LocalScale = new Vector3(1, 1, 1);
-        internal Quaternion m_LocalRotation = new Quaternion(0, 0, 0, 1);
 
         public Transform parent { get => m_Parent; set => SetParent(value); }
         public Vector3 localPosition { get => m_LocalPosition; set => m_LocalPosition = value; }
         public Vector3 localScale { get => m_LocalScale; set => m_LocalScale = value; }
-        public Quaternion localRotation { get => m_LocalRotation; set => m_LocalRotation = value; }
+        public Quaternion localRotation => new Quaternion(0, 0, 0, 1);
         public int childCount => m_Children.Count;
 
         public Transform root { get { Transform t = this; while (t.m_Parent != null) t = t.m_Parent; return t; } }
@@ -112,7 +111,7 @@ namespace UnityEngine
             get => new Vector2(m_LocalPosition.x, m_LocalPosition.y);
             set => m_LocalPosition = new Vector3(value.x, value.y, m_LocalPosition.z);
         }
-        public Vector3 anchoredPosition3D { get => m_LocalPosition; set => m_LocalPosition = value; }
+        public Vector3 anchoredPosition3D { set => m_LocalPosition = value; }
         public Vector2 sizeDelta { get => m_SizeDelta; set => m_SizeDelta = value; }
         public Vector2 pivot { get => m_Pivot; set => m_Pivot = value; }
         public Vector2 anchorMin { get => m_AnchorMin; set => m_AnchorMin = value; }

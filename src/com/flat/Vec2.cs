@@ -2,9 +2,6 @@ using ProtoBuf;
 
 namespace com.flat
 {
-    /// <summary>
-    /// A world position.
-    /// </summary>
     [ProtoContract]
     public class Vec2
     {

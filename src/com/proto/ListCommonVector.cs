@@ -3,9 +3,6 @@ using ProtoBuf;
 
 namespace com.proto
 {
-    /// <summary>
-    /// A list of CommonVector rows.
-    /// </summary>
     [ProtoContract]
     public class ListCommonVector
     {

@@ -2,9 +2,6 @@ using ProtoBuf;
 
 namespace com.proto
 {
-    /// <summary>
-    /// A battle invitation to a team.
-    /// </summary>
     [ProtoContract]
     public class ProtoInviteBattle
     {

@@ -3,9 +3,6 @@ using ProtoBuf;
 
 namespace com.proto
 {
-    /// <summary>
-    /// A list of players.
-    /// </summary>
     [ProtoContract]
     public class ProtoListUser
     {

@@ -2,9 +2,6 @@ using ProtoBuf;
 
 namespace com.proto
 {
-    /// <summary>
-    /// A world position.
-    /// </summary>
     [ProtoContract]
     public class ProtoPos
     {

@@ -1,23 +1,11 @@
-// Stand-in for UnityEngine.EventSystems (Unity's pointer event types); no input module here, events come from callers.
+// Stand-in for UnityEngine.EventSystems (Unity's pointer event types); no input module here, no pointer events come.
 namespace UnityEngine.EventSystems
 {
-    public abstract class UIBehaviour : MonoBehaviour { }
-
-    public abstract class AbstractEventData
+    public class PointerEventData
     {
-        protected bool m_Used;
-        public virtual bool used => m_Used;
-        public virtual void Use() { m_Used = true; }
-        public virtual void Reset() { m_Used = false; }
-    }
-
-    public class BaseEventData : AbstractEventData { }
-
-    public class PointerEventData : BaseEventData
-    {
-        public int pointerId { get; set; }
-        public Vector2 position { get; set; }
-        public Vector2 delta { get; set; }
+        public int pointerId { get; }
+        public Vector2 position { get; }
+        public Vector2 delta { get; }
     }
 
     public interface IEventSystemHandler { }

@@ -4,33 +4,16 @@ using System.Collections.Generic;
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
 
-    public abstract class UnityEventBase
+    public class UnityEvent
     {
-        internal readonly List<System.Delegate> calls = new List<System.Delegate>();
+        readonly List<UnityAction> m_Calls = new List<UnityAction>();
 
-        public void RemoveAllListeners() { calls.Clear(); }
-        public int GetPersistentEventCount() => 0;
-    }
+        public void AddListener(UnityAction call) => m_Calls.Add(call);
 
-    public class UnityEvent : UnityEventBase
-    {
-        public void AddListener(UnityAction call) { calls.Add(call); }
-        public void RemoveListener(UnityAction call) { calls.Remove(call); }
         public void Invoke()
         {
-            foreach (UnityAction a in calls.ToArray()) a();
-        }
-    }
-
-    public abstract class UnityEvent<T0> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0> call) { calls.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { calls.Remove(call); }
-        public void Invoke(T0 arg0)
-        {
-            foreach (UnityAction<T0> a in calls.ToArray()) a(arg0);
+            foreach (UnityAction call in m_Calls.ToArray()) call();
         }
     }
 }

@@ -1,5 +1,4 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing), a billing service: it always answers unpaid, nothing can be bought.
-using System.Collections.Generic;
 using UnityEngine.Purchasing.Extension;
 
 namespace UnityEngine.Purchasing.Extension
@@ -10,10 +9,10 @@ namespace UnityEngine.Purchasing.Extension
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
-    public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
-    public enum PurchaseProcessingResult { Complete, Pending }
+    public enum ProductType { Consumable }
+    public enum InitializationFailureReason { PurchasingUnavailable }
+    public enum PurchaseFailureReason { }
+    public enum PurchaseProcessingResult { Complete }
 
     public interface IExtensionProvider { }
     public interface IGooglePlayConfiguration : IStoreConfiguration { void SetPublicKey(string key); }
@@ -32,11 +31,11 @@ namespace UnityEngine.Purchasing
         void OnPurchaseFailed(Product i, PurchaseFailureReason p);
     }
 
+    // No store controller is handed out, so no product is ever made.
     public class ProductDefinition
     {
         public string id { get; }
         public string storeSpecificId { get; }
-        internal ProductDefinition(string id) { this.id = id; storeSpecificId = id; }
     }
 
     public class ProductMetadata
@@ -48,16 +47,14 @@ namespace UnityEngine.Purchasing
     public class Product
     {
         public ProductDefinition definition { get; }
-        public ProductMetadata metadata { get; } = new ProductMetadata();
+        public ProductMetadata metadata { get; }
         public bool availableToPurchase => false;
         public string receipt => null;
-        internal Product(ProductDefinition d) { definition = d; }
     }
 
     public class ProductCollection
     {
         public Product[] all { get; }
-        internal ProductCollection(Product[] all) { this.all = all; }
         public Product WithID(string id) => System.Array.Find(all, p => p.definition.id == id);
     }
 
@@ -66,34 +63,21 @@ namespace UnityEngine.Purchasing
         public Product purchasedProduct { get; }
     }
 
-    public abstract class AbstractPurchasingModule : IPurchasingModule { }
-
-    public class StandardPurchasingModule : AbstractPurchasingModule
+    public class StandardPurchasingModule : IPurchasingModule
     {
-        static readonly StandardPurchasingModule instance = new StandardPurchasingModule();
-        public static StandardPurchasingModule Instance() => instance;
+        public static StandardPurchasingModule Instance() => new StandardPurchasingModule();
     }
 
     class GooglePlayConfiguration : IGooglePlayConfiguration
     {
-        public string publicKey;
-        public void SetPublicKey(string key) { publicKey = key; }
+        public void SetPublicKey(string key) { }
     }
 
     public class ConfigurationBuilder
     {
-        internal readonly List<ProductDefinition> products = new List<ProductDefinition>();
-        readonly GooglePlayConfiguration googlePlay = new GooglePlayConfiguration();
-
         public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest) => new ConfigurationBuilder();
-
-        public T Configure<T>() where T : IStoreConfiguration => (T)(object)googlePlay;
-
-        public ConfigurationBuilder AddProduct(string id, ProductType type)
-        {
-            products.Add(new ProductDefinition(id));
-            return this;
-        }
+        public T Configure<T>() where T : IStoreConfiguration => (T)(IStoreConfiguration)new GooglePlayConfiguration();
+        public ConfigurationBuilder AddProduct(string id, ProductType type) => this;
     }
 
     public abstract class UnityPurchasing

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Globalization;
 using System.IO;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using UnityEngine.SceneManagement;
@@ -13,7 +12,7 @@ namespace UnityEngine.StandIn
 {
     public static class Engine
     {
-        const string Usage = "usage: call OBJECT METHOD [ARG] | set OBJECT TEXT | wait SECONDS | key KEYCODE | show | quit";
+        const string Usage = "usage: call OBJECT METHOD [ARG] | set OBJECT TEXT | wait SECONDS | key KEYCODE | load SCENE | show | quit";
 
         // Destroys every object (kept ones too), empties the scene and clears the engine's statics; the prefs file stays.
         public static void Reset()
@@ -106,6 +105,11 @@ namespace UnityEngine.StandIn
                         }
                         else w.WriteLine("no key " + rest);
                         break;
+                    case "load":
+                        // what starting the player at that scene of the build does (for scenes no code opens)
+                        if (SceneList.Scene(rest) == null) w.WriteLine("no scene " + rest);
+                        else LoadScene(rest);
+                        break;
                     case "show": w.Write(Show()); break;
                     case "quit": Application.Quit(); break;
                     default: w.WriteLine(Usage); break;
@@ -115,68 +119,53 @@ namespace UnityEngine.StandIn
             return w.ToString();
         }
 
-        // What a scene button does: the message to any component of the object, private methods too
-        // (of the objects of that name or path, the first that takes it).
-        static void Call(TextWriter w, string obj, string method, string arg)
-        {
-            GameObject first = null;
-            foreach (GameObject go in Runtime.FindAllActive(obj))
-            {
-                first ??= go;
-                foreach (Component c in go.m_Components.ToArray())
-                {
-                    if (!(c is MonoBehaviour)) continue;
-                    for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
-                        foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        {
-                            if (m.Name != method) continue;
-                            ParameterInfo[] ps = m.GetParameters();
-                            object[] args = null;
-                            if (arg == null ? ps.Length != 0 : ps.Length != 1 || !TryConvert(arg, ps[0].ParameterType, out args)) continue;
-                            w.WriteLine("called " + t.Name + "." + method + " on " + PathOf(go));
-                            Runtime.Invoke(c, m, args);
-                            Runtime.Frame();
-                            return;
-                        }
-                }
-            }
-            if (first == null) w.WriteLine("no active object " + obj);
-            else w.WriteLine("nothing took " + method + (arg == null ? "" : "(" + arg + ")") + " on " + PathOf(first));
-        }
+        // What a scene button does: the message to a script of the object, private methods too, with no argument or the
+        // one given.
+        static void Call(TextWriter w, string obj, string method, string arg) =>
+            First(w, obj, c => Runtime.Send(c, method, ps => arg == null ? (ps.Length == 0 ? new object[0] : null) : ps.Length == 1 ? Argument(arg, ps[0].ParameterType) : null)
+                ? "called " + c.GetType().Name + "." + method + " on" : null,
+                "nothing took " + method + (arg == null ? "" : "(" + arg + ")") + " on");
 
-        static bool TryConvert(string arg, Type type, out object[] args)
+        // the argument as the parameter's type, or null when it is not one
+        static object[] Argument(string arg, Type type)
         {
-            args = null;
             try
             {
-                object v = type == typeof(string) ? arg
-                    : type == typeof(bool) ? bool.Parse(arg)
+                return new[] { type == typeof(string) ? arg
                     : type.IsEnum ? Enum.Parse(type, arg, true)
-                    : Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
-                args = new[] { v };
-                return true;
+                    : Convert.ChangeType(arg, type, CultureInfo.InvariantCulture) };
             }
-            catch (Exception) { return false; }
+            catch (Exception) { return null; }
         }
 
-        static void Set(TextWriter w, string obj, string text)
+        // What typing or tapping does: the text into an InputField, true/false into a Toggle, an option's index into a Dropdown.
+        static void Set(TextWriter w, string obj, string text) =>
+            First(w, obj, c =>
+            {
+                if (c is InputField f) f.text = text;
+                else if (c is Toggle t && bool.TryParse(text, out bool on)) t.isOn = on;
+                else if (c is Dropdown d && int.TryParse(text, out int v)) d.value = v;
+                else return null;
+                return "set";
+            }, "nothing to set on");
+
+        // Of the active objects of that name or path, the first with a component that act takes (act answers what it did,
+        // else null); then a frame runs.
+        static void First(TextWriter w, string obj, Func<Component, string> act, string nothing)
         {
             GameObject first = null;
             foreach (GameObject go in Runtime.FindAllActive(obj))
             {
                 first ??= go;
                 foreach (Component c in go.m_Components.ToArray())
-                {
-                    if (c is InputField f) f.EnterText(text);
-                    else if (c is Toggle t && bool.TryParse(text, out bool on)) t.isOn = on;
-                    else if (c is Dropdown d && int.TryParse(text, out int v)) d.value = v;
-                    else continue;
-                    w.WriteLine("set " + PathOf(go));
-                    Runtime.Frame();
-                    return;
-                }
+                    if (act(c) is string done)
+                    {
+                        w.WriteLine(done + " " + PathOf(go));
+                        Runtime.Frame();
+                        return;
+                    }
             }
-            w.WriteLine(first == null ? "no active object " + obj : "nothing to set on " + PathOf(first));
+            w.WriteLine(first == null ? "no active object " + obj : nothing + " " + PathOf(first));
         }
 
         static string PathOf(GameObject go)
@@ -210,9 +199,11 @@ namespace UnityEngine.StandIn
 
         static string OneLine(string s) => (s ?? "").Replace("\r", "").Replace("\n", "\\n");
 
-        // The console loop: frames run while no line is waiting; at the end of input (or quit) it stops.
+        // The player: loads the first scene of the list, then runs frames while no console line is waiting; at the end of
+        // input (or quit) it stops.
         public static void Run(TextReader input, TextWriter output)
         {
+            LoadScene(SceneList.FirstScene);
             var lines = new BlockingCollection<string>();
             new Thread(() =>
             {

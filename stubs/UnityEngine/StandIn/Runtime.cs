@@ -24,6 +24,7 @@ namespace UnityEngine.StandIn
         internal static string PendingScene;
         const int MaxFillDepth = 8;
         const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+        static readonly object[] NoValues = new object[0];
 
         sealed class InvokeEntry { public MonoBehaviour Owner; public string Name; public float Time, Rate; }
 
@@ -38,61 +39,63 @@ namespace UnityEngine.StandIn
             s_Build = 0; s_FixedTime = 0; s_LastReal = -1; PendingScene = null;
         }
 
-        // as Unity logs a script's exception and goes on; the same one (message and stack) is printed once
+        // as Unity logs a script's exception and goes on; the same one (message and stack) is printed once while fewer
+        // than 10000 are remembered, then every one
         internal static void LogException(Exception e)
         {
             while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
             string text = e.GetType().Name + ": " + e.Message + Environment.NewLine + e.StackTrace;
-            if (s_Logged.Count < 10000 && s_Logged.Add(text)) Console.Error.WriteLine(text);
+            if (s_Logged.Count >= 10000 || s_Logged.Add(text)) Console.Error.WriteLine(text);
         }
 
-        // ---- messages, found by name on the most-derived type, private ones too ----
+        // ---- messages: a method found by name on the most-derived type or a base, private ones too ----
 
-        internal static MethodInfo FindMessage(Type type, string name)
+        // the method of that name whose parameters args gives values for (args answers null when they do not fit)
+        static MethodInfo FindMethod(Type type, string name, Func<ParameterInfo[], object[]> args, out object[] values)
         {
-            if (s_Messages.TryGetValue((type, name), out MethodInfo m)) return m;
-            for (Type t = type; m == null && t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
-                foreach (MethodInfo mi in t.GetMethods(Declared))
-                    if (mi.Name == name && mi.GetParameters().Length == 0 && !mi.IsGenericMethodDefinition) { m = mi; break; }
-            return s_Messages[(type, name)] = m;
+            for (Type t = type; t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
+                foreach (MethodInfo m in t.GetMethods(Declared))
+                    if (m.Name == name && !m.IsGenericMethodDefinition && (values = args(m.GetParameters())) != null) return m;
+            values = null;
+            return null;
         }
 
-        internal static void Call(Component c, string name)
+        // as Unity: an exception is logged and the frame goes on; a method that returns an IEnumerator starts a coroutine
+        static void Execute(Component c, MethodInfo m, object[] values)
         {
-            MethodInfo m = FindMessage(c.GetType(), name);
-            if (m == null) return;
             try
             {
-                if (m.Invoke(c, null) is IEnumerator e && c is MonoBehaviour mb) StartCoroutine(mb, e);
+                if (m.Invoke(c, values) is IEnumerator e && c is MonoBehaviour mb) StartCoroutine(mb, e);
             }
             catch (Exception e) { LogException(e); }
         }
 
-        internal static bool Invoke(object target, MethodInfo m, object[] args)
+        // a lifecycle message (Awake, Update ...): no parameters
+        internal static void Call(Component c, string name)
         {
-            try { m.Invoke(target, args); }
-            catch (Exception e) { LogException(e); }
-            return true;
+            Type type = c.GetType();
+            if (!s_Messages.TryGetValue((type, name), out MethodInfo m))
+                s_Messages[(type, name)] = m = FindMethod(type, name, ps => ps.Length == 0 ? NoValues : null, out _);
+            if (m != null) Execute(c, m, NoValues);
         }
 
-        internal static void SendMessage(GameObject go, string name, object value, bool hasValue)
+        // SendMessage, and the console's call: the method on a script, with the values args gives; false when none takes it
+        internal static bool Send(Component c, string name, Func<ParameterInfo[], object[]> args)
+        {
+            if (!(c is MonoBehaviour)) return false;
+            MethodInfo m = FindMethod(c.GetType(), name, args, out object[] values);
+            if (m != null) Execute(c, m, values);
+            return m != null;
+        }
+
+        // every script of the object that has the method, without a parameter or with one that takes value
+        internal static void SendMessage(GameObject go, string name, object value)
         {
             bool taken = false;
             foreach (Component c in go.m_Components.ToArray())
-            {
-                if (!(c is MonoBehaviour)) continue;
-                for (Type t = c.GetType(); !taken && t != typeof(MonoBehaviour); t = t.BaseType)
-                    foreach (MethodInfo m in t.GetMethods(Declared))
-                    {
-                        if (m.Name != name) continue;
-                        ParameterInfo[] ps = m.GetParameters();
-                        if (ps.Length == 0) taken = Invoke(c, m, null);
-                        else if (ps.Length == 1 && hasValue && (value == null ? !ps[0].ParameterType.IsValueType : ps[0].ParameterType.IsInstanceOfType(value)))
-                            taken = Invoke(c, m, new[] { value });
-                        if (taken) break;
-                    }
-                taken = false;
-            }
+                taken |= Send(c, name, ps => ps.Length == 0 ? NoValues
+                    : ps.Length == 1 && (value == null ? !ps[0].ParameterType.IsValueType : ps[0].ParameterType.IsInstanceOfType(value)) ? new[] { value } : null);
+            if (!taken) Debug.LogError("SendMessage " + name + " has no receiver!");
         }
 
         // ---- components and activation ----
@@ -199,7 +202,7 @@ namespace UnityEngine.StandIn
             var rt = new RectTransform
             {
                 m_GameObject = go, m_Parent = old.m_Parent, m_LocalPosition = old.m_LocalPosition,
-                m_LocalScale = old.m_LocalScale, m_LocalRotation = old.m_LocalRotation,
+                m_LocalScale = old.m_LocalScale,
             };
             rt.m_Children.AddRange(old.m_Children);
             foreach (Transform ch in rt.m_Children) ch.m_Parent = rt;
@@ -232,7 +235,7 @@ namespace UnityEngine.StandIn
             var list = new List<FieldInfo>();
             for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(Declared))
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsInitOnly) list.Add(f);
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly) list.Add(f);
             return s_Fields[type] = list.ToArray();
         }
 
@@ -328,10 +331,10 @@ namespace UnityEngine.StandIn
 
         internal static void Destroy(Object obj, float t)
         {
-            if (ReferenceEquals(obj, null) || obj.m_Destroyed) return;
-            if (obj is GameObject go && go.m_Asset) return;
-            if (obj is GameObject || obj is Component) s_Destroys.Add((obj, Time.s_Time + t));
-            else obj.m_Destroyed = true;
+            GameObject go = obj as GameObject ?? (obj as Component)?.m_GameObject;
+            if (go == null || obj.m_Destroyed) return;
+            if (go.m_Asset) Debug.LogError("Destroying assets is not permitted to avoid data loss.");
+            else s_Destroys.Add((obj, Time.s_Time + t));
         }
 
         internal static void ProcessDestroys()
@@ -421,7 +424,7 @@ namespace UnityEngine.StandIn
                 tag = s.tag, m_ActiveSelf = s.m_ActiveSelf, m_Depth = s.m_Depth - depth0,
             };
             Transform st = s.m_Transform, dt = d.m_Transform;
-            dt.m_LocalPosition = st.m_LocalPosition; dt.m_LocalScale = st.m_LocalScale; dt.m_LocalRotation = st.m_LocalRotation;
+            dt.m_LocalPosition = st.m_LocalPosition; dt.m_LocalScale = st.m_LocalScale;
             if (st is RectTransform sr && dt is RectTransform dr)
             {
                 dr.m_SizeDelta = sr.m_SizeDelta; dr.m_Pivot = sr.m_Pivot; dr.m_AnchorMin = sr.m_AnchorMin; dr.m_AnchorMax = sr.m_AnchorMax;
@@ -443,7 +446,8 @@ namespace UnityEngine.StandIn
 
         static readonly Dictionary<Type, FieldInfo[]> s_CopyFields = new Dictionary<Type, FieldInfo[]>();
 
-        // Serialized fields of the scripts; every field of the engine's own components (their native state).
+        // What Unity serializes: the serialized fields of the scripts whose values are plain values, strings or objects (and
+        // arrays and lists of these), each copied; every field of the engine's own components (their native state).
         static void CopyFields(Component src, Component dst, Dictionary<Object, Object> map)
         {
             Type type = src.GetType();
@@ -452,19 +456,26 @@ namespace UnityEngine.StandIn
                 var list = new List<FieldInfo>();
                 for (Type t = type; t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
                     foreach (FieldInfo f in t.GetFields(Declared))
-                        if (!f.IsLiteral && !f.IsInitOnly && (t.Assembly == typeof(Object).Assembly || SerializedFields(type).Contains(f))) list.Add(f);
+                        if (!f.IsLiteral && !f.IsInitOnly && (t.Assembly == typeof(Object).Assembly || SerializedFields(type).Contains(f) && Serialized(f.FieldType)))
+                            list.Add(f);
                 s_CopyFields[type] = fields = list.ToArray();
             }
             foreach (FieldInfo f in fields) f.SetValue(dst, Remap(f.GetValue(src), map));
+        }
+
+        static bool Serialized(Type t)
+        {
+            if (t.IsArray) t = t.GetElementType();
+            else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) t = t.GetGenericArguments()[0];
+            return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t);
         }
 
         static object Remap(object v, Dictionary<Object, Object> map)
         {
             switch (v)
             {
-                case null: return null;
                 case Object o: return map.TryGetValue(o, out Object m) ? m : o;
-                case Array a when !a.GetType().GetElementType().IsPrimitive:
+                case Array a:
                     var na = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
                     for (int i = 0; i < a.Length; i++) na.SetValue(Remap(a.GetValue(i), map), i);
                     return na;
@@ -472,7 +483,6 @@ namespace UnityEngine.StandIn
                     var nl = (IList)Activator.CreateInstance(v.GetType());
                     foreach (object e in l) nl.Add(Remap(e, map));
                     return nl;
-                case Events.UnityEventBase _: return Activator.CreateInstance(v.GetType(), true);
                 default: return v;
             }
         }
@@ -494,48 +504,39 @@ namespace UnityEngine.StandIn
             return co;
         }
 
+        // Runs the routine to its next yield: a yielded IEnumerator (a nested routine, a WWW) runs inside it until it ends;
+        // null or anything else waits for the next frame, WaitForSeconds for that much game time.
         static void Step(Coroutine co)
         {
             co.m_LastFrame = Time.s_FrameCount;
-            while (true)
+            co.m_WaitUntil = 0;
+            while (co.m_Stack.Count > 0)
             {
-                if (co.m_Stack.Count == 0) { co.m_Finished = true; return; }
                 IEnumerator top = co.m_Stack.Peek();
                 bool more;
                 try { more = top.MoveNext(); }
-                catch (Exception e) { LogException(e); co.m_Finished = true; return; }
+                catch (Exception e) { LogException(e); break; }
                 if (!more) { co.m_Stack.Pop(); continue; }
-                object y = top.Current;
-                if (y is IEnumerator inner) { co.m_Stack.Push(inner); continue; }
-                co.m_Wait = y;
-                if (y is WaitForSeconds w) co.m_WaitUntil = Time.s_Time + w.m_Seconds;
+                if (top.Current is IEnumerator inner) { co.m_Stack.Push(inner); continue; }
+                if (top.Current is WaitForSeconds w) co.m_WaitUntil = Time.s_Time + w.m_Seconds;
                 return;
             }
+            co.m_Finished = true;
         }
 
-        static void RunCoroutines(bool endOfFrame)
+        static void RunCoroutines()
         {
             foreach (Coroutine co in s_Coroutines.ToArray())
             {
                 if (co.m_Finished) continue;
-                if (co.m_Owner.m_Destroyed || !co.m_Owner.m_GameObject.activeInHierarchy) { co.m_Finished = true; continue; }
-                bool ready;
-                if (endOfFrame) ready = co.m_Wait is WaitForEndOfFrame;
-                else if (co.m_Wait is WaitForEndOfFrame || co.m_LastFrame == Time.s_FrameCount) ready = false;
-                else if (co.m_Wait is WaitForSeconds) ready = Time.s_Time >= co.m_WaitUntil;
-                else if (co.m_Wait is Coroutine other) ready = other.m_Finished;
-                else if (co.m_Wait is AsyncOperation op) ready = op.isDone;
-                else ready = true;
-                if (ready) Step(co);
+                if (co.m_Owner.m_Destroyed || !co.m_Owner.m_GameObject.activeInHierarchy) co.m_Finished = true;
+                else if (co.m_LastFrame != Time.s_FrameCount && Time.s_Time >= co.m_WaitUntil) Step(co);
             }
             s_Coroutines.RemoveAll(co => co.m_Finished);
         }
 
         internal static void AddInvoke(MonoBehaviour mb, string name, float time, float rate) =>
             s_Invokes.Add(new InvokeEntry { Owner = mb, Name = name, Time = Time.s_Time + time, Rate = rate });
-
-        internal static void CancelInvoke(MonoBehaviour mb, string name) =>
-            s_Invokes.RemoveAll(i => i.Owner == (object)mb && (name == null || i.Name == name));
 
         static void RunInvokes()
         {
@@ -569,9 +570,8 @@ namespace UnityEngine.StandIn
             if (s_FixedTime + 0.02f <= Time.s_Time) s_FixedTime = Time.s_Time;
             foreach (MonoBehaviour b in list) if (Running(b)) Call(b, "Update");
             RunInvokes();
-            RunCoroutines(false);
+            RunCoroutines();
             foreach (MonoBehaviour b in list) if (Running(b)) Call(b, "LateUpdate");
-            RunCoroutines(true);
             EndOfStep();
         }
 

@@ -18,13 +18,13 @@ namespace UnityEngine.StandIn
 
         static Dictionary<string, List<Node>> s_Scenes;
         static Dictionary<string, Node> s_Prefabs;
+        static string s_First = "";
         static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
         static bool s_GameLoaded;
 
         internal static void Clear() { s_Scenes = null; s_Prefabs = null; }
 
-        internal static string FirstScene { get { Read(); return s_Order.Count > 0 ? s_Order[0] : null; } }
-        static readonly List<string> s_Order = new List<string>();
+        internal static string FirstScene { get { Read(); return s_First; } }
 
         internal static List<Node> Scene(string name) { Read(); return s_Scenes.TryGetValue(name, out var n) ? n : null; }
         internal static Node Prefab(string path) { Read(); return s_Prefabs.TryGetValue(path, out var n) ? n : null; }
@@ -34,7 +34,7 @@ namespace UnityEngine.StandIn
             if (s_Scenes != null) return;
             s_Scenes = new Dictionary<string, List<Node>>();
             s_Prefabs = new Dictionary<string, Node>();
-            s_Order.Clear();
+            s_First = "";
             string file = Path.Combine(Resources.Folder, "Scenes.txt");
             if (!File.Exists(file)) { Debug.LogError("No scene list at " + file); return; }
             List<Node> roots = null;
@@ -52,7 +52,7 @@ namespace UnityEngine.StandIn
                     {
                         string name = trimmed.Substring(6).Trim();
                         s_Scenes[name] = roots = new List<Node>();
-                        s_Order.Add(name);
+                        if (s_First == "") s_First = name;
                     }
                     else if (trimmed.StartsWith("prefab "))
                     {

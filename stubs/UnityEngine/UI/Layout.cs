@@ -1,50 +1,42 @@
 // Stand-in for UnityEngine.UI layout and scrolling (ScrollRect, LayoutElement, groups, scaler, fitter): settings only, no layout pass.
-using UnityEngine.EventSystems;
-
 namespace UnityEngine.UI
 {
-    public class ScrollRect : UIBehaviour
+    public class ScrollRect : MonoBehaviour
     {
         [SerializeField] RectTransform m_Content;
 
-        public RectTransform content { get => m_Content; set => m_Content = value; }
+        public RectTransform content => m_Content;
         public Vector2 velocity { get; set; }
         public bool horizontal { get; set; } = true;
         public bool vertical { get; set; } = true;
     }
 
-    public class LayoutElement : UIBehaviour
+    public class LayoutElement : MonoBehaviour
     {
-        public virtual float preferredWidth { get; set; } = -1;
-        public virtual float preferredHeight { get; set; } = -1;
+        public float preferredWidth { get; set; }
+        public float preferredHeight { get; set; }
     }
 
-    public abstract class LayoutGroup : UIBehaviour
+    public abstract class LayoutGroup : MonoBehaviour
     {
-        public TextAnchor childAlignment { get; set; } = TextAnchor.UpperLeft;
+        public TextAnchor childAlignment { get; set; }
     }
 
-    public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
-    {
-        public float spacing { get; set; }
-    }
+    public class VerticalLayoutGroup : LayoutGroup { }
 
-    public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
-
-    public class CanvasScaler : UIBehaviour
+    public class CanvasScaler : MonoBehaviour
     {
-        public enum ScreenMatchMode { MatchWidthOrHeight, Expand, Shrink }
+        public enum ScreenMatchMode { MatchWidthOrHeight }
 
         public Vector2 referenceResolution { get; set; } = new Vector2(800, 600);
         public float matchWidthOrHeight { get; set; }
         public ScreenMatchMode screenMatchMode { get; set; }
     }
 
-    public class ContentSizeFitter : UIBehaviour
+    public class ContentSizeFitter : MonoBehaviour
     {
-        public enum FitMode { Unconstrained, MinSize, PreferredSize }
+        public enum FitMode { PreferredSize }
 
         public FitMode horizontalFit { get; set; }
-        public FitMode verticalFit { get; set; }
     }
 }
