@@ -1170,10 +1170,10 @@ public class GameState
 		{
 			addEffect(p, Player.EFFECT_INVISIBLE, 5f);
 		}
-		else if (code == INPUT_KEYS.USE_ITEM)
+		else if (code == INPUT_KEYS.USE_ITEM && p.mAvatar.getAvatarId(PlayerAvatar.PET) > 0)
 		{
 			int pet = p.mAvatar.getAvatarId(PlayerAvatar.PET);
-			addEffect(p, pet > 0 && pet < PET_EFFECT.Length ? PET_EFFECT[pet] : Player.EFFECT_RADA, 10f);
+			addEffect(p, pet < PET_EFFECT.Length ? PET_EFFECT[pet] : Player.EFFECT_RADA, 10f);
 		}
 		applyMove(p, input, p.pos);
 		collect(p);

@@ -324,8 +324,8 @@ public class PlayerController : MonoBehaviour, PanelController.IPanelControlerHa
 		}
 		if (labelName != null)
 		{
-			// an invisible enemy shows no name unless revealed
-			labelName.gameObject.SetActive(!hasInvisible() || isMe() || showHidden);
+			// names shown while the "display names" setting is on; an invisible enemy's not unless revealed
+			labelName.gameObject.SetActive(UserModel.getInstance().mSetting.displayNameIngame == 1 && (!hasInvisible() || isMe() || showHidden));
 		}
 	}
 }

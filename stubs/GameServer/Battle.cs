@@ -224,7 +224,8 @@ namespace GameServer
         void End(Match m)
         {
             matches.Remove(m);
-            int win = m.core.getWinTeam();
+            // an activity is won only when cleared; else no player's team wins (0)
+            int win = m.type == RoomModel.HOATDONG && !Cleared(m, out _) ? 0 : m.core.getWinTeam();
             var end = new ProtoEndgame { winTeam = win, mode = m.type };
             foreach (PlayerData p in m.players)
             {

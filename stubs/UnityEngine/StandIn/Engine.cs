@@ -1,8 +1,10 @@
 // Part of the stand-in for the Unity engine: the player's control (frames, scenes) and the console standing for screen and touch.
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using UnityEngine.SceneManagement;
@@ -119,12 +121,26 @@ namespace UnityEngine.StandIn
             return w.ToString();
         }
 
-        // What a scene button does: the message to a script of the object, private methods too, with no argument or the
-        // one given.
-        static void Call(TextWriter w, string obj, string method, string arg) =>
-            First(w, obj, c => Runtime.Send(c, method, ps => arg == null ? (ps.Length == 0 ? new object[0] : null) : ps.Length == 1 ? Argument(arg, ps[0].ParameterType) : null)
+        // What a scene button does: the message to a script of the object, private methods too, else a public method of the
+        // GameObject itself (e.g. SetActive false), with no argument or the one given.
+        static void Call(TextWriter w, string obj, string method, string arg)
+        {
+            Func<ParameterInfo[], object[]> args = ps => arg == null ? (ps.Length == 0 ? new object[0] : null) : ps.Length == 1 ? Argument(arg, ps[0].ParameterType) : null;
+            First(w, obj, c => (c is Component k ? Runtime.Send(k, method, args) : Public(c, method, args))
                 ? "called " + c.GetType().Name + "." + method + " on" : null,
                 "nothing took " + method + (arg == null ? "" : "(" + arg + ")") + " on");
+        }
+
+        static bool Public(Object o, string method, Func<ParameterInfo[], object[]> args)
+        {
+            foreach (MethodInfo m in o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public))
+                if (m.Name == method && !m.IsGenericMethodDefinition && args(m.GetParameters()) is object[] values)
+                {
+                    m.Invoke(o, values);
+                    return true;
+                }
+            return false;
+        }
 
         // the argument as the parameter's type, or null when it is not one
         static object[] Argument(string arg, Type type)
@@ -149,15 +165,15 @@ namespace UnityEngine.StandIn
                 return "set";
             }, "nothing to set on");
 
-        // Of the active objects of that name or path, the first with a component that act takes (act answers what it did,
-        // else null); then a frame runs.
-        static void First(TextWriter w, string obj, Func<Component, string> act, string nothing)
+        // Of the active objects of that name or path, the first with a component (or else the object itself) that act takes
+        // (act answers what it did, else null); then a frame runs.
+        static void First(TextWriter w, string obj, Func<Object, string> act, string nothing)
         {
             GameObject first = null;
             foreach (GameObject go in Runtime.FindAllActive(obj))
             {
                 first ??= go;
-                foreach (Component c in go.m_Components.ToArray())
+                foreach (Object c in new List<Object>(go.m_Components) { go })
                     if (act(c) is string done)
                     {
                         w.WriteLine(done + " " + PathOf(go));

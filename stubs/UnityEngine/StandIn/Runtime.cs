@@ -277,7 +277,7 @@ namespace UnityEngine.StandIn
                 }
                 // made inside a holder of the same name, which stands for the panel or button around it
                 // (the scripts show and hide field.transform.parent)
-                GameObject child = Child(go, f.Name) ?? NewPlaceholder(f.Name, NewPlaceholder(f.Name, go.m_Transform).m_Transform);
+                GameObject child = Child(go, f.Name) ?? Below(go, f.Name) ?? NewPlaceholder(f.Name, NewPlaceholder(f.Name, go.m_Transform).m_Transform);
                 object value = Value(child, ft);
                 if (ft.IsInstanceOfType(value)) f.SetValue(c, value);
             }
@@ -314,6 +314,14 @@ namespace UnityEngine.StandIn
         {
             foreach (Transform t in go.m_Transform.m_Children)
                 if (t.m_GameObject.m_Name == name) return t.m_GameObject;
+            return null;
+        }
+
+        // a deeper object of the scene list named so (a field set to an object inside a panel, e.g. a hint inside a step)
+        static GameObject Below(GameObject go, string name)
+        {
+            foreach (Transform t in go.m_Transform.m_Children)
+                if (t.m_GameObject.m_Listed && (t.m_GameObject.m_Name == name ? t.m_GameObject : Below(t.m_GameObject, name)) is GameObject g) return g;
             return null;
         }
 

@@ -13,6 +13,7 @@ namespace UnityEngine.StandIn
             public string Name, Tag;
             public bool Inactive;
             public readonly List<string> Components = new List<string>();
+            public readonly List<(string field, string value)> Values = new List<(string, string)>();
             public readonly List<Node> Children = new List<Node>();
         }
 
@@ -73,7 +74,7 @@ namespace UnityEngine.StandIn
             }
         }
 
-        // NAME [tag=TAG] [inactive] [: Component, Component]
+        // NAME [tag=TAG] [inactive] [FIELD=VALUE ...] [: Component, Component]
         static Node ParseObject(string text)
         {
             var n = new Node();
@@ -88,6 +89,7 @@ namespace UnityEngine.StandIn
                 string last = words[words.Count - 1];
                 if (last == "inactive") n.Inactive = true;
                 else if (last.StartsWith("tag=")) n.Tag = last.Substring(4);
+                else if (last.IndexOf('=') is int eq && eq > 0) n.Values.Add((last.Substring(0, eq), last.Substring(eq + 1)));
                 else break;
                 words.RemoveAt(words.Count - 1);
             }
@@ -106,16 +108,32 @@ namespace UnityEngine.StandIn
             try
             {
                 foreach (var (node, go) in made)
+                {
                     foreach (string name in node.Components)
                     {
                         Type t = FindType(name);
                         if (t == null) Console.Error.WriteLine("Scenes.txt: component type " + name + " not found (object " + node.Name + "), skipped");
                         else if (Runtime.AddComponent(go, t, false) is Component c) added.Add(c);
                     }
+                    foreach (var (field, value) in node.Values) SetValue(go, field, value);
+                }
                 foreach (Component c in added) Runtime.Fill(c);
             }
             finally { Runtime.End(); }
             return roots;
+        }
+
+        // FIELD=VALUE: a value field of a script of the object (e.g. a tab's id), as the scene file holds it
+        static void SetValue(GameObject go, string field, string value)
+        {
+            foreach (Component c in go.m_Components)
+                for (Type t = c.GetType(); t != null; t = t.BaseType)
+                    if (t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) is FieldInfo f)
+                    {
+                        f.SetValue(c, Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                        return;
+                    }
+            Console.Error.WriteLine("Scenes.txt: no field " + field + " on " + go.m_Name);
         }
 
         static GameObject BuildTree(Node n, Transform parent, bool asset, List<(Node, GameObject)> made)
