@@ -321,6 +321,7 @@ public class GameScene : GameStateListener
 		UnityEngine.Object tmp = Util.createPrefab("Prefabs/Common/PopupSetting");
 		GameObject obj = (GameObject)Instantiate(tmp) as GameObject;
 		obj.transform.SetParent(Util.CanvasPopupPanel);
+		obj.GetComponent<HistoryPlayer>().InitPopup(HistoryPlayer.TAB_SETTING);
 	}
 
 	public void showChat()

@@ -15,11 +15,14 @@ public class NetController : MonoBehaviour
     public const float TIME_DELAY_LOADING = 0.5f;
     // with no reply after this long the wait ends and onCannotReceiveDataCallback runs
     public const float TIME_OUT_LOADING = 15f;
+    // the lobby connection sends PING_IDLE after this long with no request sent
+    public const float TIME_PING_IDLE = 30f;
 
     public GameObject loading;
 
     float timeWait = -1f;
     float timeShow;
+    float timeIdle;
     Action cannotReceiveCallback;
     List<PackageData> lstPackage = new List<PackageData>();
     string sceneLoading;
@@ -47,6 +50,14 @@ public class NetController : MonoBehaviour
 
         UniversalSocket.processQueue();
 
+        // keep-alive: a request sent (showLoading) resets the idle time; none is sent during a battle (blockSend)
+        timeIdle += Time.deltaTime;
+        if (timeIdle >= TIME_PING_IDLE && UserModel.getInstance().mBattle == null && Game.GetInstance().session.IsSocketConnected())
+        {
+            timeIdle = 0f;
+            Game.GetInstance().session.sendPingIdle();
+        }
+
         if (timeWait >= 0f)
         {
             timeWait += Time.deltaTime;
@@ -68,6 +79,7 @@ public class NetController : MonoBehaviour
 
     public void showLoading()
     {
+        timeIdle = 0f;
         if (timeWait < 0f)
         {
             timeWait = 0f;
@@ -77,6 +89,7 @@ public class NetController : MonoBehaviour
 
     public void showLoadingNow()
     {
+        timeIdle = 0f;
         if (timeWait < 0f)
         {
             timeWait = 0f;

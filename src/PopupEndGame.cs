@@ -3,8 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Result of an online battle (events 13/14). Leaving it ends the battle: UserModel.mBattle is
-/// cleared, so the lobby session sends again, and the game goes back home. forceQuit (14) leaves
+/// Result of an online battle (events 13/14). Leaving it ends the battle: going home through
+/// NetController.loadScene clears UserModel.mBattle and closes the battle connection. forceQuit (14) leaves
 /// by itself after a moment.
 /// </summary>
 public class PopupEndGame : MonoBehaviour
@@ -55,7 +55,6 @@ public class PopupEndGame : MonoBehaviour
 			return;
 		}
 		left = true;
-		UserModel.getInstance().mBattle = null;
 		UserModel.getInstance().roomModel.currTypePlay = -1;
 		GGSoundManager.getInstance().playMusic(MiniModel.Instance.getTheme(false));
 		Game.GetInstance().mNetController.loadScene("GameSelectScene");

@@ -8,7 +8,7 @@ using UnityEngine.StandIn;
 using Xunit;
 
 // The battle core's rules (one GameState as the server, as the stand-in server runs it) and the battle jobs J18-J24,
-// J62, J94 through the game's own scenes, online ones against the stand-in server.
+// J62, J94, J106 through the game's own scenes, online ones against the stand-in server.
 public class BattleTests : ClientTests
 {
 	const float E = 0.55f;
@@ -242,14 +242,26 @@ public class BattleTests : ClientTests
 		return ms.ToArray();
 	}
 
+	// a team match with a rival room: the field is built and the match starts after the 5 s that the client counts for it
 	[Fact]
-	public void J18_EnterMatch()
+	public void J18_EnterTeamMatch_StartsAfterTheTeamCount()
 	{
-		GameScene scene = Match();
-		Assert.Equal(9, scene.gamecore.map.row);
-		Assert.Equal(UserModel.getInstance().userId, scene.gamecore.currentPlayer.id);
-		Assert.NotNull(scene.gamecore.currentPlayer.playerControl);
-		Assert.True(scene.gamecore.server_time > 0f);
+		using (var rival = new Device(server, Player(Unique("Hal"))))
+		{
+			string key = RivalMatch(Home(Unique("Gus")), rival, RoomModel.TEAM);
+			using (Device table = rival.Battle(server))
+			{
+				table.Ask(28, new CommonVector { aString = { key } });
+				GameServer.Match m = server.socket.Find(UserModel.getInstance().userId).match;
+				Until(() => m.started, "all joined");
+				Assert.True(m.core.server_time < -3.5f);
+				Until(() => Find<GameScene>().startGame, "match started");
+			}
+			GameScene scene = Find<GameScene>();
+			Assert.Equal(9, scene.gamecore.map.row);
+			Assert.Equal(UserModel.getInstance().userId, scene.gamecore.currentPlayer.id);
+			Assert.NotNull(scene.gamecore.currentPlayer.playerControl);
+		}
 	}
 
 	[Fact]
@@ -292,18 +304,45 @@ public class BattleTests : ClientTests
 		Assert.True(other.currHp < other.maxHp);
 	}
 
+	// J26 -> J21: a solo match with a rival device whose battle connection drops: the match ends forced, won by the
+	// side left, and going home closes the battle connection
 	[Fact]
-	public void J21_EndOfMatchClearsBattle()
+	public void J21_RivalLeavesMidMatch_ForcedEndWon_BattleConnectionClosed()
 	{
-		Online(OnlineServer());
-		Game.GetInstance().ProcessKEvent(13, Proto(new ProtoEndgame { winTeam = 1 }));
-		Engine.Frame();
-		PopupEndGame popup = Object.FindObjectOfType<PopupEndGame>();
+		using (var rival = new Device(server, Player(Unique("Fay"))))
+		{
+			string key = RivalMatch(Home(Unique("Eve")), rival, RoomModel.SOLO);
+			using (Device table = rival.Battle(server))
+			{
+				table.Ask(28, new CommonVector { aString = { key } });
+				Until(() => Find<GameScene>().gamecore.server_time > 0f, "match started");
+			}
+		}
+		Until(() => Find<PopupEndGame>() != null, "forced end");
+		PopupEndGame popup = Find<PopupEndGame>();
+		Assert.True(popup.forceQuit);
 		Assert.Equal("VICTORY", popup.labelResult.text);
-		popup.CloseClick();
-		Engine.Frame();
+		Until(() => Scene == "GameSelectScene", "home after the forced end");
 		Assert.Null(UserModel.getInstance().mBattle);
-		Assert.Equal("GameSelectScene", SceneManager.GetActiveScene().name);
+		Assert.False(Game.GetInstance().sessionBattle.IsSocketConnected());
+	}
+
+	// settings at home (sound, hotkeys reset), and the battle's settings popup showing the current ones when it opens
+	[Fact]
+	public void J106_Settings_SoundAndHotkeysAtHome_CurrentOnesInBattle()
+	{
+		Home(Unique("Rae")).showSetting();
+		HistoryPlayer home = Find<HistoryPlayer>();
+		int sfx = PlayerPrefs.GetInt("SoundSFX", 1);
+		home.btnSound();
+		Assert.Equal(1 - sfx, PlayerPrefs.GetInt("SoundSFX", 1));
+		HotKey.key.dictKey[HotKeyEnum.SkillPet] = KeyCode.Space;
+		home.lstPanel[HistoryPlayer.TAB_HOTKEY].GetComponent<HotKeyPanel>().onSetDefault();
+		Assert.Equal(KeyCode.W, HotKey.key.getKeyCode(HotKeyEnum.SkillPet));
+
+		Online(OnlineServer()).showSetting();
+		Engine.Frame();
+		Assert.EndsWith(GGSoundManager.getInstance().isSFXOn == 1 ? "hieu_ung_on" : "hieu_ung_off", Find<HistoryPlayer>().iconSoundFx.sprite.name);
 	}
 
 	[Fact]

@@ -1,4 +1,4 @@
-// The jobs from the start to the home screen (J1-J17, J26, J106-J110) through the game's own scenes, against the
+// The jobs from the start to the home screen (J1-J17, J26, J107-J110) through the game's own scenes, against the
 // stand-in server run in-process (HTTP login API + socket game server).
 using System;
 using System.Collections.Generic;
@@ -186,6 +186,23 @@ public abstract class ClientTests : IClassFixture<LobbyServer>, IDisposable
         Until(() => Find<GameSelectScene>() != null, "home");
         return Find<GameSelectScene>();
     }
+
+    // J26: a match of the player's new room of that type against a rival device's room; the team key the rival got
+    protected string RivalMatch(GameSelectScene home, Device rival, int type)
+    {
+        rival.Ask(50, new CommonVector());
+        rival.Ask(20, new CommonVector { aNumber = { type } }, 34);
+        rival.Ask(25);
+        home.playMode(type);
+        if (type != RoomModel.SOLO)
+        {
+            Until(() => Find<PanelRoom>() != null, "room");
+            Engine.Frame();
+            Find<PanelRoom>().startGame();
+        }
+        Until(() => Scene == "GameScene", "match found");
+        return K2Socket1.parse<CommonVector>(rival.Next(48).data).aString[1];
+    }
 }
 
 public class LobbyJobTests : ClientTests
@@ -243,6 +260,11 @@ public class LobbyJobTests : ClientTests
         form.LoginByFacebook();
         Until(() => Save.loginType == SaveData.LOGIN_FACEBOOk, "Facebook login");
         Assert.Equal(FBUtilities.facebook.Id, server.accounts.BySession(Save.sessionID).facebookId);
+
+        // play now on this device enters its guest account, not the accounts that logged in here
+        form.loginGuest();
+        Until(() => Save.loginType == SaveData.LOGIN_PLAYNOW, "guest login");
+        Assert.True(server.accounts.BySession(Save.sessionID).guest);
     }
 
     [Fact]
@@ -266,7 +288,7 @@ public class LobbyJobTests : ClientTests
     }
 
     [Fact]
-    public void J5_NoUpdateAndNoPacks_StartPanelShown()
+    public void J5_UpdateOfferedThenPacksDownloaded_NoneWithoutThem()
     {
         string name = Unique("Di");
         Account(name);
@@ -275,6 +297,24 @@ public class LobbyJobTests : ClientTests
         Until(() => login.panelStart.activeSelf, "start panel");
         Assert.Empty(GGAssetManager.Instance.dictAsset);
         Assert.Equal("", login.labelUpgrade.text);
+
+        server.socket.Command("version 9.9.9 http://download.game.example/client.apk");
+        server.socket.Command("pack Heroes 3");
+        try
+        {
+            GGAssetManager.Instance.dictAsset.Clear();
+            LoginAs(name);
+            login = Find<LoginScene>();
+            Until(() => login.labelUpgrade.text.Contains("9.9.9"), "update offered");
+            login.cancleUpgrade();
+            Until(() => GGAssetManager.Instance.dictAsset.ContainsKey("Heroes") && login.panelStart.activeSelf, "pack downloaded");
+            Assert.True(Caching.IsVersionCached(GGAssetManager.Instance.dictAsset["Heroes"].url, 3));
+        }
+        finally
+        {
+            server.latestVersion = BemConstants.version;
+            server.packs.Clear();
+        }
     }
 
     [Fact]
@@ -460,29 +500,15 @@ public class LobbyJobTests : ClientTests
         GameSelectScene home = Home(Unique("Vic"));
         using (var rival = new Device(server, Player(Unique("Wes"))))
         {
-            rival.Ask(50, new CommonVector());
-            rival.Ask(20, new CommonVector { aNumber = { RoomModel.SOLO } }, 34);
-            rival.Ask(25);
-            home.playMode(RoomModel.SOLO);
-            Until(() => Scene == "GameScene", "match found");
-            CommonVector info = K2Socket1.parse<CommonVector>(rival.Next(48).data);
-            Assert.Equal(info.aString[1], UserModel.getInstance().mBattle.teamKey);
+            string key = RivalMatch(home, rival, RoomModel.SOLO);
+            Assert.Equal(key, UserModel.getInstance().mBattle.teamKey);
             Assert.Equal(2, UserModel.getInstance().mBattle.table.aUnitAdd.Count);
             using (Device table = rival.Battle(server))
             {
-                table.Ask(28, new CommonVector { aString = { info.aString[1] } });
+                table.Ask(28, new CommonVector { aString = { key } });
                 Until(() => Find<GameScene>().gamecore.server_time > 0f, "match started");
             }
         }
-    }
-
-    [Fact]
-    public void J106_SoundSetting()
-    {
-        Home(Unique("Rae")).showSetting();
-        int sfx = PlayerPrefs.GetInt("SoundSFX", 1);
-        Find<HistoryPlayer>().btnSound();
-        Assert.Equal(1 - sfx, PlayerPrefs.GetInt("SoundSFX", 1));
     }
 
     [Fact]

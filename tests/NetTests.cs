@@ -81,6 +81,12 @@ public class NetTests
         session.SendGiftCode("abc");
         // "K2", length 15, RequestData{session "s1", actions [Action{service 124, data CommonVector{aString ["abc"]}}]}
         Assert.Equal(new byte[] { 0x4B, 0x32, 0, 0, 0, 15, 0x0A, 2, 0x73, 0x31, 0x12, 9, 0x08, 124, 0x12, 5, 0x12, 3, 0x61, 0x62, 0x63 }, Read(peer, 21));
+
+        // J109 keep-alive: idle for TIME_PING_IDLE, the connection sends PING_IDLE (RequestData{"s1", [Action{10003}]})
+        NetController net = Game.GetInstance().mNetController;
+        typeof(NetController).GetField("timeIdle", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(net, NetController.TIME_PING_IDLE);
+        Engine.Frame();
+        Assert.Equal(new byte[] { 0x4B, 0x32, 0, 0, 0, 9, 0x0A, 2, 0x73, 0x31, 0x12, 3, 0x08, 0x93, 0x4E }, Read(peer, 15));
         session.DisconnectSocket();
     }
 

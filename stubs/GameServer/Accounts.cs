@@ -15,6 +15,7 @@ namespace GameServer
         public string email = "";
         public string phone = "";
         public string sessionId = "";
+        public bool guest;                 // made by play-now: the only kind play-now finds by its device
     }
 
     // Thread-safe: the HTTP API and the socket server share it. User names compare case-insensitively.
@@ -46,13 +47,14 @@ namespace GameServer
             }
         }
 
-        // the guest account of a device (new device or "" -> new account with a new udid)
+        // the guest account of a device (new device or "" -> new account with a new udid); a registered or Facebook
+        // account that was used on the device is not its guest account
         public Account Guest(string udid)
         {
             lock (list)
             {
-                Account a = string.IsNullOrEmpty(udid) ? null : list.Find(x => x.udid == udid);
-                return a ?? Add(null, "", x => { x.username = "guest" + x.userId; if (!string.IsNullOrEmpty(udid)) x.udid = udid; });
+                Account a = string.IsNullOrEmpty(udid) ? null : list.Find(x => x.guest && x.udid == udid);
+                return a ?? Add(null, "", x => { x.username = "guest" + x.userId; x.guest = true; if (!string.IsNullOrEmpty(udid)) x.udid = udid; });
             }
         }
 

@@ -29,7 +29,7 @@ namespace GameServer
     // bound to the match by its first request 28 (session + team key). The core ticks at 20 Hz and its state goes out as "K3".
     public partial class SocketServer
     {
-        public const float TICK = 0.05f, START_DELAY = 3f;
+        public const float TICK = 0.05f, START_DELAY = 3f, TEAM_START_DELAY = 5f;   // the counts GameScene shows
         readonly List<Match> matches = new List<Match>();
 
         Match StartMatch(int type, int mapId, int mode, List<List<PlayerData>> sides, params Team[] rooms)
@@ -167,7 +167,7 @@ namespace GameServer
         void Begin(Match m)
         {
             m.started = true;
-            m.core.serverStart(START_DELAY);
+            m.core.serverStart(m.type == RoomModel.TEAM ? TEAM_START_DELAY : START_DELAY);
         }
 
         void Tick()
@@ -220,12 +220,27 @@ namespace GameServer
             if (m.core.isEndGame() || m.type == RoomModel.HOATDONG && Cleared(m, out _)) End(m);
         }
 
-        // 13 ProtoEndgame to each player, with its own reward list (full form); the rooms of the match are closed
-        void End(Match m)
+        // a player's battle connection dropped mid-match: 12 N[userId] to the others; a match left with one side
+        // (of several) ends forced (14), won by that side
+        void Out(Match m, PlayerData p)
+        {
+            var sides = new HashSet<int>();
+            foreach (Conn o in m.conns.Values)
+            {
+                o.Send(Act(BemConstants.TABLE_LEAVE, Num(p.id)));
+                sides.Add(m.teamOf[o.player.id]);
+            }
+            if (sides.Count == 1 && new HashSet<int>(m.teamOf.Values).Count > 1)
+                foreach (int side in sides) End(m, side);
+        }
+
+        // 13 ProtoEndgame to each player (14 when forced, won by that team), with its own reward list (full form);
+        // the rooms of the match are closed
+        void End(Match m, int forcedWin = 0)
         {
             matches.Remove(m);
             // an activity is won only when cleared; else no player's team wins (0)
-            int win = m.type == RoomModel.HOATDONG && !Cleared(m, out _) ? 0 : m.core.getWinTeam();
+            int win = forcedWin > 0 ? forcedWin : m.type == RoomModel.HOATDONG && !Cleared(m, out _) ? 0 : m.core.getWinTeam();
             var end = new ProtoEndgame { winTeam = win, mode = m.type };
             foreach (PlayerData p in m.players)
             {
@@ -241,7 +256,7 @@ namespace GameServer
                 var mine = new ProtoEndgame { winTeam = win, mode = m.type };
                 mine.aUser.AddRange(end.aUser);
                 mine.aReward.AddRange(Reward(m, p, win == -1 ? 0 : win == team ? 1 : -1));
-                if (m.conns.TryGetValue(p.id, out Conn c)) c.Send(Act(13, mine));
+                if (m.conns.TryGetValue(p.id, out Conn c)) c.Send(Act(forcedWin > 0 ? BemConstants.TABLE_LEAVE1 : BemConstants.TABLE_END_GAME, mine));
             }
             foreach (Team t in m.rooms)
             {

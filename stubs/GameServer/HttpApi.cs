@@ -15,11 +15,13 @@ namespace GameServer
     {
         readonly Server server;
         readonly HttpListener listener = new HttpListener();
+        int port;
 
         public HttpApi(Server server) { this.server = server; }
 
         public void Start(int port)
         {
+            this.port = port;
             listener.Prefixes.Add($"http://127.0.0.1:{port}/");
             listener.Start();
             new Thread(Loop) { IsBackground = true, Name = "HttpApi" }.Start();
@@ -45,6 +47,13 @@ namespace GameServer
             string path = (q < 0 ? raw : raw.Substring(0, q)).Trim('/');
             NameValueCollection args = HttpUtility.ParseQueryString(q < 0 ? "" : raw.Substring(q + 1), Encoding.UTF8);
             object reply;
+            if (path.StartsWith("packs/") && server.packs.Contains(path.Substring(6)))
+            {
+                // an offered asset pack: a blank bundle (the engine stand-in reads no bundle content)
+                ctx.Response.ContentType = "application/octet-stream";
+                ctx.Response.Close(Encoding.UTF8.GetBytes(path), false);
+                return;
+            }
             try { reply = Answer(path, args); }
             catch (Exception e) { Console.Error.WriteLine("HTTP /" + path + ": " + e); reply = null; ctx.Response.StatusCode = 500; }
             if (reply == null && ctx.Response.StatusCode == 200) ctx.Response.StatusCode = 404;
@@ -100,7 +109,7 @@ namespace GameServer
                     Profile(a, p);
                     return Status(0, "Profile updated");
                 case GGHttpRequest.HTTP_PACK:
-                    return new { assetFiles = Array.Empty<string>(), urlPrefix = "" };
+                    lock (server.packs) return new { assetFiles = server.packs.ToArray(), urlPrefix = $"http://127.0.0.1:{port}/packs/" };
             }
             return null;
         }
@@ -113,7 +122,7 @@ namespace GameServer
             if (!string.IsNullOrEmpty(p["phone"])) a.phone = p["phone"];
         }
 
-        // a login reply: the account, a new session, the one game server, the current client version
+        // a login reply: the account, a new session, the one game server, the latest client version
         object Login(Account a)
         {
             string session = server.accounts.NewSession(a);
@@ -130,9 +139,9 @@ namespace GameServer
                 ["servers"] = new[] { new Dictionary<string, object> {
                     ["id"] = 1, ["address"] = "127.0.0.1:" + server.SocketPort, ["name"] = "Server 1",
                     ["new"] = false, ["recentLogin"] = true, ["recommend"] = true, ["selected"] = true } },
-                ["latestVersion"] = BemConstants.version,
-                ["forceUpdate"] = false,
-                ["latestVersionUrl"] = "",
+                ["latestVersion"] = server.latestVersion,
+                ["forceUpdate"] = server.forceUpdate,
+                ["latestVersionUrl"] = server.latestVersionUrl,
                 ["topUrls"] = Array.Empty<object>()
             };
         }

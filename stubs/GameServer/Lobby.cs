@@ -133,6 +133,8 @@ namespace GameServer
                     p.lockFriend = 1 - p.lockFriend;
                     reply.Add(Act(91, Num(p.lockFriend)));
                     return true;
+                case BemConstants.PING_IDLE:   // keep-alive of an idle lobby connection: taken, no reply
+                    return true;
                 case 509:  // LANGUAGE_IN_GAME S[lang]
                     if (v.aString.Count > 0) p.language = v.aString[0];
                     reply.Add(Act(509));

@@ -1,10 +1,16 @@
 // Part of the plain stand-in for the game's servers, not the real server: starts and stops its parts.
+using System.Collections.Generic;
+
 namespace GameServer
 {
     public class Server
     {
         public readonly Accounts accounts = new Accounts();
         public int SocketPort;
+        // the client version the login replies announce, and the asset packs offered (admin "version", "pack")
+        public string latestVersion = BemConstants.version, latestVersionUrl = "";
+        public bool forceUpdate;
+        public readonly List<string> packs = new List<string>();   // "NAME_version_N", served at /packs/ by the HTTP API
         HttpApi http;
         public SocketServer socket;
 

@@ -191,13 +191,16 @@ namespace GameServer
             lock (sync) return players.TryGetValue(userId, out PlayerData p) ? p : null;
         }
 
-        // a connection went away: a lobby one takes its player offline, a battle one leaves the match running
+        // a connection went away: a lobby one takes its player offline, a battle one takes its player out of the match
         void Closed(Conn c)
         {
             if (c.match != null)
             {
                 if (c.player != null && c.match.conns.TryGetValue(c.player.id, out Conn bc) && bc == c)
+                {
                     c.match.conns.Remove(c.player.id);
+                    if (c.match.started && matches.Contains(c.match)) Out(c.match, c.player);
+                }
                 return;
             }
             if (c.player != null && c.player.lobby == c) Offline(c.player);
@@ -242,13 +245,25 @@ namespace GameServer
                                 return "kicked";
                             }
                         return "not online";
+                    case "version":  // the latest client version the login replies announce: "version VERSION URL [force]"
+                        string[] u = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                        if (u.Length < 2) break;
+                        server.latestVersion = u[0];
+                        server.latestVersionUrl = u[1];
+                        server.forceUpdate = u.Length > 2 && u[2] == "force";
+                        return "latest version " + u[0];
+                    case "pack":     // an asset pack offered after login: "pack NAME VERSION"
+                        string[] a = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                        if (a.Length < 2 || !int.TryParse(a[1], out _)) break;
+                        lock (server.packs) server.packs.Add(a[0] + "_version_" + a[1]);
+                        return "offered " + a[0];
                     case "online":
                         var names = new List<string>();
                         foreach (PlayerData p in players.Values) if (p.lobby != null) names.Add(p.name);
                         return names.Count + " online: " + string.Join(", ", names);
                 }
             }
-            return "commands: notice TEXT | inform TITLE|CONTENT | kick NAME|MESSAGE | online | quit";
+            return "commands: notice TEXT | inform TITLE|CONTENT | kick NAME|MESSAGE | version VERSION URL [force] | pack NAME VERSION | online | quit";
         }
 
         public static Action Act(int service, object message = null) =>

@@ -130,7 +130,7 @@ namespace UnityEngine.StandIn
                 for (Type t = c.GetType(); t != null; t = t.BaseType)
                     if (t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) is FieldInfo f)
                     {
-                        f.SetValue(c, Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                        f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
                         return;
                     }
             Console.Error.WriteLine("Scenes.txt: no field " + field + " on " + go.m_Name);
