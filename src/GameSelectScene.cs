@@ -44,6 +44,14 @@ public class GameSelectScene : GameStateListener
     void Start()
     {
         initScene();
+        // a rank reached since the last time home (queued by RewardModel)
+        if (UserModel.getInstance().eventEffect.lstEvent.Contains(UserEventEffect.RANK_UP))
+        {
+            GameObject rankUp = Instantiate(Util.createPrefab("Prefabs/Common/PopupRankUp")) as GameObject;
+            rankUp.transform.SetParent(Util.CanvasPopupPanel);
+            rankUp.GetComponent<PopupRankUp>().initData((int)UserModel.getInstance().getRank(), UserModel.getInstance().getRankName());
+        }
+        UserModel.getInstance().eventEffect.lstEvent.Clear();
         if (GuideManager.getInstance().getGuide(GuideManager.GUIDE_ALL_DONE))
         {
             InformText.showYourSelf();

@@ -81,8 +81,7 @@ public class GateMaterialController : MonoBehaviour
             Util.ShowConfirm(contentOne+Util.StringColor(this.dataGate.fee.ToString(), "#00b939")+contentTwo,
                 new CallFunc(delegate ()
                 {
-                    // The confirm sends the same skip request the hunting gate sends.
-                    Game.GetInstance().session.SkipWaittingHunting();
+                    Game.GetInstance().session.SkipWaittingMaterial();
                 }),
                 null, btOk, btCancel);
         }

@@ -573,7 +573,7 @@ public class K2Socket1 : K2SocketHandler
         CommonVector data = new CommonVector();
         data.aNumber.Add(type);
         data.aNumber.Add(idMapBoss);
-        SendProto(41);
+        SendProto(41, data);
     }
     #endregion
     #region CHAT

@@ -175,6 +175,8 @@ public class RewardModel {
 						tmpModel.levelExist = (int) common[i++];
 						tmpModel.expExist = (long) common[i++];
 						number = (long) common[i];
+						if (tmpModel.levelExist > UserModel.getInstance().mLevel.getLevel())
+							Util.levelUp();
 						UserModel.getInstance().mLevel.SetLevel(tmpModel.levelExist);
 						UserModel.getInstance().mLevel.SetExp((int) tmpModel.expExist);
 					} else {

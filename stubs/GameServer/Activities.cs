@@ -87,13 +87,15 @@ namespace GameServer
                     }
                     reply.Add(Act(service));
                     return true;
-                case 217:   // SKIP_WAITTING_HUNTING (both gate popups): pay to start again at once -> N[gem]
-                    if ((p.actWait[HUNTING] > PlayerData.Now() || p.actWait[MATERIAL] > PlayerData.Now()) && p.gem >= ACT_SKIP_GEM)
+                case 217:   // SKIP_WAITTING_HUNTING / 218 SKIP_WAITTING_MATERIAL: pay to start again at once -> N[gem]
+                case 218:
+                    int skip = service == 217 ? HUNTING : MATERIAL;
+                    if (p.actWait[skip] > PlayerData.Now() && p.gem >= ACT_SKIP_GEM)
                     {
                         p.gem -= ACT_SKIP_GEM;
-                        p.actWait[HUNTING] = p.actWait[MATERIAL] = 0;
+                        p.actWait[skip] = 0;
                     }
-                    reply.Add(Act(217, Num(p.gem)));
+                    reply.Add(Act(service, Num(p.gem)));
                     return true;
             }
             return false;

@@ -31,6 +31,14 @@ namespace GameServer
         public int[] actLeft = new int[4];    // activity attempts left today, by action id (1 hunting, 2 world boss, 3 material)
         public long[] actWait = new long[4];  // time the next attempt may start
         public long bossDamage;               // best damage on the world boss
+        // events, gift codes, sign-in, lucky spin and mail (Events.cs)
+        public List<int> eventsTaken = new List<int>();        // event id * 100 + goal
+        public List<string> codesUsed = new List<string>();
+        public int signDay, signDays, spinDay, spins, stars;
+        public List<CommonVector> mails = new List<CommonVector>
+        {
+            new CommonVector { aNumber = { 1, 0, RewardModel.GOLD, 1000 }, aString = { "Welcome!", "Thank you for playing. Here is some gold to start with." } }
+        };
 
         public Conn lobby;     // the logged-in lobby connection (null = offline)
         public Team team;      // room or search

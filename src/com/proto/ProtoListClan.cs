@@ -11,6 +11,6 @@ namespace com.proto
     {
         [ProtoMember(1)] public List<ProtoClan> aClan = new List<ProtoClan>();
         [ProtoMember(2)] public int myClanRank;
-        [ProtoMember(3)] public ProtoClan myClan = new ProtoClan();
+        [ProtoMember(3)] public ProtoClan myClan;   // null: the player has no clan
     }
 }

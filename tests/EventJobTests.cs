@@ -1,0 +1,268 @@
+// The jobs of activities, events, gifts, mail and rankings (J88-J93, J95-J105) through the game's own scenes and
+// popups, against the stand-in server run in-process.
+using System.Linq;
+using com.proto;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class EventJobTests : ClientTests
+{
+    public EventJobTests(LobbyServer fixture) : base(fixture) { }
+
+    GameServer.PlayerData Me => server.socket.Find(UserModel.getInstance().userId);
+    static long Gold => UserModel.getInstance().getGold();
+    static long Gem => UserModel.getInstance().getGem();
+    static int Rewards => Object.FindObjectsOfType<popup_show_gift>().Length;
+    static void Settle() => Engine.WaitUntil(() => false, 1f);   // replies in flight arrive
+
+    GroupItemActionController Activities(string name)
+    {
+        Home(Unique(name)).ActionBtnClick();
+        Until(() => Find<GroupItemActionController>() != null, "activities");
+        return Find<GroupItemActionController>();
+    }
+
+    [Fact]
+    public void J88_ActivitiesHubShowsThreeCards()
+    {
+        GroupItemActionController hub = Activities("Hub");
+        Assert.Equal(new[] { "Disan", "Bossthegioi", "TinhthachTitle", "" }, hub.listItem.Select(i => i.Title.text));
+        Find<ActionSceneController>().close();
+        Until(() => Scene == "GameSelectScene", "home again");
+    }
+
+    [Fact]
+    public void J89_HuntingGates_LockedAboveTheLevel()
+    {
+        Activities("Hun").ItemClick(ActionSceneController.ACTION_HUNTING);
+        Until(() => Object.FindObjectsOfType<GateHuntingController>().Length == 5, "gates");
+        Assert.Equal(5, UserModel.getInstance().actionSceneModel.actionGoldHunting.timesAttack);
+        GateHuntingController gate2 = Object.FindObjectsOfType<GateHuntingController>().First(g => g.level_txt.text == "2");
+        Assert.EndsWith("6", gate2.level_Required_txt.text);   // gate 2 needs level 6
+    }
+
+    [Fact]
+    public void J90_MaterialGates()
+    {
+        Activities("Mat").ItemClick(ActionSceneController.ACTION_MATERIAL);
+        Until(() => Object.FindObjectsOfType<GateMaterialController>().Length == 5, "gates");
+        Assert.Equal(5, Object.FindObjectsOfType<ItemRankMaterialAction>().Length);
+    }
+
+    [Fact]
+    public void J91_WorldBossRanksTheBestDamage()
+    {
+        string other = Unique("Rex");
+        Player(other);
+        server.socket.Find(server.accounts.ByName(other).userId).bossDamage = 777;
+        Activities("Wb").ItemClick(ActionSceneController.ACTION_WORLD_BOSS);
+        Until(() => Object.FindObjectsOfType<ItemRankWorldBossController>().Any(r => r.name_txt.text == other && r.atk_txt.text == "777"), "damage rows");
+        Assert.Contains("5", Find<PopupWorldBossController>().timesWar.text);
+    }
+
+    [Fact]
+    public void J92_WorldBossRankRewards()
+    {
+        Activities("Gb").ItemClick(ActionSceneController.ACTION_WORLD_BOSS);
+        Until(() => Find<PopupWorldBossController>() != null, "world boss");
+        Find<PopupWorldBossController>().GiftClick();
+        Until(() => Object.FindObjectsOfType<ItemGiftBossController>().Length == 4, "rank reward rows");
+        Assert.Contains(Object.FindObjectsOfType<ItemGiftBossController>(), r => r.rank_txt.text == "1");
+    }
+
+    [Fact]
+    public void J93_SkipCooldownPaysGems_TooFewGemsRefused()
+    {
+        Activities("Sk");
+        Me.actWait[ActionSceneController.ACTION_HUNTING] = Me.actWait[ActionSceneController.ACTION_MATERIAL] = GameServer.PlayerData.Now() + 300;
+        Me.gem = 5;
+        for (int paid = 0; paid < 2; paid++)
+        {
+            Find<GroupItemActionController>().ItemClick(ActionSceneController.ACTION_MATERIAL);
+            Until(() => Object.FindObjectsOfType<GateMaterialController>().Length == 5, "material gates");
+            Object.FindObjectsOfType<GateMaterialController>().First(g => g.level_txt.text == "1").JoinClick();
+            Until(() => Find<PopupConfirm>() != null, "skip asked");
+            Find<PopupConfirm>().OkOnClick();
+            Until(() => Gem == (paid == 0 ? 5 : 10), "balance after the skip");
+            Assert.Equal(paid == 0, Me.actWait[ActionSceneController.ACTION_MATERIAL] > 0);
+            Find<PopupMaterialActionController>().CloseOnClick();
+            Until(() => Find<PopupMaterialActionController>() == null, "closed");
+            Me.gem = 20;
+        }
+        Assert.True(Me.actWait[ActionSceneController.ACTION_HUNTING] > 0);   // the hunting gates still wait
+    }
+
+    [Fact]
+    public void J95_J96_EventsListAndClaimOnce()
+    {
+        GameSelectScene home = Home(Unique("Ev"));
+        Me.AddExp(400);   // level 2: the first goal of the level event
+        Settle();   // the popup closes on any other reply before its list
+        home.eventClick();
+        Until(() => Object.FindObjectsOfType<ItemEventReward>().Length == 3, "event rewards");
+        Assert.Equal(2, Object.FindObjectsOfType<TagEvent>().Length);
+        ItemEventReward[] claimable = Object.FindObjectsOfType<ItemEventReward>().Where(r => r.transform.Find("m_GoClaim/m_GoClaim").gameObject.activeSelf).ToArray();
+        Assert.Single(claimable);
+        claimable[0].onEventReceive();
+        Until(() => Gold == 2500 && Rewards == 1, "reward taken");
+        Until(() => Engine.Show().Contains("Danhan"), "shown as taken");
+        Object.FindObjectsOfType<TagEvent>().First(t => t.EventID == (int)EventEnum.Glory).onClick();
+        Until(() => Engine.Show().Contains("Trophies 500"), "the other event");
+
+        Game.GetInstance().session.ReceiveEvent((int)EventEnum.LevelUp);   // nothing more to take
+        Settle();
+        Assert.Equal(2500, Gold);
+    }
+
+    [Fact]
+    public void J97_OnlineGiftOnlyWhenReady()
+    {
+        Home(Unique("Og"));
+        Until(() => !MiniModel.Instance.activeGiftModel.needUpdate, "gift status");
+        Find<ActiveGift>().onClick();
+        Until(() => MiniModel.Instance.activeGiftModel.timeRemain > 0, "next gift counting");
+        Find<ActiveGift>().onClick();
+        Settle();
+        Assert.Equal(2500, Gold);
+        Assert.Equal(1, Me.giftIndex);
+    }
+
+    [Fact]
+    public void J98_J99_GiftCodeOnce_UnknownRefused_LevelUpShown()
+    {
+        Home(Unique("Gc")).showSetting();
+        Find<HistoryPlayer>().sendGiftCode();
+        Until(() => Find<PopupGiftCode>() != null, "gift code popup");
+        PopupGiftCode popup = Find<PopupGiftCode>();
+        popup.inputText.text = "NOPE";
+        popup.sendGiftCode();
+        Until(() => Toast("This gift code does not exist."), "unknown code refused");
+        popup.inputText.text = "boost";
+        popup.sendGiftCode();
+        Until(() => UserModel.getInstance().mLevel.getLevel() == 2, "exp given");
+        Until(() => Find<PopupLevelUp>() != null, "level-up notice");
+        popup.sendGiftCode();
+        Until(() => Toast("You have already used this gift code."), "used once");
+        Assert.Equal(2, Me.level);
+    }
+
+    [Fact]
+    public void J99_RankUpShownAtHome()
+    {
+        Home(Unique("Ru"));
+        Settle();
+        Me.trophy = 600;
+        Me.UpdateRank(DatabaseModel.getInstance());
+        RewardModel.parseListReward(new System.Collections.Generic.List<long> { RewardModel.UPDATE_RANK_ID, Me.rank });   // as a battle's rewards
+        Game.GetInstance().mNetController.loadScene("GameSelectScene");
+        Until(() => Find<PopupRankUp>() != null, "rank-up notice");
+        Assert.Equal("Silver", Find<PopupRankUp>().labelRank.text);
+    }
+
+    [Fact]
+    public void J100_DailySignInOnceADay()
+    {
+        Home(Unique("Si")).rollUpClick();
+        PopupSigninForRewards popup = Find<PopupSigninForRewards>();
+        popup.onReceive();
+        Until(() => Gold == 2200 && !popup.transform.Find("m_GoReceive/m_GoReceive").gameObject.activeSelf, "signed in");
+        popup.onReceive();
+        Settle();
+        Assert.Equal(2200, Gold);
+        Assert.Equal(1, Me.signDays);
+    }
+
+    [Fact]
+    public void J101_SpinChestAndSlotMachine_NoMoneyRefused()
+    {
+        GameSelectScene home = Home(Unique("Sp"));
+        home.SpinClick();
+        Until(() => Find<PopupLuckySpin>() != null, "spin popup");
+        for (int i = 0; i < 4; i++) Find<PopupLuckySpin>().onSpin();
+        Until(() => UserModel.getInstance().starLucky == 3, "three stars");
+        Find<PopupLuckySpin>().onExchangeStar(1);
+        Until(() => UserModel.getInstance().starLucky == 0 && Me.gem >= 25, "stars traded for gems");
+
+        home.showChest();
+        Until(() => Find<PopupLuckyBox>() != null, "chests");
+        long gold = Me.gold;
+        Find<PopupLuckyBox>().onOpen(1);
+        Until(() => Gold == gold - 1000, "gold chest opened");
+        Assert.True(Me.materials.Values.Sum() >= 2);
+
+        home.slotMachine();
+        Until(() => Find<SlotMachineScript>() != null, "slot machine");
+        SlotMachineScript slot = Find<SlotMachineScript>();
+        slot.transform.Find("m_IpBet/m_IpBet").GetComponent<UnityEngine.UI.InputField>().text = "" + (Me.gold + 1);
+        slot.onPlay();
+        Until(() => Engine.Show().Contains("Not enough gold."), "bet above the gold refused");
+        gold = Me.gold;
+        slot.transform.Find("m_IpBet/m_IpBet").GetComponent<UnityEngine.UI.InputField>().text = "100";
+        slot.onPlay();
+        Until(() => Me.gold != gold, "played");
+        Until(() => Gold == Me.gold, "balance shown");
+        Assert.Contains(Me.gold - gold + 100, new long[] { 0, 200, 500 + GameServer.SocketServer.JACKPOT + 10 });
+    }
+
+    [Fact]
+    public void J102_MailReadAndBonusTakenOnce()
+    {
+        GameSelectScene home = Home(Unique("Ma"));
+        home.Inbox();
+        MailController mail = Find<MailController>();
+        Until(() => Engine.Show().Contains("* Welcome!"), "unread mail listed");
+        mail.ReadClick(0);
+        Until(() => Me.mails[0].aNumber[1] == 1, "read");
+        mail.ReceiveClick(0);
+        Until(() => Gold == 3000 && Rewards == 1, "bonus taken");
+        mail.CloseClick();
+        home.Inbox();
+        Until(() => Engine.Show().Contains("Welcome!") && !Engine.Show().Contains("* Welcome!"), "listed as read");
+        mail.ReceiveClick(0);
+        Settle();
+        Assert.Equal(3000, Gold);
+    }
+
+    [Fact]
+    public void J103_LeaderboardOfPlayersByTrophyAndLevel()
+    {
+        string top = Unique("Top");
+        Player(top);
+        server.socket.Find(server.accounts.ByName(top).userId).trophy = 99999;
+        Home(Unique("Lb")).showRankTop();
+        Until(() => Find<RankTopItem>() != null && Engine.Show().Contains(top), "top players");
+        Assert.Contains("99999", Engine.Show());
+        Object.FindObjectsOfType<TagsScript>().First(t => t.transform.parent.name == "m_PoolBigColumn" && t.ID == RankTopScript.USER_LEVEL).onClick();
+        Until(() => Engine.Show().Contains("Level"), "by level");
+        Object.FindObjectsOfType<TagsScript>().First(t => t.transform.parent.name == "m_PoolBigRow" && t.ID == 1).onClick();
+        Until(() => Engine.Show().Contains("Banchuathamgiaclan"), "no clan of mine");
+    }
+
+    [Fact]
+    public void J104_BossRaidRankingAsksForItsWeekAndMap()
+    {
+        var raids = new ProtoTopListBossDetail();
+        foreach (string host in new[] { "Ann", "Bob", "Cid", "Dee" })
+            raids.aTop.Add(new ProtoTopBossDetail { id = raids.aTop.Count + 1, hostName = host, time = 100 + raids.aTop.Count, aUser = { new ProtoUser { name = host } } });
+        server.socket.bossTops[3] = raids;   // this week, map 3 (RankBoss's filter)
+        Home(Unique("Rb"));
+        Game.GetInstance().mNetController.loadScene("RoomBossScene");
+        Until(() => Find<RankBoss>() != null, "boss rooms");
+        Find<RankBoss>().init();
+        Until(() => Find<RankBoss>().thisWeek.gameObject.activeSelf && Engine.Show().Contains("Dee"), "this week's fastest");
+        Assert.Equal(2, Object.FindObjectsOfType<ItemRankBossController>().Count(i => i.gameObject.activeInHierarchy) - 2);
+    }
+
+    [Fact]
+    public void J105_RankTiersAndSeasonRewards()
+    {
+        Home(Unique("Rt")).trophyClick();
+        Until(() => Find<PopupRankDetail>() != null, "rank tiers");
+        Engine.Frame();
+        Assert.Equal(6, Object.FindObjectsOfType<ItemRankChild>().Length);
+        Find<PopupRankDetail>().onGift();
+        Until(() => Object.FindObjectsOfType<ItemGiftRank>().Length == 6, "season rewards");
+    }
+}
