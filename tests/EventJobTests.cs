@@ -162,9 +162,10 @@ public class EventJobTests : ClientTests
     }
 
     [Fact]
-    public void J100_DailySignInOnceADay()
+    public void J100_DailySignInOnceADay_MissionRewardWhenDone()
     {
-        Home(Unique("Si")).rollUpClick();
+        GameSelectScene home = Home(Unique("Si"));
+        home.rollUpClick();
         PopupSigninForRewards popup = Find<PopupSigninForRewards>();
         popup.onReceive();
         Until(() => Gold == 2200 && !popup.transform.Find("m_GoReceive/m_GoReceive").gameObject.activeSelf, "signed in");
@@ -172,6 +173,13 @@ public class EventJobTests : ClientTests
         Settle();
         Assert.Equal(2200, Gold);
         Assert.Equal(1, Me.signDays);
+
+        home.MissionClick();
+        Until(() => Engine.Show().Contains("Sign in today 1/1 Nhan"), "sign-in mission done");
+        Find<PopupMission>().onReceive(1);   // level 3 not reached
+        Find<PopupMission>().onReceive(0);
+        Until(() => Gold == 2500 && Engine.Show().Contains("Sign in today 1/1 Danhan"), "mission reward taken");
+        Assert.Equal(2500, Gold);
     }
 
     [Fact]

@@ -1,4 +1,4 @@
-// Part of the plain stand-in for the game's servers, not the real server: events, gift codes, sign-in, lucky spin, chests, slot machine, mail, rankings and the world-boss rank rewards.
+// Part of the plain stand-in for the game's servers, not the real server: missions, events, gift codes, sign-in, lucky spin, chests, slot machine, mail, rankings and the world-boss rank rewards.
 using System;
 using System.Collections.Generic;
 using com.proto;
@@ -6,10 +6,11 @@ using Action = com.proto.Action;
 
 namespace GameServer
 {
-    // The stand-in's own rules (the code fixes none): two events with three goals each (level / trophies reached), a
-    // gift code once per account, one sign-in a day (gold by the day of a 7-day round), three free spins a day (a star
-    // each, stars traded for gems), chests for gold or gems, a slot machine paying double for a pair and five times the
-    // bet plus the jackpot for three of a kind, a welcome mail, and the rankings computed from the players in memory.
+    // The stand-in's own rules (the code fixes none): three missions and two events (three goals each: level / trophies
+    // reached), each reward taken once; a gift code once per account; one sign-in a day (gold by the day of a 7-day round);
+    // three free spins a day (a star each, stars traded for gems); chests for gold or gems; a slot machine paying double for
+    // a pair and five times the bet plus the jackpot for three of a kind (told to everyone online); a welcome mail; and
+    // the rankings computed from the players in memory.
     public partial class SocketServer
     {
         public const int SPINS = 3, CHEST_GOLD = 1000, CHEST_GEM = 10, JACKPOT = 5000, SLOT_SYMBOLS = 6, TOP = 50;
@@ -24,6 +25,8 @@ namespace GameServer
         };
         static readonly long[][] SPIN_PRIZES = { new long[] { RewardModel.GOLD, 200 }, new long[] { RewardModel.GOLD, 500 },
             new long[] { RewardModel.GOLD, 1000 }, new long[] { RewardModel.GEM, 1 }, new long[] { RewardModel.GEM, 3 }, new long[] { RewardModel.EXP, 50 } };
+        static readonly string[] MISSIONS = { "Sign in today", "Reach level 3", "Win 3 battles" };
+        static readonly long[][] MISSION_REWARDS = { new long[] { RewardModel.GOLD, 300 }, new long[] { RewardModel.GEM, 5 }, new long[] { RewardModel.GOLD, 1000 } };
         static readonly long[][] STAR_PRIZES = { null, new long[] { 3, RewardModel.GEM, 5 }, new long[] { 6, RewardModel.GEM, 12 } };   // id -> [stars, reward]
         static readonly long[][] BOSS_RANK_REWARDS = { new long[] { RewardModel.GEM, 50, RewardModel.GOLD, 10000 },
             new long[] { RewardModel.GEM, 30, RewardModel.GOLD, 5000 }, new long[] { RewardModel.GEM, 20, RewardModel.GOLD, 3000 }, new long[] { RewardModel.GOLD, 1000 } };
@@ -45,6 +48,26 @@ namespace GameServer
             long n0 = v.aNumber.Count > 0 ? v.aNumber[0] : 0;
             switch (service)
             {
+                case 100:  // MISSION_INFO: per mission N[id, progress, goal, status] S[title]
+                    var missions = new ListCommonVector();
+                    for (int m = 0; m < MISSIONS.Length; m++)
+                    {
+                        long[] at = MissionProgress(p, m, today);
+                        int status = p.missionsTaken.Contains(m + 1) ? PopupMission.STT_TAKEN : at[0] >= at[1] ? PopupMission.STT_DONE : 0;
+                        missions.aVector.Add(new CommonVector { aNumber = { m + 1, Math.Min(at[0], at[1]), at[1], status }, aString = { MISSIONS[m] } });
+                    }
+                    reply.Add(Act(100, missions));
+                    return true;
+                case 102:  // RECEIVE_MISSION N[id]: a done mission's reward, once -> N[rewards...]
+                    var mission = Num();
+                    long[] done = n0 >= 1 && n0 <= MISSIONS.Length ? MissionProgress(p, (int)n0 - 1, today) : null;
+                    if (done != null && done[0] >= done[1] && !p.missionsTaken.Contains((int)n0))
+                    {
+                        p.missionsTaken.Add((int)n0);
+                        mission.aNumber.AddRange(Give(p, MISSION_REWARDS[n0 - 1]));
+                    }
+                    reply.Add(Act(102, mission));
+                    return true;
                 case 103:  // EVENT_STATUS: per event N[id, value, notify, image] S[name, description, time]
                     var events = new CommonVector();
                     for (int e = 0; e < EVENT_IDS.Length; e++)
@@ -229,6 +252,9 @@ namespace GameServer
             }
             return false;
         }
+
+        static long[] MissionProgress(PlayerData p, int m, int today) =>
+            m == 0 ? new long[] { p.signDay == today ? 1 : 0, 1 } : m == 1 ? new long[] { p.level, 3 } : new long[] { p.wins, 3 };
 
         static long EventValue(PlayerData p, int e) => e == 0 ? p.level : p.trophy;
 

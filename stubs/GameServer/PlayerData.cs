@@ -31,7 +31,8 @@ namespace GameServer
         public int[] actLeft = new int[4];    // activity attempts left today, by action id (1 hunting, 2 world boss, 3 material)
         public long[] actWait = new long[4];  // time the next attempt may start
         public long bossDamage;               // best damage on the world boss
-        // events, gift codes, sign-in, lucky spin and mail (Events.cs)
+        // missions, events, gift codes, sign-in, lucky spin and mail (Events.cs)
+        public List<int> missionsTaken = new List<int>();
         public List<int> eventsTaken = new List<int>();        // event id * 100 + goal
         public List<string> codesUsed = new List<string>();
         public int signDay, signDays, spinDay, spins, stars;
