@@ -2,7 +2,8 @@
  * The friends popup (kept and shown again by its openers). Tab 0 lists the friends, tab 1 the
  * friend requests; both come from UserModel.friendUser and are asked for again when the popup
  * opens or the tab is chosen (84 all friends, 95 requests). A friend row invites that friend to
- * the battle; a request row accepts the request. HideTab hides a tab (the room hides requests).
+ * the battle; a request row accepts the request; delete removes the friend (85) or refuses the request.
+ * HideTab hides a tab (the room hides requests).
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -30,6 +31,13 @@ public class FriendController : GameStateListener {
             });
             item.addFriend = new CallFunc(delegate {
                 Game.GetInstance().session.acceptFriend(friend.name, friend.idUser, 1);
+            });
+            item.deleteFriend = new CallFunc(delegate {
+                if (friend.isFriend) {
+                    Game.GetInstance().session.deleteFriend(friend.idUser);
+                } else {
+                    Game.GetInstance().session.acceptFriend(friend.name, friend.idUser, 0);
+                }
             });
         });
         TabOnClick(TAB_FRIEND);

@@ -138,6 +138,11 @@ public class Game
             case BemConstants.LIST_REQUEST_ADD_FRIEND:
                 processFriends(1, K2Socket1.parse<ProtoListUser>(data));
                 break;
+            case BemConstants.REQUEST_MARRY:
+                // a friend's proposal N[id, gems] S[name, message] (the proposer's own reply has no data)
+                if (data != null && data.Length > 0)
+                    proposal(K2Socket1.parse<CommonVector>(data));
+                break;
             case BemConstants.GAME_PING:
                 GGPing.endPing();
                 break;
@@ -194,8 +199,25 @@ public class Game
             friend.level = user.lvl;
             friend.status = user.online == 1 ? "Online" : "Offline for " + Timer.getTimeDisplay(user.online);
             friend.isFriend = list == 0;
+            if (user.infor.Count > 12)
+            {
+                friend.pointIntimate = user.infor[10];
+                friend.sttRelationship = (int)user.infor[11];
+                friend.idCouple = user.infor[12];
+            }
             lists[list].Add(friend);
         }
+    }
+
+    /// <summary>
+    /// A marriage proposal: yes or no goes back with AnwserMarry.
+    /// </summary>
+    void proposal(CommonVector v)
+    {
+        long from = v.aNumber[0], gem = v.aNumber[1];
+        Util.ShowConfirm(v.aString[0] + ": " + ScriptLocalization.Bannhanloicauhon + "\n" + v.aString[1],
+            new CallFunc(delegate { session.AnwserMarry(1, from, gem); }),
+            new CallFunc(delegate { session.AnwserMarry(0, from, gem); }));
     }
 
     /// <summary>

@@ -18,6 +18,7 @@ public class ItemFriendInvite : MonoBehaviour
 	public Text status_2;
 	public CallFunc inviteClick;
 	public CallFunc addFriend;
+	public CallFunc deleteFriend;
 	public Image level;
 	private int itemId;
 	private long userId;
@@ -116,6 +117,14 @@ public class ItemFriendInvite : MonoBehaviour
 		if(addFriend != null)
 		{
 			addFriend.execute();
+		}
+	}
+
+	public void DeleteClick()
+	{
+		if(deleteFriend != null)
+		{
+			deleteFriend.execute();
 		}
 	}
 }

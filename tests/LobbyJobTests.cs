@@ -434,9 +434,11 @@ public class LobbyJobTests : ClientTests
     public void J16_ChatPreviewShowsWorldChat()
     {
         string line = Unique("hello from ");
-        using (var device = new Device(server, Player(Unique("Ola"))))
+        GameServer.Account ola = Player(Unique("Ola"));
+        using (var device = new Device(server, ola))
         {
             device.Ask(50, new CommonVector());
+            server.socket.Find(ola.userId).items[ItemConsumeModel.LOA] = 1;   // world chat spends a loudspeaker
             device.Ask(94, new CommonVector { aNumber = { 0 }, aString = { line } });
         }
         Home(Unique("Pia"));

@@ -78,9 +78,17 @@ namespace GameServer
                 case 93:   // WORLD_CHAT_DATA N[lastRqTime]: newer messages, newest first
                     reply.Add(Act(93, WorldChat(v.aNumber.Count > 0 ? v.aNumber[0] : 0)));
                     return true;
-                case 94:   // WORLD_CHAT N[lastRqTime] S[msg] (the client takes a LOA off itself)
+                case 94:   // WORLD_CHAT N[lastRqTime] S[msg]: spends a LOA (the client takes one off itself on 94); without one, 93
+                    p.items.TryGetValue(ItemConsumeModel.LOA, out long loa);
+                    if (loa <= 0)
+                    {
+                        reply.Add(Act(BemConstants.SLIDE_MSG, Text("You need a Loudspeaker to chat in the world channel.")));
+                        reply.Add(Act(93, WorldChat(v.aNumber.Count > 0 ? v.aNumber[0] : 0)));
+                        return true;
+                    }
                     if (v.aString.Count > 0 && v.aString[0].Trim() != "")
                     {
+                        p.items[ItemConsumeModel.LOA] = loa - 1;
                         worldChat.Add(new ProtoChat
                         {
                             msgId = ++chatId, channel = 0, userId = p.id, name = p.name, avatar = "" + p.avatar[PlayerAvatar.USER_AVATAR],
@@ -102,7 +110,7 @@ namespace GameServer
                     return true;
                 case 84:   // FRIENDS_USER / 95 LIST_REQUEST_ADD_FRIEND: ProtoListUser
                 case 95:
-                    reply.Add(Act(service, Users(service == 84 ? p.friends : p.requests)));
+                    reply.Add(Act(service, service == 84 ? Friends(p) : Users(p.requests)));
                     return true;
                 case 83:   // FIND_FRIENDS S[name] or N[userId]
                     var found = new ProtoListUser();
@@ -114,7 +122,10 @@ namespace GameServer
                     return true;
                 case 81:   // REQUEST_ADD_FRIENDS S[name] N[userId]
                     if (players.TryGetValue((int)v.aNumber[0], out PlayerData to) && to != p && to.lockFriend == 0 && !to.friends.Contains(p.id) && !to.requests.Contains(p.id))
+                    {
                         to.requests.Add(p.id);
+                        Push(to, Act(95, Users(to.requests)));
+                    }
                     reply.Add(Act(81));
                     return true;
                 case 82:   // ACCEPT_FRIENDS S[name] N[userId, status 1 accept]
@@ -123,9 +134,9 @@ namespace GameServer
                     {
                         p.friends.Add(from);
                         asker.friends.Add(p.id);
-                        Push(asker, Act(88));   // RECEIVE_ACCEPT_FRIEND
+                        Push(asker, Act(88), Act(84, Friends(asker)));   // RECEIVE_ACCEPT_FRIEND, the new list
                     }
-                    reply.Add(Act(84, Users(p.friends)));
+                    reply.Add(Act(84, Friends(p)));
                     reply.Add(Act(95, Users(p.requests)));
                     reply.Add(Act(82));
                     return true;

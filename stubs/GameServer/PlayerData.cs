@@ -31,6 +31,13 @@ namespace GameServer
         public int[] actLeft = new int[4];    // activity attempts left today, by action id (1 hunting, 2 world boss, 3 material)
         public long[] actWait = new long[4];  // time the next attempt may start
         public long bossDamage;               // best damage on the world boss
+        // chat and friends: consumables (item id -> count; world chat spends a loudspeaker), the support chat,
+        // intimacy with each friend (kept alike on both sides), the partner (0 single), a proposal received [from, gems]
+        public Dictionary<int, long> items = new Dictionary<int, long>();
+        public List<ProtoChat> support = new List<ProtoChat>();
+        public Dictionary<int, long> intimacy = new Dictionary<int, long>();
+        public int partner;
+        public long[] proposal;
 
         public Conn lobby;     // the logged-in lobby connection (null = offline)
         public Team team;      // room or search
@@ -95,6 +102,7 @@ namespace GameServer
             foreach (var h in heroes) s.hero.aNumber.AddRange(new[] { h.Key, h.Value[0], h.Value[1] });
             foreach (var c in costumes) s.avatar.aNumber.AddRange(new long[] { c.Key, c.Value[0], c.Value[1] });
             foreach (var m in materials) s.material.aNumber.AddRange(new[] { m.Key, m.Value });
+            foreach (var i in items) s.item.aNumber.AddRange(new[] { i.Key, i.Value });
             return s;
         }
     }

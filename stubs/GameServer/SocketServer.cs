@@ -174,7 +174,7 @@ namespace GameServer
                 return;
             }
             PlayerData p = Get(account);
-            if (!Lobby(c, p, a.service, v, reply) && !Rooms(p, a.service, v, reply) && !Activity(p, a.service, v, reply))
+            if (!Lobby(c, p, a.service, v, reply) && !Rooms(p, a.service, v, reply) && !Activity(p, a.service, v, reply) && !Social(p, a.service, v, reply))
                 Console.Error.WriteLine("service " + a.service + " is not served");
         }
 
@@ -242,13 +242,17 @@ namespace GameServer
                                 return "kicked";
                             }
                         return "not online";
+                    case "answer":
+                    case "give":
+                    case "reports":
+                        return SocialCommand(w[0], arg);
                     case "online":
                         var names = new List<string>();
                         foreach (PlayerData p in players.Values) if (p.lobby != null) names.Add(p.name);
                         return names.Count + " online: " + string.Join(", ", names);
                 }
             }
-            return "commands: notice TEXT | inform TITLE|CONTENT | kick NAME|MESSAGE | online | quit";
+            return "commands: notice TEXT | inform TITLE|CONTENT | kick NAME|MESSAGE | online | answer NAME|TEXT | give NAME|ITEM|COUNT | reports | quit";
         }
 
         public static Action Act(int service, object message = null) =>

@@ -4,7 +4,7 @@ using ProtoBuf;
 namespace com.proto
 {
     /// <summary>
-    /// A player. infor: [0] VIP, [1] gold, [2] win streak, [3] clanId, [4] clan position, [5] stamina, [6] stamina max, [7] stamina countdown, [8] atomic, [9] GemLoaded; winRate: [0] wins, [1] losses; online: 1 = online, else seconds offline.
+    /// A player. infor: [0] VIP, [1] gold, [2] win streak, [3] clanId, [4] clan position, [5] stamina, [6] stamina max, [7] stamina countdown, [8] atomic, [9] GemLoaded, in a friend list also [10] intimacy, [11] 1 = married to the player, [12] the friend's partner id; winRate: [0] wins, [1] losses; online: 1 = online, else seconds offline.
     /// </summary>
     [ProtoContract]
     public class ProtoUser
