@@ -1,7 +1,7 @@
 /*
  * Sends a gift to a friend. The player picks a gift (onChooseGift, the first by default) and an
- * amount; onGive sends GiveAGiftForFriend. The reply (98, aNumber[0] = the new intimacy total)
- * updates the friend, goes to the caller's callback and closes the popup.
+ * amount; onGive sends GiveAGiftForFriend. The reply (98, aNumber[0] = the new intimacy total,
+ * [1] the gold left) updates the friend and the gold, goes to the caller's callback and closes the popup.
  */
 using System;
 using UnityEngine;
@@ -46,6 +46,9 @@ public class PopupGiveAGift : GameStateListener {
             FriendModel friend = UserModel.getInstance().friendUser.GetFiendById(m_FriendId);
             if (friend != null) {
                 friend.pointIntimate = point;
+            }
+            if (vector.aNumber.Count > 1) {
+                UserModel.getInstance().SetGold(vector.aNumber[1]);
             }
             Util.ShowToast(ScriptLocalization.Tangquathanhcong, 2f);
             if (m_OnSuccess != null) {

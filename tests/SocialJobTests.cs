@@ -68,6 +68,25 @@ public class SocialJobTests : ClientTests
     }
 
     [Fact]
+    public void J59_ClanChat_ReadAndSend()
+    {
+        GameSelectScene home = Home(Unique("Cla"));
+        using (Device mate = Online(Unique("Mat"), out GameServer.PlayerData m))
+        {
+            Me().clanId = m.clanId = UserModel.getInstance().clan.clanId = 7;   // both in clan 7 (the clan services are issue 14's)
+            mate.Ask(160, new CommonVector { aNumber = { 0 }, aString = { "muster at eight" } });
+            home.Chat();
+            PopupChat chat = Popup<PopupChat>("PopupChat(Clone)");
+            chat.tabOnClick(PopupChat.TAB_CLAN);
+            Until(() => MiniModel.Instance.lstChatClan.Any(c => c.message == "muster at eight" && c.userId == m.id), "mate's line");
+            Engine.Execute("set m_InputField on my way");
+            chat.onSend();
+            Until(() => MiniModel.Instance.lstChatClan.Any(c => c.message == "on my way"), "own line back");
+            Assert.Contains(K2Socket1.parse<ProtoListChat>(mate.Ask(159, new CommonVector { aNumber = { 0 } }).data).aChat, c => c.message == "on my way");
+        }
+    }
+
+    [Fact]
     public void J60_AdminChat_KeptAndAnswered()
     {
         string name = Unique("Ada");
@@ -176,6 +195,7 @@ public class SocialJobTests : ClientTests
             gift.onGive();
             Until(() => info.labelPointIntimate.text == "20000", "intimacy");
             Assert.Equal(1000, me.gold);
+            Assert.Equal(1000, UserModel.getInstance().getGold());
 
             info.MarriesClick();
             PopupMarries marries = Popup<PopupMarries>("PopupMarries(Clone)");
@@ -257,6 +277,20 @@ public class SocialJobTests : ClientTests
             a.Ask(85, new CommonVector { aNumber = { pb.id } });
             Assert.Empty(pb.friends);
             Assert.Empty(pb.intimacy);
+        }
+    }
+
+    [Fact]
+    public void Rules_FacebookInvitesCountedOnce_RewardOpensAtFive()
+    {
+        using (Device a = Online(Unique("Fb"), out GameServer.PlayerData p))
+        {
+            Assert.Empty(K2Socket1.parse<ProtoListUser>(a.Ask(92, new CommonVector { aString = { "none" } }).data).aUser);
+            Assert.Equal(new long[] { 2, 0 }, K2Socket1.parse<CommonVector>(a.Ask(243, new CommonVector { aString = { "f1", "f2", "f1" } }, 242).data).aNumber);
+            Assert.Equal(BemConstants.SLIDE_MSG, a.Ask(244, GameServer.SocketServer.Num(1), BemConstants.SLIDE_MSG).service);
+            a.Ask(243, new CommonVector { aString = { "f3", "f4", "f5" } }, 242);
+            Assert.Equal(new long[] { 5, 2 }, K2Socket1.parse<CommonVector>(a.Ask(244, GameServer.SocketServer.Num(1), 242).data).aNumber);
+            Assert.Equal(30, p.gem);
         }
     }
 }

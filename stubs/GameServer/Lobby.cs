@@ -89,11 +89,7 @@ namespace GameServer
                     if (v.aString.Count > 0 && v.aString[0].Trim() != "")
                     {
                         p.items[ItemConsumeModel.LOA] = loa - 1;
-                        worldChat.Add(new ProtoChat
-                        {
-                            msgId = ++chatId, channel = 0, userId = p.id, name = p.name, avatar = "" + p.avatar[PlayerAvatar.USER_AVATAR],
-                            message = v.aString[0], time = PlayerData.Now()
-                        });
+                        Append(worldChat, Line(p.id, p.name, p.avatar[PlayerAvatar.USER_AVATAR], 0, v.aString[0]));
                         if (worldChat.Count > 100) worldChat.RemoveAt(0);
                     }
                     reply.Add(Act(94, WorldChat(v.aNumber.Count > 0 ? v.aNumber[0] : 0)));
@@ -152,10 +148,13 @@ namespace GameServer
             return false;
         }
 
-        ProtoListChat WorldChat(long after)
+        ProtoListChat WorldChat(long after) => Newer(worldChat, after);
+
+        // the lines after that time, newest first
+        static ProtoListChat Newer(List<ProtoChat> lines, long after)
         {
             var list = new ProtoListChat();
-            for (int i = worldChat.Count - 1; i >= 0 && worldChat[i].time > after; i--) list.aChat.Add(worldChat[i]);
+            for (int i = lines.Count - 1; i >= 0 && lines[i].time > after; i--) list.aChat.Add(lines[i]);
             return list;
         }
 

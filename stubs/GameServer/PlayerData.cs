@@ -32,12 +32,16 @@ namespace GameServer
         public long[] actWait = new long[4];  // time the next attempt may start
         public long bossDamage;               // best damage on the world boss
         // chat and friends: consumables (item id -> count; world chat spends a loudspeaker), the support chat,
-        // intimacy with each friend (kept alike on both sides), the partner (0 single), a proposal received [from, gems]
+        // intimacy with each friend (kept alike on both sides), the partner (0 single), a proposal received [from, gems],
+        // the Facebook friends invited and the invite rewards taken (bit R); the clan whose chat the player reads (0 none)
         public Dictionary<int, long> items = new Dictionary<int, long>();
         public List<ProtoChat> support = new List<ProtoChat>();
         public Dictionary<int, long> intimacy = new Dictionary<int, long>();
         public int partner;
         public long[] proposal;
+        public List<string> fbInvited = new List<string>();
+        public int fbRewards;
+        public int clanId;
 
         public Conn lobby;     // the logged-in lobby connection (null = offline)
         public Team team;      // room or search

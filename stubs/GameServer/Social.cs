@@ -1,4 +1,4 @@
-// Part of the plain stand-in for the game's servers, not the real server: support chat, friends' gifts, marriage, reports.
+// Part of the plain stand-in for the game's servers, not the real server: support chat, friends' gifts, marriage, reports, Facebook invites.
 using System;
 using System.Collections.Generic;
 using com.proto;
@@ -7,11 +7,13 @@ using Action = com.proto.Action;
 namespace GameServer
 {
     // The stand-in's own rules (the code fixes only the 20000 points to marry): gift G costs 100*G gold a piece and adds
-    // 2000*G intimacy points for both friends; ring R costs 10*R gems, paid when proposing and given back when refused.
+    // 2000*G intimacy points for both friends; ring R costs 10*R gems, paid when proposing and given back when refused;
+    // Facebook invite reward R opens at 5*R friends invited and gives 10*R gems.
     public partial class SocketServer
     {
-        public const int GIFT_GOLD = 100, GIFT_POINT = 2000, RING_GEM = 10, MARRY_POINT = 20000, ADMIN_ID = 1;
+        public const int GIFT_GOLD = 100, GIFT_POINT = 2000, RING_GEM = 10, MARRY_POINT = 20000, ADMIN_ID = 1, FB_INVITES = 5, FB_GEM = 10;
         readonly List<string> reports = new List<string>();   // 127, listed by the admin command "reports"
+        readonly Dictionary<int, List<ProtoChat>> clanChat = new Dictionary<int, List<ProtoChat>>();   // by clan id, oldest first
 
         bool Social(PlayerData p, int service, CommonVector v, List<Action> reply)
         {
@@ -24,8 +26,21 @@ namespace GameServer
                     reply.Add(Act(125, list));
                     return true;
                 case 126:  // CHAT_ADMIN S[msg] (the client shows its own line)
-                    if (v.aString.Count > 0 && v.aString[0].Trim() != "") p.support.Add(Line(p.id, p.name, v.aString[0]));
+                    if (v.aString.Count > 0 && v.aString[0].Trim() != "") p.support.Add(Line(p.id, p.name, 0, 2, v.aString[0]));
                     reply.Add(Act(126));
+                    return true;
+                case 159:  // CLAN_CHAT_LIST N[lastRqTime] / 160 CLAN_CHAT N[lastRqTime] S[msg]: the clan's newer lines, newest first
+                case 160:
+                    if (p.clanId <= 0)
+                    {
+                        reply.Add(Act(BemConstants.SLIDE_MSG, Text("You are not in a clan.")));
+                        reply.Add(Act(service, new ProtoListChat()));
+                        return true;
+                    }
+                    if (!clanChat.TryGetValue(p.clanId, out List<ProtoChat> lines)) clanChat[p.clanId] = lines = new List<ProtoChat>();
+                    if (service == 160 && v.aString.Count > 0 && v.aString[0].Trim() != "")
+                        Append(lines, Line(p.id, p.name, p.avatar[PlayerAvatar.USER_AVATAR], 1, v.aString[0]));
+                    reply.Add(Act(service, Newer(lines, v.aNumber.Count > 0 ? v.aNumber[0] : 0)));
                     return true;
                 case 85:   // DELETE_FRIEND N[userId]: gone from both lists, with the points between them
                     int gone = (int)v.aNumber[0];
@@ -40,7 +55,7 @@ namespace GameServer
                     reply.Add(Act(84, Friends(p)));
                     reply.Add(Act(85));
                     return true;
-                case 98:   // GIVE_A_GIFT N[friendId, giftId, count] -> N[intimacy]
+                case 98:   // GIVE_A_GIFT N[friendId, giftId, count] -> N[intimacy, gold]
                     long count = v.aNumber[2], cost = GIFT_GOLD * v.aNumber[1] * count;
                     string why = !IsFriend(p, (int)v.aNumber[0], out f) ? "You can only give gifts to a friend."
                         : v.aNumber[1] < 1 || count < 1 ? "Choose a gift and how many."
@@ -55,7 +70,7 @@ namespace GameServer
                     p.intimacy[f.id] = f.intimacy[p.id] = points;
                     Push(f, Act(84, Friends(f)));
                     reply.Add(Act(84, Friends(p)));
-                    reply.Add(Act(98, Num(points)));
+                    reply.Add(Act(98, Num(points, p.gold)));
                     return true;
                 case 184:  // REQUEST_MARRY N[friendId, ringId] S[msg] -> 184; to the friend 184 N[id, gems] S[name, msg]
                     long gems = RING_GEM * v.aNumber[1];
@@ -104,6 +119,29 @@ namespace GameServer
                     reply.Add(Act(84, Friends(p)));
                     reply.Add(Act(99));
                     return true;
+                case 92:   // FRIEND_FB S[Facebook ids]: the players signed in with one of them
+                    var fb = new ProtoListUser();
+                    foreach (PlayerData o in players.Values)
+                        if (o != p && o.account.facebookId != "" && v.aString.Contains(o.account.facebookId)) fb.aUser.Add(o.ToUser(false));
+                    reply.Add(Act(92, fb));
+                    return true;
+                case 243:  // INVITE_FB S[Facebook ids], each counted once; then the status
+                    foreach (string id in v.aString)
+                        if (!p.fbInvited.Contains(id)) p.fbInvited.Add(id);
+                    goto case 242;
+                case 244:  // RECEIVE_REWARD_INVITE N[reward R]: open at FB_INVITES*R invites, taken once, FB_GEM*R gems
+                    int r = (int)v.aNumber[0];
+                    if (r < 1 || r > 30 || (p.fbRewards & (1 << r)) != 0 || p.fbInvited.Count < FB_INVITES * r)
+                        reply.Add(Act(BemConstants.SLIDE_MSG, Text("This reward is not open.")));
+                    else
+                    {
+                        p.fbRewards |= 1 << r;
+                        p.gem += FB_GEM * r;
+                    }
+                    goto case 242;
+                case 242:  // STATUS_INVITE_FB -> N[friends invited, rewards taken (bit R)]
+                    reply.Add(Act(242, Num(p.fbInvited.Count, p.fbRewards)));
+                    return true;
                 case 127:  // USER_REPORT N[userId, reason] S[feedback]
                     reports.Add(p.name + " reported " + (players.TryGetValue((int)v.aNumber[0], out f) ? f.name : "#" + v.aNumber[0])
                         + ", reason " + v.aNumber[1] + (v.aString.Count > 0 && v.aString[0] != "" ? ": " + v.aString[0] : ""));
@@ -113,12 +151,19 @@ namespace GameServer
             return false;
         }
 
+        // a line at least a second after the last one: the client asks for the lines after the newest time it has
+        static void Append(List<ProtoChat> lines, ProtoChat line)
+        {
+            if (lines.Count > 0) line.time = Math.Max(line.time, lines[lines.Count - 1].time + 1);
+            lines.Add(line);
+        }
+
         static long Points(PlayerData p, int id) => p.intimacy.TryGetValue(id, out long n) ? n : 0;
 
         bool IsFriend(PlayerData p, int id, out PlayerData f) => players.TryGetValue(id, out f) && p.friends.Contains(id);
 
-        static ProtoChat Line(long userId, string name, string message) =>
-            new ProtoChat { userId = userId, name = name, message = message, channel = 2, avatar = "0", time = PlayerData.Now() };
+        ProtoChat Line(long userId, string name, int avatar, int channel, string message) =>
+            new ProtoChat { msgId = ++chatId, userId = userId, name = name, avatar = "" + avatar, channel = channel, message = message, time = PlayerData.Now() };
 
         // 84: the friends, each with infor[10..12] = intimacy with p, 1 if married to p, the friend's partner
         ProtoListUser Friends(PlayerData p)
@@ -140,7 +185,7 @@ namespace GameServer
                 {
                     if (cmd == "answer")
                     {
-                        p.support.Add(Line(ADMIN_ID, "Admin", a.Length > 1 ? a[1] : ""));
+                        p.support.Add(Line(ADMIN_ID, "Admin", 0, 2, a.Length > 1 ? a[1] : ""));
                         return "answered";
                     }
                     if (a.Length < 3 || !int.TryParse(a[1], out int item) || !long.TryParse(a[2], out long n) || !db.dataItemConsume.ContainsKey(item))
