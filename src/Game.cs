@@ -139,9 +139,10 @@ public class Game
                 processFriends(1, K2Socket1.parse<ProtoListUser>(data));
                 break;
             case BemConstants.REQUEST_MARRY:
-                // a friend's proposal N[id, gems] S[name, message] (the proposer's own reply has no data)
-                if (data != null && data.Length > 0)
-                    proposal(K2Socket1.parse<CommonVector>(data));
+                // a friend's proposal N[id, gems] S[name, message]; the proposer's own reply N[gems left] has no text
+                CommonVector marry = K2Socket1.parse<CommonVector>(data);
+                if (marry.aString.Count > 0)
+                    proposal(marry);
                 break;
             case BemConstants.GAME_PING:
                 GGPing.endPing();

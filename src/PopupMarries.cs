@@ -1,11 +1,12 @@
 /*
  * Marriage proposal to a friend: the player picks a ring (onChooseRing, the first by default) and
  * writes a message; onPropose sends RequestMarry. The friend answers later (119); the reply to the
- * proposal (184) closes the popup.
+ * proposal (184, N[gems left] after the ring) updates the gems and closes the popup.
  */
 using UnityEngine;
 using UnityEngine.UI;
 using I2.Loc;
+using com.proto;
 
 public class PopupMarries : GameStateListener {
     [SerializeField] private Text m_TxtName;
@@ -34,6 +35,11 @@ public class PopupMarries : GameStateListener {
     public override void ProcessKEvent(int eventId, byte[] data) {
         base.ProcessKEvent(eventId, data);
         if (eventId == 184) {
+            CommonVector vector = K2Socket1.parse<CommonVector>(data);
+            if (vector.aString.Count > 0) {
+                return;   // a proposal to this player, not the reply
+            }
+            UserModel.getInstance().SetGem(vector.aNumber[0]);
             Util.ShowToast(ScriptLocalization.Thanhcong, 2f);
             onClose();
         }

@@ -202,6 +202,7 @@ public class SocialJobTests : ClientTests
             Engine.Execute("set m_IpMessage be mine");
             marries.onPropose();
             CommonVector proposal = K2Socket1.parse<CommonVector>(dan.Next(184).data);
+            Until(() => UserModel.getInstance().getGem() == 10, "ring paid");
             Assert.Equal(new[] { me.name, "be mine" }, proposal.aString);
             dan.Ask(119, new CommonVector { aNumber = { 1, me.id, proposal.aNumber[1] } });
             Until(() => info.labelTitlePoint.text == I2.Loc.ScriptLocalization.Diemcapdoi, "married");

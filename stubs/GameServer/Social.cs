@@ -72,11 +72,12 @@ namespace GameServer
                     reply.Add(Act(84, Friends(p)));
                     reply.Add(Act(98, Num(points, p.gold)));
                     return true;
-                case 184:  // REQUEST_MARRY N[friendId, ringId] S[msg] -> 184; to the friend 184 N[id, gems] S[name, msg]
+                case 184:  // REQUEST_MARRY N[friendId, ringId] S[msg] -> 184 N[gems left]; to the friend 184 N[id, gems] S[name, msg]
                     long gems = RING_GEM * v.aNumber[1];
                     why = !IsFriend(p, (int)v.aNumber[0], out f) ? "You can only propose to a friend."
                         : Points(p, f.id) < MARRY_POINT ? "You need " + MARRY_POINT + " intimacy points to marry."
                         : p.partner != 0 || f.partner != 0 ? "One of you is married already."
+                        : f.lobby == null ? f.name + " is not online."
                         : f.proposal != null ? f.name + " is answering another proposal."
                         : v.aNumber[1] < 1 || p.gem < gems ? "Not enough gems for this ring." : null;
                     if (why != null)
@@ -87,7 +88,7 @@ namespace GameServer
                     p.gem -= gems;
                     f.proposal = new[] { p.id, gems };
                     Push(f, Act(184, new CommonVector { aNumber = { p.id, gems }, aString = { p.name, v.aString.Count > 0 ? v.aString[0] : "" } }));
-                    reply.Add(Act(184));
+                    reply.Add(Act(184, Num(p.gem)));
                     return true;
                 case 119:  // ACCEPT_MARRY N[status 1 yes, proposerId, gems]: the proposal kept here is what counts
                     if (p.proposal == null || p.proposal[0] != v.aNumber[1] || !players.TryGetValue((int)p.proposal[0], out f))
