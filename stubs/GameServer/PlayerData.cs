@@ -33,7 +33,8 @@ namespace GameServer
         public long bossDamage;               // best damage on the world boss
         // chat and friends: consumables (item id -> count; world chat spends a loudspeaker), the support chat,
         // intimacy with each friend (kept alike on both sides), the partner (0 single), a proposal received [from, gems],
-        // the Facebook friends invited and the invite rewards taken (bit R); the clan whose chat the player reads (0 none)
+        // the Facebook friends invited and the invite rewards taken (bit R); the clan whose chat the player reads
+        // (0 none; the clan services set it)
         public Dictionary<int, long> items = new Dictionary<int, long>();
         public List<ProtoChat> support = new List<ProtoChat>();
         public Dictionary<int, long> intimacy = new Dictionary<int, long>();

@@ -1,4 +1,4 @@
-// Part of the plain stand-in for the game's servers, not the real server: support chat, friends' gifts, marriage, reports, Facebook invites.
+// Part of the plain stand-in for the game's servers, not the real server: support and clan chat, friends' gifts, marriage, reports, Facebook invites.
 using System;
 using System.Collections.Generic;
 using com.proto;
