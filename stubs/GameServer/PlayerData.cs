@@ -40,6 +40,18 @@ namespace GameServer
         {
             new CommonVector { aNumber = { 1, 0, RewardModel.GOLD, 1000 }, aString = { "Welcome!", "Thank you for playing. Here is some gold to start with." } }
         };
+        // chat and friends: consumables (item id -> count; world chat spends a loudspeaker), the support chat,
+        // intimacy with each friend (kept alike on both sides), the partner (0 single), a proposal received [from, gems],
+        // the Facebook friends invited and the invite rewards taken (bit R); the clan whose chat the player reads
+        // (0 none; the clan services set it)
+        public Dictionary<int, long> items = new Dictionary<int, long>();
+        public List<ProtoChat> support = new List<ProtoChat>();
+        public Dictionary<int, long> intimacy = new Dictionary<int, long>();
+        public int partner;
+        public long[] proposal;
+        public List<string> fbInvited = new List<string>();
+        public int fbRewards;
+        public int clanId;
 
         public Conn lobby;     // the logged-in lobby connection (null = offline)
         public Team team;      // room or search
@@ -104,6 +116,7 @@ namespace GameServer
             foreach (var h in heroes) s.hero.aNumber.AddRange(new[] { h.Key, h.Value[0], h.Value[1] });
             foreach (var c in costumes) s.avatar.aNumber.AddRange(new long[] { c.Key, c.Value[0], c.Value[1] });
             foreach (var m in materials) s.material.aNumber.AddRange(new[] { m.Key, m.Value });
+            foreach (var i in items) s.item.aNumber.AddRange(new[] { i.Key, i.Value });
             return s;
         }
     }

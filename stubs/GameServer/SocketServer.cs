@@ -174,7 +174,8 @@ namespace GameServer
                 return;
             }
             PlayerData p = Get(account);
-            if (!Lobby(c, p, a.service, v, reply) && !Rooms(p, a.service, v, reply) && !Activity(p, a.service, v, reply) && !Events(p, a.service, v, reply))
+            if (!Lobby(c, p, a.service, v, reply) && !Rooms(p, a.service, v, reply) && !Activity(p, a.service, v, reply) && !Events(p, a.service, v, reply)
+                && !Social(p, a.service, v, reply))
                 Console.Error.WriteLine("service " + a.service + " is not served");
         }
 
@@ -257,13 +258,18 @@ namespace GameServer
                         if (a.Length < 2 || !int.TryParse(a[1], out _)) break;
                         lock (server.packs) server.packs.Add(a[0] + "_version_" + a[1]);
                         return "offered " + a[0];
+                    case "answer":
+                    case "give":
+                    case "reports":
+                        return SocialCommand(w[0], arg);
                     case "online":
                         var names = new List<string>();
                         foreach (PlayerData p in players.Values) if (p.lobby != null) names.Add(p.name);
                         return names.Count + " online: " + string.Join(", ", names);
                 }
             }
-            return "commands: notice TEXT | inform TITLE|CONTENT | kick NAME|MESSAGE | version VERSION URL [force] | pack NAME VERSION | online | quit";
+            return "commands: notice TEXT | inform TITLE|CONTENT | kick NAME|MESSAGE | version VERSION URL [force] | pack NAME VERSION | online"
+                + " | answer NAME|TEXT | give NAME|ITEM|COUNT | reports | quit";
         }
 
         public static Action Act(int service, object message = null) =>
