@@ -119,6 +119,10 @@ public class Game
             case BemConstants.EXCHANGE_GEM_STATUS:
                 Util.ShowPopupExchange(K2Socket1.parse<CommonVector>(data).aNumber);
                 break;
+            case BemConstants.KICK_NOTIFY:
+                // out of the clan: the clan button opens the clan finder again
+                UserModel.getInstance().clan.Reset();
+                break;
             case BemConstants.INVITE_JOIN_CLAN_NOTIFY:
                 Util.InviteJoinClan(K2Socket1.parse<CommonVector>(data));
                 break;

@@ -31,6 +31,16 @@ namespace GameServer
         public int[] actLeft = new int[4];    // activity attempts left today, by action id (1 hunting, 2 world boss, 3 material)
         public long[] actWait = new long[4];  // time the next attempt may start
         public long bossDamage;               // best damage on the world boss
+        // clans and the clan war (Clans.cs)
+        public Clan clan;                     // null: no clan
+        public int clanPos;                   // CLAN_POSITION
+        public List<int> clanInvites = new List<int>();   // clans that invited the player
+        public long musterDay, medal, dedication;          // day of the last check-in, medals and dedication it gave
+        public int musters;
+        public int warRoom;                   // clan-war gate joined (0 none)
+        public long warScore;
+        public int warStreak, warCamps;
+        public bool warSearching;
 
         public Conn lobby;     // the logged-in lobby connection (null = offline)
         public Team team;      // room or search
@@ -73,18 +83,21 @@ namespace GameServer
                 if (trophy >= r.trophy && r.trophy > at) { at = r.trophy; rank = r.id; }
         }
 
+        // seconds until the next clan check-in (a check-in a day, UTC)
+        public long MusterWait() => musterDay == Now() / 86400 ? 86400 - Now() % 86400 : 0;
+
         // the profile as ProtoUser (reply 50 for the player, 121/34/37/83/84 for others; infor as NET decided:
-        // VIP, gold, win streak, clan id, clan position, stamina, max, countdown, atomic, GemLoaded; no VIP, clan or atomic here)
+        // VIP, gold, win streak, clan id, clan position, stamina, max, countdown, atomic, GemLoaded; no VIP or atomic here)
         public ProtoUser ToUser(bool self)
         {
             var u = new ProtoUser
             {
                 id = id, name = name, username = account.username, lvl = level, exp = exp, gem = self ? gem : 0,
-                trophy = trophy, rank = rank, clanName = "", online = lobby != null ? 1 : Math.Max(2, Now() - lastOnline)
+                trophy = trophy, rank = rank, clanName = clan == null ? "" : clan.name, online = lobby != null ? 1 : Math.Max(2, Now() - lastOnline)
             };
             u.avatar.AddRange(avatar);
             u.winRate.AddRange(new[] { wins, losses });
-            u.infor.AddRange(new long[] { 0, self ? gold : 0, streak, 0, 0, STAMINA, STAMINA, 0, 0, 0 });
+            u.infor.AddRange(new long[] { 0, self ? gold : 0, streak, clan == null ? 0 : clan.id, clanPos, STAMINA, STAMINA, 0, 0, 0 });
             return u;
         }
 

@@ -174,7 +174,7 @@ namespace GameServer
                 return;
             }
             PlayerData p = Get(account);
-            if (!Lobby(c, p, a.service, v, reply) && !Rooms(p, a.service, v, reply) && !Activity(p, a.service, v, reply))
+            if (!Lobby(c, p, a.service, v, reply) && !Rooms(p, a.service, v, reply) && !Activity(p, a.service, v, reply) && !Clans(p, a.service, v, reply))
                 Console.Error.WriteLine("service " + a.service + " is not served");
         }
 
@@ -242,13 +242,23 @@ namespace GameServer
                                 return "kicked";
                             }
                         return "not online";
+                    case "gems":     // the operator gives a player gems: "gems NAME|N"
+                        string[] g = arg.Split('|', 2);
+                        foreach (PlayerData p in players.Values)
+                            if ((p.name == g[0] || p.account.username == g[0]) && g.Length > 1 && long.TryParse(g[1], out long gems))
+                            {
+                                p.gem += gems;
+                                Push(p, Act(BemConstants.SYNC_MONEYS, Num(p.gem)));
+                                return p.name + " has " + p.gem + " gems";
+                            }
+                        return "no such player";
                     case "online":
                         var names = new List<string>();
                         foreach (PlayerData p in players.Values) if (p.lobby != null) names.Add(p.name);
                         return names.Count + " online: " + string.Join(", ", names);
                 }
             }
-            return "commands: notice TEXT | inform TITLE|CONTENT | kick NAME|MESSAGE | online | quit";
+            return "commands: notice TEXT | inform TITLE|CONTENT | kick NAME|MESSAGE | gems NAME|N | online | quit";
         }
 
         public static Action Act(int service, object message = null) =>
