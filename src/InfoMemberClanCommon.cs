@@ -136,7 +136,7 @@ public class InfoMemberClanCommon : GameStateListener {
 
     /// <summary>
     /// Maps an option index to a rank code by the option's text rather than its position, e.g. an
-    /// option reading DATA_ELDER returns 1 wherever it sits in the list.
+    /// option reading DATA_ELDER or the localized elder title returns 1 wherever it sits in the list.
     /// </summary>
     public int GetIdPosition(int id)
     {
@@ -151,7 +151,9 @@ public class InfoMemberClanCommon : GameStateListener {
             case DATA_MEMBER:
                 return 0;
             default:
-                return 0;
+                // Permission fills the options with the localized titles, member to leader
+                return Mathf.Max(0, System.Array.IndexOf(new string[] { I2.Loc.ScriptLocalization.Thanhvien, I2.Loc.ScriptLocalization.Truonglao,
+                    I2.Loc.ScriptLocalization.Bangpho, I2.Loc.ScriptLocalization.Bangchu }, positionMember.options[id].text));
         }
     }
 

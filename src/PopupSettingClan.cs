@@ -18,6 +18,9 @@ public class PopupSettingClan : GameStateListener {
     private int idFlag;
 
     void Start() {
+        // option index = join rule
+        typeJoin.options.Add(new Dropdown.OptionData("Tự do"));
+        typeJoin.options.Add(new Dropdown.OptionData("Xét duyệt"));
         Game.GetInstance().session.GetClanStatus(UserModel.getInstance().clan.clanId);
         StartCoroutine(Util.PopupMove(content, Vector3.zero, true, null, 0.5f));
     }

@@ -90,17 +90,8 @@ namespace GameServer
                     if (seen == null) why = "No such clan.";
                     else reply.Add(Act(165, seen.ToProto(p)));
                     break;
-                case 166:   // CLAN_MEMBER_LIST N[clanId]: infor [4] position, [10] dedication, [11] check-ins
-                    var list = new ProtoListUser();
-                    Clan of = clans.Find(o => o.id == n0);
-                    if (of != null)
-                        foreach (PlayerData m in of.members)
-                        {
-                            ProtoUser u = m.ToUser(false);
-                            u.infor.AddRange(new long[] { m.dedication, m.musters });
-                            list.aUser.Add(u);
-                        }
-                    reply.Add(Act(166, list));
+                case 166:   // CLAN_MEMBER_LIST N[clanId]
+                    reply.Add(Act(166, Members(clans.Find(o => o.id == n0))));
                     break;
                 case 173:   // CLAN_SUGGESTION: clans the player could join
                     var suggest = new ProtoListClan();
@@ -200,6 +191,7 @@ namespace GameServer
                         }
                     }
                     reply.Add(Act(176));
+                    reply.Add(Act(166, Members(c)));
                     reply.Add(Act(159, ClanChatSince(c, v.aNumber[0])));
                     break;
                 case 159:   // CLAN_CHAT_LIST N[lastReqTime] / 160 CLAN_CHAT N[lastReqTime] S[msg]: newer lines, newest first
@@ -292,6 +284,20 @@ namespace GameServer
                 avatar = "" + p.avatar[PlayerAvatar.USER_AVATAR], message = message, time = Math.Max(PlayerData.Now(), c.chat.Count > 0 ? c.chat[c.chat.Count - 1].time + 1 : 0)
             });
             if (c.chat.Count > 100) c.chat.RemoveAt(0);
+        }
+
+        // the member rows: infor [4] position, [10] dedication, [11] check-ins
+        static ProtoListUser Members(Clan c)
+        {
+            var list = new ProtoListUser();
+            if (c != null)
+                foreach (PlayerData m in c.members)
+                {
+                    ProtoUser u = m.ToUser(false);
+                    u.infor.AddRange(new long[] { m.dedication, m.musters });
+                    list.aUser.Add(u);
+                }
+            return list;
         }
 
         static ProtoListChat ClanChatSince(Clan c, long after)
