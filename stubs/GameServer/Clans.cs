@@ -95,8 +95,8 @@ namespace GameServer
                     break;
                 case 173:   // CLAN_SUGGESTION: clans the player could join
                     var suggest = new ProtoListClan();
-                    foreach (Clan o in clans)
-                        if (o != c && CanJoin(p, o) == null && suggest.aClan.Count < 10) suggest.aClan.Add(o.ToProto(p));
+                    for (int i = clans.Count - 1; i >= 0 && suggest.aClan.Count < 10; i--)   // the newest first
+                        if (CanJoin(p, clans[i]) == null) suggest.aClan.Add(clans[i].ToProto(p));
                     reply.Add(Act(173, suggest));
                     break;
                 case 167:   // CLAN_SEARCH S[name] or N[id]: one clan
