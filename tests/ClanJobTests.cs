@@ -427,6 +427,10 @@ public class ClanJobTests : ClientTests
             ListCommonVector clans = K2Socket1.parse<ListCommonVector>(da.Ask(223, Num(21)).data);
             Assert.Equal(new[] { "2", "1" }, new[] { clans.aVector[0].aString[0], clans.aVector[1].aString[0] });
             Assert.Equal(9, clans.aVector[1].aNumber[0]);
+            da.Ask(228, Num(21));   // searching; a player of another clan searching in the gate makes a battle
+            db.Ask(228, Num(21), BemConstants.MAP_DATA);
+            Assert.Equal(Id(a), K2Socket1.parse<ProtoInitTable>(da.Next(BemConstants.MAP_DATA).data).aUnitAdd[0].id);
+            Assert.False(server.socket.Find(Id(a)).warSearching);
             da.Ask(221, Num(22));   // another gate: the score starts again
             Assert.Equal(0, server.socket.Find(Id(a)).warScore);
             Assert.Equal("Join the gate to chat in it.", Said(da, 227, new CommonVector { aNumber = { 21, 0 }, aString = { "hi" } }));

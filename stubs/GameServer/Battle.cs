@@ -254,6 +254,7 @@ namespace GameServer
         List<long> Reward(Match m, PlayerData p, int outcome)
         {
             if (m.type == RoomModel.HOATDONG) return ActivityReward(m, p);
+            if (m.type == RoomModel.WAR_CLAN) WarResult(p, outcome);   // Clans.cs
             bool ranked = m.type == RoomModel.SOLO || m.type == RoomModel.TEAM;
             long gold = ranked ? (outcome > 0 ? 200 : outcome == 0 ? 100 : 50) : 0;
             long exp = outcome > 0 ? 50 : outcome == 0 ? 30 : 20;

@@ -28,11 +28,11 @@ namespace GameServer
     }
 
     // The stand-in's own rules (the code fixes none): a check-in a day (MUSTER_EXP clan exp, MUSTER_MEDAL medals, dedication);
-    // the war runs every day until midnight UTC on WAR_GATES gates per map (room id = mode * 10 + gate), a war battle
-    // is not started here; the leader hands out VIP_BONUS rewards of VIP_GEM gems each.
+    // the war runs every day until midnight UTC on WAR_GATES gates per map (room id = mode * 10 + gate), a war battle is
+    // one against one (WAR_WIN points for a win, half for a draw); the leader hands out VIP_BONUS rewards of VIP_GEM gems each.
     public partial class SocketServer
     {
-        public const int MUSTER_EXP = 100, MUSTER_MEDAL = 10, WAR_GATES = 3, VIP_BONUS = 3, VIP_GEM = 50, OWN_BONUS_GOLD = 1000;
+        public const int MUSTER_EXP = 100, MUSTER_MEDAL = 10, WAR_GATES = 3, WAR_WIN = 10, VIP_BONUS = 3, VIP_GEM = 50, OWN_BONUS_GOLD = 1000;
         readonly List<Clan> clans = new List<Clan>();
         readonly Dictionary<int, List<ProtoChat>> warChat = new Dictionary<int, List<ProtoChat>>();
         int clanIds = 1000;
@@ -378,10 +378,19 @@ namespace GameServer
                     for (int i = lines.Count - 1; i >= 0 && lines[i].time > after; i--) chat.aChat.Add(lines[i]);
                     reply.Add(Act(226, chat));
                     return true;
-                case 228:   // MATCH_BATTLE_WAR_CLAN N[room]: the search starts (no war battle is started here)
+                case 228:   // MATCH_BATTLE_WAR_CLAN N[room]: the search starts, or a battle with a searching player of another clan in the gate
                     if (p.clan == null || p.warRoom != room || room == 0) return Refuse(reply, "Join this gate first.");
-                    p.warSearching = true;
-                    reply.Add(Act(228));
+                    PlayerData rival = null;
+                    foreach (PlayerData o in players.Values)
+                        if (o.warSearching && o.warRoom == room && o.clan != null && o.clan != p.clan && o.lobby != null && o.match == null) rival = o;
+                    if (rival == null)
+                    {
+                        p.warSearching = true;
+                        reply.Add(Act(228));
+                        return true;
+                    }
+                    rival.warSearching = false;
+                    StartMatch(RoomModel.WAR_CLAN, 0, 0, new List<List<PlayerData>> { new List<PlayerData> { rival }, new List<PlayerData> { p } });
                     return true;
                 case 229:   // DESTROY_MATCH_BATTLE_WAR_CLAN N[room]
                     p.warSearching = false;
@@ -408,6 +417,14 @@ namespace GameServer
                     return true;
             }
             return false;
+        }
+
+        // a war battle's result: WAR_WIN points and a camp (battle) more, a win streak
+        static void WarResult(PlayerData p, int outcome)
+        {
+            p.warScore += outcome > 0 ? WAR_WIN : outcome == 0 ? WAR_WIN / 2 : 0;
+            p.warStreak = outcome > 0 ? p.warStreak + 1 : 0;
+            p.warCamps++;
         }
 
         static bool WarRoom(int room) => (room / 10 == MapWarClanSceneController.MAP_SUPER || room / 10 == MapWarClanSceneController.MAP_NORMAL) && room % 10 >= 1 && room % 10 <= WAR_GATES;
