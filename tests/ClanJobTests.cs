@@ -402,6 +402,7 @@ public class ClanJobTests : ClientTests
             Assert.Equal("You cannot remove this member.", Said(de, 154, Num(Id(plain))));
             Assert.Equal("You cannot give this rank.", Said(de, 170, new CommonVector { aNumber = { Id(plain), CLAN_POSITION.MEMBER } }));
             Assert.Equal("Only the clan's leaders may change it.", Said(dp, 155, new CommonVector { aString = { "Mine" } }));
+            Assert.Equal("This reward cannot be given.", Said(dp, 182, new CommonVector { aNumber = { Id(elder), 2 } }));
 
             dl.Ask(169);   // the leader leaves: the highest member leads
             Assert.Equal(CLAN_POSITION.LEADER, server.socket.Find(Id(elder)).clanPos);
