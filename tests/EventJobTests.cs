@@ -25,10 +25,10 @@ public class EventJobTests : ClientTests
     }
 
     [Fact]
-    public void J88_ActivitiesHubShowsThreeCards()
+    public void J88_ActivitiesHubShowsTheCards()
     {
         GroupItemActionController hub = Activities("Hub");
-        Assert.Equal(new[] { "Disan", "Bossthegioi", "TinhthachTitle", "" }, hub.listItem.Select(i => i.Title.text));
+        Assert.Equal(new[] { "Disan", "Bossthegioi", "TinhthachTitle", "Clanchien" }, hub.listItem.Select(i => i.Title.text));
         Find<ActionSceneController>().close();
         Until(() => Scene == "GameSelectScene", "home again");
     }

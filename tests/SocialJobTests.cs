@@ -73,7 +73,10 @@ public class SocialJobTests : ClientTests
         GameSelectScene home = Home(Unique("Cla"));
         using (Device mate = Online(Unique("Mat"), out GameServer.PlayerData m))
         {
-            Me().clanId = m.clanId = UserModel.getInstance().clan.clanId = 7;   // both in clan 7 (the clan services are issue 14's)
+            m.gem = BombConstant.COST_GEM_CREATE_CLAN;   // the mate founds a clan and this player joins it
+            mate.Ask(150, new CommonVector { aNumber = { 1 }, aString = { Unique("Clan"), "" } }, 175);
+            Game.GetInstance().session.JoinClan(m.clan.id);
+            Until(() => Me().clan == m.clan && UserModel.getInstance().clan.clanId == m.clan.id, "in the mate's clan");
             mate.Ask(160, new CommonVector { aNumber = { 0 }, aString = { "muster at eight" } });
             home.Chat();
             PopupChat chat = Popup<PopupChat>("PopupChat(Clone)");

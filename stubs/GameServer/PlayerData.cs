@@ -42,8 +42,7 @@ namespace GameServer
         };
         // chat and friends: consumables (item id -> count; world chat spends a loudspeaker), the support chat,
         // intimacy with each friend (kept alike on both sides), the partner (0 single), a proposal received [from, gems],
-        // the Facebook friends invited and the invite rewards taken (bit R); the clan whose chat the player reads
-        // (0 none; the clan services set it)
+        // the Facebook friends invited and the invite rewards taken (bit R)
         public Dictionary<int, long> items = new Dictionary<int, long>();
         public List<ProtoChat> support = new List<ProtoChat>();
         public Dictionary<int, long> intimacy = new Dictionary<int, long>();
@@ -51,7 +50,16 @@ namespace GameServer
         public long[] proposal;
         public List<string> fbInvited = new List<string>();
         public int fbRewards;
-        public int clanId;
+        // clans and the clan war (Clans.cs)
+        public Clan clan;                     // null: no clan
+        public int clanPos;                   // CLAN_POSITION
+        public List<int> clanInvites = new List<int>();   // clans that invited the player
+        public long musterDay, medal, dedication;          // day of the last check-in, medals and dedication it gave
+        public int musters;
+        public int warRoom;                   // clan-war gate joined (0 none)
+        public long warScore;
+        public int warStreak, warCamps;
+        public bool warSearching;
 
         public Conn lobby;     // the logged-in lobby connection (null = offline)
         public Team team;      // room or search
@@ -94,18 +102,21 @@ namespace GameServer
                 if (trophy >= r.trophy && r.trophy > at) { at = r.trophy; rank = r.id; }
         }
 
+        // seconds until the next clan check-in (a check-in a day, UTC)
+        public long MusterWait() => musterDay == Now() / 86400 ? 86400 - Now() % 86400 : 0;
+
         // the profile as ProtoUser (reply 50 for the player, 121/34/37/83/84 for others; infor as NET decided:
-        // VIP, gold, win streak, clan id, clan position, stamina, max, countdown, atomic, GemLoaded; no VIP, clan or atomic here)
+        // VIP, gold, win streak, clan id, clan position, stamina, max, countdown, atomic, GemLoaded; no VIP or atomic here)
         public ProtoUser ToUser(bool self)
         {
             var u = new ProtoUser
             {
                 id = id, name = name, username = account.username, lvl = level, exp = exp, gem = self ? gem : 0,
-                trophy = trophy, rank = rank, clanName = "", online = lobby != null ? 1 : Math.Max(2, Now() - lastOnline)
+                trophy = trophy, rank = rank, clanName = clan == null ? "" : clan.name, online = lobby != null ? 1 : Math.Max(2, Now() - lastOnline)
             };
             u.avatar.AddRange(avatar);
             u.winRate.AddRange(new[] { wins, losses });
-            u.infor.AddRange(new long[] { 0, self ? gold : 0, streak, 0, 0, STAMINA, STAMINA, 0, 0, 0 });
+            u.infor.AddRange(new long[] { 0, self ? gold : 0, streak, clan == null ? 0 : clan.id, clanPos, STAMINA, STAMINA, 0, 0, 0 });
             return u;
         }
 

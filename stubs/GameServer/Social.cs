@@ -13,7 +13,6 @@ namespace GameServer
     {
         public const int GIFT_GOLD = 100, GIFT_POINT = 2000, RING_GEM = 10, MARRY_POINT = 20000, ADMIN_ID = 1, FB_INVITES = 5, FB_GEM = 10;
         readonly List<string> reports = new List<string>();   // 127, listed by the admin command "reports"
-        readonly Dictionary<int, List<ProtoChat>> clanChat = new Dictionary<int, List<ProtoChat>>();   // by clan id, oldest first
 
         bool Social(PlayerData p, int service, CommonVector v, List<Action> reply)
         {
@@ -28,19 +27,6 @@ namespace GameServer
                 case 126:  // CHAT_ADMIN S[msg] (the client shows its own line)
                     if (v.aString.Count > 0 && v.aString[0].Trim() != "") p.support.Add(Line(p.id, p.name, 0, 2, v.aString[0]));
                     reply.Add(Act(126));
-                    return true;
-                case 159:  // CLAN_CHAT_LIST N[lastRqTime] / 160 CLAN_CHAT N[lastRqTime] S[msg]: the clan's newer lines, newest first
-                case 160:
-                    if (p.clanId <= 0)
-                    {
-                        reply.Add(Act(BemConstants.SLIDE_MSG, Text("You are not in a clan.")));
-                        reply.Add(Act(service, new ProtoListChat()));
-                        return true;
-                    }
-                    if (!clanChat.TryGetValue(p.clanId, out List<ProtoChat> lines)) clanChat[p.clanId] = lines = new List<ProtoChat>();
-                    if (service == 160 && v.aString.Count > 0 && v.aString[0].Trim() != "")
-                        Append(lines, Line(p.id, p.name, p.avatar[PlayerAvatar.USER_AVATAR], 1, v.aString[0]));
-                    reply.Add(Act(service, Newer(lines, v.aNumber.Count > 0 ? v.aNumber[0] : 0)));
                     return true;
                 case 85:   // DELETE_FRIEND N[userId]: gone from both lists, with the points between them
                     int gone = (int)v.aNumber[0];

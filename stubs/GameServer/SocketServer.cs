@@ -175,7 +175,7 @@ namespace GameServer
             }
             PlayerData p = Get(account);
             if (!Lobby(c, p, a.service, v, reply) && !Rooms(p, a.service, v, reply) && !Activity(p, a.service, v, reply) && !Events(p, a.service, v, reply)
-                && !Social(p, a.service, v, reply))
+                && !Social(p, a.service, v, reply) && !Clans(p, a.service, v, reply))
                 Console.Error.WriteLine("service " + a.service + " is not served");
         }
 
@@ -262,6 +262,16 @@ namespace GameServer
                     case "give":
                     case "reports":
                         return SocialCommand(w[0], arg);
+                    case "gems":     // the operator gives a player gems: "gems NAME|N"
+                        string[] g = arg.Split('|', 2);
+                        foreach (PlayerData p in players.Values)
+                            if ((p.name == g[0] || p.account.username == g[0]) && g.Length > 1 && long.TryParse(g[1], out long gems))
+                            {
+                                p.gem += gems;
+                                Push(p, Act(BemConstants.SYNC_MONEYS, Num(p.gem)));
+                                return p.name + " has " + p.gem + " gems";
+                            }
+                        return "no such player";
                     case "online":
                         var names = new List<string>();
                         foreach (PlayerData p in players.Values) if (p.lobby != null) names.Add(p.name);
@@ -269,7 +279,7 @@ namespace GameServer
                 }
             }
             return "commands: notice TEXT | inform TITLE|CONTENT | kick NAME|MESSAGE | version VERSION URL [force] | pack NAME VERSION | online"
-                + " | answer NAME|TEXT | give NAME|ITEM|COUNT | reports | quit";
+                + " | answer NAME|TEXT | give NAME|ITEM|COUNT | gems NAME|N | reports | quit";
         }
 
         public static Action Act(int service, object message = null) =>
