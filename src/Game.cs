@@ -172,6 +172,8 @@ public class Game
         model.mStamina.timeCountDown = user.infor[7];
         model.atomic.SetAtomic((int)user.infor[8]);
         model.GemLoaded = user.infor[9];
+        // a player who has bought no gems yet is offered the first top-up once after login
+        MiniModel.Instance.ShowFirstRechargeWhenLogin = model.GemLoaded <= 0;
     }
 
     /// <summary>

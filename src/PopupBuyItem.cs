@@ -1,8 +1,8 @@
 /*
  * Buy popup of the shop and of hero unlocking. It shows the item, its price and the amount to
  * buy (always one for a hero); onMore / onLess change the amount within the stock. onBuy checks
- * the player's gold or gems, then sends shopBuyItem; the reply (62, the reward list with the new
- * totals) updates the player, runs the caller's callback with the amount and closes the popup.
+ * the player's gold or gems, then sends shopBuyItem (a hero: unlockCharacter); the reply (62 or 67, the reward
+ * list with the new totals) updates the player, runs the caller's callback with the amount and closes the popup.
  */
 using System;
 using UnityEngine;
@@ -64,7 +64,11 @@ public class PopupBuyItem : GameStateListener {
             Util.ShowToast(ScriptLocalization.Bankhongdukimcuong, 2f);
             return;
         }
-        Game.GetInstance().session.shopBuyItem(m_Model.shopType, m_Model.itemModel.type, m_Model.itemModel.idItem, m_Number);
+        if (m_IsHeroUnlock) {
+            Game.GetInstance().session.unlockCharacter(m_Model.itemModel.idItem);
+        } else {
+            Game.GetInstance().session.shopBuyItem(m_Model.shopType, m_Model.itemModel.type, m_Model.itemModel.idItem, m_Number);
+        }
     }
 
     public void onClose() {
@@ -75,7 +79,7 @@ public class PopupBuyItem : GameStateListener {
 
     public override void ProcessKEvent(int eventId, byte[] data) {
         base.ProcessKEvent(eventId, data);
-        if (eventId == 62) {
+        if (eventId == 62 || (eventId == 67 && m_IsHeroUnlock)) {
             CommonVector vector = K2Socket1.parse<CommonVector>(data);
             RewardModel.parseListReward(vector.aNumber);
             Util.ShowToast(ScriptLocalization.Muathanhcong, 2f);

@@ -57,6 +57,7 @@ namespace GameServer
                     if (shop.shopType == RewardModel.SHOP_TYPE_HERO)
                         foreach (HeroModel m in db.dataHero.Values)
                             shop.aShop.Add(new ProtoShop { imageId = m.idItem, type = RewardModel.HERO, number = p.heroes.ContainsKey(m.idItem) ? 0 : 1, price = m.price, priceType = m.priceType });
+                    if (shop.shopType != RewardModel.SHOP_TYPE_HERO) shop = ShopList(p, shop.shopType);   // the other tabs (Shop.cs)
                     reply.Add(Act(64, shop));
                     return true;
                 case 115:  // ACTIVE_GIFT_STATUS: seconds to the next gift of today (0 ready, -1 none)

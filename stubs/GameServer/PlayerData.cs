@@ -31,6 +31,21 @@ namespace GameServer
         public int[] actLeft = new int[4];    // activity attempts left today, by action id (1 hunting, 2 world boss, 3 material)
         public long[] actWait = new long[4];  // time the next attempt may start
         public long bossDamage;               // best damage on the world boss
+        // shop, store, inventory and equipment (issue 12)
+        public Dictionary<int, long> items = new Dictionary<int, long>();          // consumable id -> count
+        public Dictionary<int, long> petFood = new Dictionary<int, long>(), stones = new Dictionary<int, long>();
+        public Dictionary<int, long[]> bombs = new Dictionary<int, long[]>();      // instance id -> [bomb id, level]
+        public Dictionary<int, long[]> gadgets = new Dictionary<int, long[]>();    // instance id -> [gadget id, level]
+        public Dictionary<int, long[]> pets = new Dictionary<int, long[]>();       // pet id -> [exp, level (0 not owned), star, fragments, petLv]
+        public Dictionary<int, long[]> ufos = new Dictionary<int, long[]>();       // owned UFO id -> [atk, hp]
+        public List<int> userAvatars = new List<int> { 1 };                        // profile avatars owned
+        public Dictionary<int, ProtoShopList> shops = new Dictionary<int, ProtoShopList>();   // shop tab -> its list
+        public Dictionary<int, long> shopTime = new Dictionary<int, long>();       // shop tab -> time its list was made
+        public int shopRefreshes, lastInstance;
+        public long vip, gemLoaded, atomic;   // VIP level, gems ever bought, atomic (material currency)
+        public int[] cardDay = { -1, -1 }, cardTaken = { -1, -1 };               // month card (0) / VIP card (1): day bought, day taken
+        public int exchangeDay;
+        public int[] exchanges = new int[8];   // gem exchanges used today, by type
 
         public Conn lobby;     // the logged-in lobby connection (null = offline)
         public Team team;      // room or search
@@ -74,7 +89,7 @@ namespace GameServer
         }
 
         // the profile as ProtoUser (reply 50 for the player, 121/34/37/83/84 for others; infor as NET decided:
-        // VIP, gold, win streak, clan id, clan position, stamina, max, countdown, atomic, GemLoaded; no VIP, clan or atomic here)
+        // VIP, gold, win streak, clan id, clan position, stamina, max, countdown, atomic, GemLoaded; no clan here)
         public ProtoUser ToUser(bool self)
         {
             var u = new ProtoUser
@@ -84,7 +99,7 @@ namespace GameServer
             };
             u.avatar.AddRange(avatar);
             u.winRate.AddRange(new[] { wins, losses });
-            u.infor.AddRange(new long[] { 0, self ? gold : 0, streak, 0, 0, STAMINA, STAMINA, 0, 0, 0 });
+            u.infor.AddRange(new long[] { vip, self ? gold : 0, streak, 0, 0, STAMINA, STAMINA, 0, self ? atomic : 0, self ? gemLoaded : 0 });
             return u;
         }
 
@@ -95,6 +110,12 @@ namespace GameServer
             foreach (var h in heroes) s.hero.aNumber.AddRange(new[] { h.Key, h.Value[0], h.Value[1] });
             foreach (var c in costumes) s.avatar.aNumber.AddRange(new long[] { c.Key, c.Value[0], c.Value[1] });
             foreach (var m in materials) s.material.aNumber.AddRange(new[] { m.Key, m.Value });
+            foreach (var b in bombs) s.bomb.aNumber.AddRange(new[] { b.Key, b.Value[0], b.Value[1] });
+            foreach (var g in gadgets) s.accessories.aNumber.AddRange(new[] { g.Key, g.Value[0], g.Value[1] });
+            foreach (var e in pets) s.pet.aNumber.AddRange(new[] { e.Key, e.Value[0], e.Value[1], e.Value[2], e.Value[3], e.Value[4] });
+            foreach (var i in items) s.item.aNumber.AddRange(new[] { i.Key, i.Value });
+            foreach (var f in petFood) s.petFood.aNumber.AddRange(new[] { f.Key, f.Value });
+            foreach (var t in stones) s.stoneUfo.aNumber.AddRange(new[] { t.Key, t.Value });
             return s;
         }
     }

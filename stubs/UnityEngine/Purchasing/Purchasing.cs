@@ -11,7 +11,7 @@ namespace UnityEngine.Purchasing
 {
     public enum ProductType { Consumable }
     public enum InitializationFailureReason { PurchasingUnavailable }
-    public enum PurchaseFailureReason { }
+    public enum PurchaseFailureReason { PaymentDeclined }
     public enum PurchaseProcessingResult { Complete }
 
     public interface IExtensionProvider { }
@@ -31,36 +31,53 @@ namespace UnityEngine.Purchasing
         void OnPurchaseFailed(Product i, PurchaseFailureReason p);
     }
 
-    // No store controller is handed out, so no product is ever made.
     public class ProductDefinition
     {
-        public string id { get; }
-        public string storeSpecificId { get; }
+        public string id { get; internal set; }
+        public string storeSpecificId { get; internal set; }
     }
 
+    // no price is known here
     public class ProductMetadata
     {
         public decimal localizedPrice { get; }
-        public string isoCurrencyCode { get; }
+        public string isoCurrencyCode { get; } = "";
     }
 
+    // A product of the store; only a paid purchase has a receipt.
     public class Product
     {
+        public Product(string id, string receipt = null)
+        {
+            definition = new ProductDefinition { id = id, storeSpecificId = id };
+            this.receipt = receipt;
+        }
+
         public ProductDefinition definition { get; }
-        public ProductMetadata metadata { get; }
-        public bool availableToPurchase => false;
-        public string receipt => null;
+        public ProductMetadata metadata { get; } = new ProductMetadata();
+        public bool availableToPurchase => true;
+        public string receipt { get; }
     }
 
     public class ProductCollection
     {
+        public ProductCollection(Product[] all) { this.all = all; }
         public Product[] all { get; }
         public Product WithID(string id) => System.Array.Find(all, p => p.definition.id == id);
     }
 
     public class PurchaseEventArgs
     {
+        public PurchaseEventArgs(Product purchasedProduct) { this.purchasedProduct = purchasedProduct; }
         public Product purchasedProduct { get; }
+    }
+
+    // The store the stand-in hands out: it lists the products asked for and answers every purchase unpaid.
+    class UnpaidStore : IStoreController, IExtensionProvider
+    {
+        public IStoreListener listener;
+        public ProductCollection products { get; set; }
+        public void InitiatePurchase(Product product) => listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
     }
 
     public class StandardPurchasingModule : IPurchasingModule
@@ -77,15 +94,21 @@ namespace UnityEngine.Purchasing
     {
         public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest) => new ConfigurationBuilder();
         public T Configure<T>() where T : IStoreConfiguration => (T)(IStoreConfiguration)new GooglePlayConfiguration();
-        public ConfigurationBuilder AddProduct(string id, ProductType type) => this;
+        internal readonly System.Collections.Generic.List<Product> products = new System.Collections.Generic.List<Product>();
+        public ConfigurationBuilder AddProduct(string id, ProductType type)
+        {
+            products.Add(new Product(id));
+            return this;
+        }
     }
 
     public abstract class UnityPurchasing
     {
-        // No store is reachable from here: every initialisation fails, so nothing can be bought.
+        // No real store is reachable from here: the store handed out answers every purchase unpaid.
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
-            listener.OnInitializeFailed(InitializationFailureReason.PurchasingUnavailable);
+            var store = new UnpaidStore { listener = listener, products = new ProductCollection(builder.products.ToArray()) };
+            listener.OnInitialized(store, store);
         }
     }
 }
