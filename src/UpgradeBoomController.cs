@@ -7,6 +7,7 @@ using com.proto;
 public class UpgradeBoomController : GameStateListener {
 	public const int TAB_BOMB = 0;
 	public const int TAB_GADGET = 2;
+	public const int TAB_SHOP = 1;
 
 	public InventoryManager gridPoolBoom;
 	public InventoryManager gridPoolInventoryUpgrade;
@@ -76,6 +77,14 @@ public class UpgradeBoomController : GameStateListener {
             }
 
 			item.onClickCB = new BaseItemEquip.BaseItemEquipDelegate(ItemClick);
+		});
+
+		gridPoolInventoryShop.gridPoolControl.howToUseCellData(delegate(GameObject go, object data) {
+			ItemInventory item = go.GetComponent<ItemInventory>();
+			item.fillData((ItemModel)data, true, false);
+			item.onClickCallBack(delegate(ItemModel model) {
+				ItemClick(model);
+			});
 		});
 
 		gridPoolInventoryUpgrade.gridPoolControl.howToUseCellData(delegate(GameObject go, object data) {
@@ -150,6 +159,15 @@ public class UpgradeBoomController : GameStateListener {
         break;
         case TAB_GADGET:
             m_UpgradeGadget.show();
+        break;
+        case TAB_SHOP:
+            // materials to buy (the shop list, from 130) and to sell (the ones held)
+            ResetInfoShop();
+            Util.show(panelShop);
+            Util.hide(gridPoolBoom.transform.gameObject);
+            Util.show(gridPoolInventoryShop.transform.gameObject);
+            gridPoolInventoryUpgrade.gridPoolControl.setAdapter(UserModel.getInstance().inventory.getListItemPool(8), true);
+            Game.GetInstance().session.GetListCostMaterial();
         break;
 		}
 	}
@@ -704,6 +722,7 @@ public class UpgradeBoomController : GameStateListener {
             for(int i = 1; i <= DatabaseModel.getInstance().dictMaterial.Count; i++) {
                 lstMaterialShop.Add(DatabaseModel.getInstance().dictMaterial[i]);
             }
+            gridPoolInventoryShop.gridPoolControl.setAdapter(lstMaterialShop, true);
         }
 		else if (eventId == 131 || eventId == 133)
 		{

@@ -54,10 +54,8 @@ namespace GameServer
                     status.aVector.Add(packs);
                     reply.Add(Act(72, status));
                     return true;
-                case 78:   // MONTHLY_CARD_STATUS: per card N[status, value, 0, bought, taken today]
-                    var cards = new ListCommonVector();
-                    for (int c = 0; c < 2; c++) cards.aVector.Add(Num(1, CARD_GEMS[c], 0, CardOn(p, c) ? 1 : 0, p.cardTaken[c] == Today() ? 1 : 0));
-                    reply.Add(Act(78, cards));
+                case 78:   // MONTHLY_CARD_STATUS
+                    reply.Add(Act(78, Cards(p)));
                     return true;
                 case 79:   // MONTHLY_CARD_RECEIVED N[card]: today's gems
                     int card = (int)v.aNumber[0];
@@ -77,6 +75,7 @@ namespace GameServer
                     foreach (VIPBenefit b in db.dataVIPBenefit.Values)
                         if (p.gemLoaded >= b.gem && b.vip > p.vip) p.vip = b.vip;
                     reply.Add(Act(74, Num(p.gem, PACK_GEMS[pack])));
+                    if (pack >= 6) reply.Add(Act(78, Cards(p)));
                     return true;
                 case 73:   // THANH_TOAN_CARD S[type, code, serial]: no phone card can be checked here
                     return Refuse(reply, "The card could not be checked.");
@@ -121,6 +120,14 @@ namespace GameServer
                     return true;
             }
             return Equipment(p, service, v, reply);
+        }
+
+        // per card N[status, value, 0, bought, taken today]
+        static ListCommonVector Cards(PlayerData p)
+        {
+            var cards = new ListCommonVector();
+            for (int c = 0; c < 2; c++) cards.aVector.Add(Num(1, CARD_GEMS[c], 0, CardOn(p, c) ? 1 : 0, p.cardTaken[c] == Today() ? 1 : 0));
+            return cards;
         }
 
         static bool Refuse(List<Action> reply, string why)
@@ -305,15 +312,16 @@ namespace GameServer
         List<long> BoxContent(int box)
         {
             var list = new List<long>();
-            if (box == ItemConsumeModel.BOX_CLOTHING || box == ItemConsumeModel.BOX_GIFT_MARRY)
+            // the kind PopupChooseGift shows for each box: costume fragments, bombs (level 1), costumes (level 1), items
+            if (box == ItemConsumeModel.BOX_CLOTHING)
                 foreach (AvatarModel m in db.dataSetAvatar.Values) list.AddRange(new long[] { RewardModel.AVATAR_FRAGMENT, m.idItem, 20 });
             else if (box == ItemConsumeModel.BOX_BOMB)
                 foreach (BombModel m in db.dictBomb.Values) list.AddRange(new long[] { RewardModel.BOMB, m.idItem, 1 });
+            else if (box == ItemConsumeModel.BOX_GIFT_MARRY)
+                foreach (AvatarModel m in db.dataSetAvatar.Values) list.AddRange(new long[] { RewardModel.AVATAR, m.idItem, 1 });
             else
-            {
-                foreach (PetModel m in db.dataPet.Values) list.AddRange(new long[] { RewardModel.PET_FRAGMENT, m.idItem, 10 });
-                list.AddRange(new long[] { RewardModel.ITEM_CONSUME, ItemConsumeModel.GEM_OMEGA, 3 });
-            }
+                foreach (int id in new[] { ItemConsumeModel.GEM_OMEGA, ItemConsumeModel.LUCKY_STONE, ItemConsumeModel.KEY_GOLD })
+                    list.AddRange(new long[] { RewardModel.ITEM_CONSUME, id, 3 });
             return list;
         }
     }

@@ -123,14 +123,16 @@ namespace UnityEngine.StandIn
             return roots;
         }
 
-        // FIELD=VALUE: a value field of a script of the object (e.g. a tab's id), as the scene file holds it
+        // FIELD=VALUE: a value field of a script of the object (e.g. a tab's id), as the scene file holds it; FIELD=. a component
+        // field that is a component of the object itself
         static void SetValue(GameObject go, string field, string value)
         {
             foreach (Component c in go.m_Components)
                 for (Type t = c.GetType(); t != null; t = t.BaseType)
                     if (t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) is FieldInfo f)
                     {
-                        f.SetValue(c, Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                        f.SetValue(c, value == "." && typeof(Component).IsAssignableFrom(f.FieldType) ? go.m_Components.Find(k => f.FieldType.IsInstanceOfType(k))
+                            : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
                         return;
                     }
             Console.Error.WriteLine("Scenes.txt: no field " + field + " on " + go.m_Name);
