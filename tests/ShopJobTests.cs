@@ -26,7 +26,25 @@ public class ShopJobTests : ClientTests
     static T Cell<T>(string text) where T : Component =>
         Object.FindObjectsOfType<T>().FirstOrDefault(c => c.gameObject.GetComponentsInChildren<Text>().Any(t => t.text == text));
 
-    static void Click(string obj, string method) => Assert.DoesNotContain("no active object", UnityEngine.StandIn.Engine.Execute("call " + obj + " " + method));
+    static void Click(string obj, string method) => Assert.True(!UnityEngine.StandIn.Engine.Execute("call " + obj + " " + method).Contains("no active object"), Slide);
+
+    // what the account holds besides (as bought earlier), sent again to the client as at a new start
+    void Stock(System.Action<GameServer.PlayerData> give, System.Func<bool> shown)
+    {
+        give(Me);
+        Game.GetInstance().session.inventoryListItem();
+        Until(shown, "inventory");
+    }
+
+    // yes to the one question shown
+    static void Ok()
+    {
+        Until(() => Object.FindObjectsOfType<PopupConfirm>().Length == 1, "a question");
+        Find<PopupConfirm>().OkOnClick();
+    }
+
+    static UserInventoryModel Inventory => UserModel.getInstance().inventory;
+    static string Slide => UnityEngine.StandIn.Engine.Show();
 
     PopupShopController Shop()
     {
@@ -127,5 +145,243 @@ public class ShopJobTests : ClientTests
         Popup<PopupSellItem>("PopupSellItem(Clone)").onSell();
         Until(() => UserModel.getInstance().getGold() == 1850, "sold at the rank's price");
         Assert.Equal(0, Me.items[ItemConsumeModel.KEY_GOLD]);
+    }
+
+    [Fact]
+    public void J43_MonthCardReward()
+    {
+        string name = Unique("Card");
+        Home(name);
+        server.socket.Command("paid " + name + "|6");   // the month card, paid on the web page
+        StoreAndBenefit.showYourSelf(StoreAndBenefit.PANEL_STORE);
+        Until(() => UserModel.getInstance().mCardMonth.buy == 1, "card shown bought");
+        Click("m_ItemIAP[6]", "onBuyClick");
+        Until(() => UserModel.getInstance().getGem() == 350 && UserModel.getInstance().mCardMonth.receive == 1, "today's gems");
+        Click("m_ItemIAP[6]", "onBuyClick");   // taken today: nothing more
+        Assert.Equal(350, Me.gem);
+    }
+
+    [Fact]
+    public void J44_CardTopUpIsNeverPaidHere()
+    {
+        Home(Unique("Phone"));
+        Game.GetInstance().session.PayCard("viettel", "1234", "5678");
+        Until(() => Slide.Contains("The card could not be checked."), "refused");
+        Assert.Equal(20, UserModel.getInstance().getGem());
+    }
+
+    [Fact]
+    public void J45_BuyAndWearProfileAvatar()
+    {
+        Home(Unique("Face")).showChangeAvatar();
+        Until(() => Cell<ItemUserAvatar>("Icon 2") != null, "avatar list");
+        Cell<ItemUserAvatar>("Icon 2").AvatarClick();
+        Ok();
+        Until(() => UserModel.getInstance().getGold() == 1000, "bought");
+        Assert.Equal(2, UserModel.getInstance().mAvatar.getAvatarId(PlayerAvatar.USER_AVATAR));
+        Assert.Equal(2, Me.avatar[PlayerAvatar.USER_AVATAR]);
+
+        Cell<ItemUserAvatar>("Icon 3").AvatarClick();   // 1500 gold: too little, the gem exchange is offered
+        Ok();
+        Ok();
+        Until(() => Find<PopupExchangeController>() != null, "exchange offered");
+        Assert.DoesNotContain(3, Me.userAvatars);
+    }
+
+    [Fact]
+    public void J46_EquipmentScreenWearsAUfo()
+    {
+        Home(Unique("Gear"));
+        Me.ufos[1] = new long[] { 50, 100 };
+        PopupEquipController.showYourSelf(PopupEquipController.TAB_UFO);
+        Until(() => UserModel.getInstance().mUFO.getUFOById(1) != null && UserModel.getInstance().mSymbol != null, "lists");
+        Click("Diabay", "OnClick");
+        Click("m_PoolUfo/m_CellPrefab(Clone)/m_ItemGroup/m_ItemPrefab(Clone)", "onClick");
+        Find<ToolTipReview>().onClick(0);
+        Until(() => Me.avatar[PlayerAvatar.UFO] == 1, "worn");
+    }
+
+    [Fact]
+    public void J47_UpgradeCostume()
+    {
+        Home(Unique("Tailor"));
+        Stock(p => p.costumes[5] = new[] { 0, 25 }, () => Inventory.getAvatarFragment(5) != null);
+        PopupEquipController.showYourSelf(PopupEquipController.TAB_AVATAR);
+        Until(() => Cell<BaseItemEquipGroup>("Bolt Pirate") != null, "costumes");
+        Cell<BaseItemEquipGroup>("Bolt Pirate").UpgradeClick();
+        Until(() => Me.costumes[5][0] == 1, "made from fragments");
+        Assert.Equal(5, Me.costumes[5][1]);
+        Until(() => Inventory.getAvatarFragment(5).number == 5, "fragments shown");
+    }
+
+    [Fact]
+    public void J48_FeedAPet()
+    {
+        Home(Unique("Feeder"));
+        Stock(p => { p.pets[2] = new long[] { 0, 1, 0, 0, 0 }; p.petFood[2] = 3; }, () => Inventory.getPetFood(2) != null);
+        PopupEquipController.showYourSelf(PopupEquipController.TAB_PET);
+        Until(() => Cell<BaseItemEquipGroup>("Kitty") != null, "pets");
+        Cell<BaseItemEquipGroup>("Kitty").UpgradeClick();
+        for (int i = 0; i < 3; i++)
+        {
+            Click("foodManager/m_CellPrefab(Clone)", "SetActive false");   // Bone: none held
+            Click("foodManager/m_CellPrefab(Clone)", "onClick");          // Fish
+        }
+        Find<PopupPetFoodController>().UsedClick();
+        Until(() => Me.petFood[2] == 0, "fed");
+        Assert.Equal(2, Me.pets[2][1]);   // 150 exp: level 2 at 120, 30 over
+        Assert.Equal(30, Me.pets[2][0]);
+        Until(() => Inventory.getPet(2).level == 2, "shown");
+    }
+
+    [Fact]
+    public void J49_PetUnlockStarAndEvolve()
+    {
+        Home(Unique("Tamer"));
+        Stock(p => { p.pets[1] = new long[] { 0, 0, 1, 20, 0 }; p.pets[2] = new long[] { 0, 1, 3, 0, 0 }; p.items[ItemConsumeModel.GEM_OMEGA] = 5; },
+            () => Inventory.getPetFragment(1) != null && Inventory.getItem(ItemConsumeModel.GEM_OMEGA) != null);
+        PopupEquipController.showYourSelf(PopupEquipController.TAB_PET);
+        Until(() => Cell<BaseItemEquipGroup>("Puppy") != null, "pets");
+        Cell<BaseItemEquipGroup>("Puppy").UpgradeStarPetClick();
+        Until(() => Me.pets[1][1] == 1, "unlocked from 10 fragments");
+        Until(() => Cell<BaseItemEquipGroup>("Puppy") != null, "list again");
+        Cell<BaseItemEquipGroup>("Puppy").UpgradeStarPetClick();
+        Until(() => Me.pets[1][2] == 1 && Me.pets[1][3] == 0, "a star for 10 more");
+
+        PetModel kitty = Inventory.getPet(2);
+        ToolTipReviewPet.showYourself(Vector3.zero, kitty);
+        ToolTipUpgradePet.showYourself(Vector3.zero, kitty);
+        Find<ToolTipUpgradePet>().onClick();
+        Until(() => Inventory.getPet(2).petLv == 1, "evolved");
+        Assert.Equal(0, Me.items[ItemConsumeModel.GEM_OMEGA]);
+    }
+
+    [Fact]
+    public void J50_UpgradeUfoWithStones()
+    {
+        Home(Unique("Pilot"));
+        { Me.ufos[1] = new long[] { 50, 100 }; Me.stones[1] = 3; }
+        PopupEquipController.showYourSelf(PopupEquipController.TAB_UFO);
+        Until(() => UserModel.getInstance().mUFO.getUFOById(1) != null, "UFO list");
+        Click("Diabay", "OnClick");
+        Click("m_PoolUfo/m_CellPrefab(Clone)/m_ItemGroup/m_ItemPrefab(Clone)", "onClick");
+        Find<ToolTipReview>().onClick(1);
+        Until(() => Slide.Contains("foodManager/m_CellPrefab(Clone)"), "stones");
+        Click("foodManager/m_CellPrefab(Clone)", "onClick");
+        Click("foodManager/m_CellPrefab(Clone)", "onClick");
+        Find<PopupUFO>().UsedClick();
+        Until(() => Me.stones[1] == 1, "used");
+        Assert.Equal(120, Me.ufos[1][1]);
+        Until(() => UserModel.getInstance().mUFO.getUFOById(1).hp == 120, "shown");
+    }
+
+    [Fact]
+    public void J51_RefineBombAndTradeMaterials()
+    {
+        GameSelectScene home = Home(Unique("Smith"));
+        Stock(p => { p.bombs[900] = new long[] { 1, 1 }; p.materials[5] = 1; p.atomic = 100; },
+            () => Inventory.getMaterial(5) != null && Inventory.getListItem(7).Count == 1);
+        UserModel.getInstance().atomic.SetAtomic(100);
+        home.showShopMaterial();
+        Click("Shop", "onClick");
+        Until(() => Cell<ItemInventory>("Metal Crystal 4") != null, "material shop");
+        Click("gridPoolInventoryShop/gridPoolControl/m_CellPrefab(Clone)", "SetActive false");
+        for (int i = 0; i < 3; i++) Click("gridPoolInventoryShop/gridPoolControl/m_CellPrefab(Clone)", "SetActive false");
+        Click("gridPoolInventoryShop/gridPoolControl/m_CellPrefab(Clone)", "onClick");
+        Click("PopupUpgradeBoom(Clone)", "BuyClick");
+        Click("PopupConfirm(Clone)", "OkOnClick");
+        Until(() => Me.materials[5] == 2 && UserModel.getInstance().atomic.getAtomic() == 50, "bought for atomic");
+
+        Click("Bom", "onClick");
+        Click("gridPoolBoom/gridPoolControl/m_CellPrefab(Clone)", "onClick");
+        Click("gridPoolInventoryUpgrade/gridPoolControl/m_CellPrefab(Clone)", "onClick");
+        Click("gridPoolInventoryUpgrade/gridPoolControl/m_CellPrefab(Clone)", "onClick");
+        Find<UpgradeBoomController>().UpgradeClick();
+        Until(() => Me.bombs[900][1] == 2, "refined");
+        Assert.Equal(1000, Me.gold);
+        Until(() => ((BombModel)Inventory.getListItem(7)[0]).level == 2, "shown");
+    }
+
+    [Fact]
+    public void J52_UpgradeGadget()
+    {
+        GameSelectScene home = Home(Unique("Tinker"));
+        Stock(p => p.gadgets[901] = new long[] { 2, 1 }, () => Inventory.getItemGadget(901) != null);
+        home.showShopMaterial();
+        Click("Phukien", "onClick");
+        Click("m_UpgradeGadget/m_GridPool/m_CellPrefab(Clone)", "onClick");
+        Click("m_UpgradeGadget", "onUpgrade");
+        Until(() => Inventory.getItemGadget(901).Level == 2, "upgraded");
+        Assert.Equal(1400, Me.gold);
+    }
+
+    [Fact]
+    public void J53_UseItems_RenameAndGoldChest()
+    {
+        GameSelectScene home = Home(Unique("User"));
+        Stock(p => { p.items[1] = 1; p.items[2] = 2; p.items[3] = 1; }, () => Inventory.getItem(2) != null);
+        home.showInventory();
+        Until(() => Find<ItemInventory>() != null, "items");
+        Click("m_CellPrefab(Clone)", "onClick");
+        Find<ToolTipReview>().onClick(0);
+        Popup<PopupChangeName>("PopupChangeName(Clone)");
+        UnityEngine.StandIn.Engine.Execute("set m_IpNameNew Renamed");
+        Click("PopupChangeName(Clone)", "onChangeName");
+        Until(() => UserModel.getInstance().userName == "Renamed", "renamed");
+
+        Click("m_CellPrefab(Clone)", "onClick");   // 2 chests, 1 key: the batch use of 2 is refused
+        Find<ToolTipReview>().onClick(1);
+        Until(() => Slide.Contains("You need a gold key for each chest."), "refused");
+        UnityEngine.StandIn.Engine.Execute("wait 3");   // the popup's wait between two uses
+        Click("m_CellPrefab(Clone)", "onClick");
+        Find<ToolTipReview>().onClick(0);
+        Until(() => UserModel.getInstance().getGold() == 3000, "a chest opened");
+        Assert.Equal(0, Me.items[3]);
+    }
+
+    [Fact]
+    public void J54_OpenEggAndChooseAPet()
+    {
+        GameSelectScene home = Home(Unique("Egg"));
+        Stock(p => p.items[ItemConsumeModel.EGG] = 1, () => Inventory.getItem(ItemConsumeModel.EGG) != null);
+        home.showInventory();
+        Until(() => Find<ItemInventory>() != null, "items");
+        Click("m_CellPrefab(Clone)", "onClick");
+        Find<ToolTipReview>().onClick(0);
+        Until(() => Cell<ItemInventory>("Dragon") != null, "pets to choose");
+        Cell<ItemInventory>("Dragon").onClick();
+        Find<PopupChooseGift>().OpenClick();
+        Until(() => Me.pets.ContainsKey(3) && Me.pets[3][1] == 1, "Dragon hatched");
+        Until(() => Inventory.getPet(3) != null, "shown");
+    }
+
+    [Fact]
+    public void J56_ExchangeGemsForGold()
+    {
+        Home(Unique("Changer"));
+        Click("TopBar", "GoldAddClick");
+        Until(() => Find<PopupExchangeController>() != null, "offer");
+        Find<PopupExchangeController>().BuyClick();
+        Until(() => UserModel.getInstance().getGold() == 12000, "gold");
+        Find<PopupExchangeController>().BuyClick();
+        Until(() => UserModel.getInstance().getGem() == 0, "gems spent");
+        Find<PopupExchangeController>().BuyClick();
+        Until(() => Slide.Contains("Not enough gems."), "refused");
+    }
+
+    [Fact]
+    public void J57_CraftABomb()
+    {
+        GameSelectScene home = Home(Unique("Crafter"));
+        Me.materials[1] = 5;
+        home.GraftClick();
+        GraftSceneController graft = Popup<GraftSceneController>("GraftScene(Clone)");
+        graft.TabClick(RewardModel.BOMB);
+        Until(() => Slide.Contains("0. Iron Bomb"), "recipes");
+        graft.ItemClick(0);
+        Until(() => Slide.Contains("x5"), "parts");
+        graft.GraftClick();
+        Until(() => Me.bombs.Count == 1 && Me.gold == 1000, "crafted");
+        Assert.Equal(0, Me.materials[1]);
     }
 }

@@ -52,8 +52,8 @@ namespace GameServer
                         fed.aNumber.AddRange(new[] { n[i], p.petFood[(int)n[i]] });
                     }
                     int petRank = db.dataPet[(int)n[0]].rank;
-                    while (pet[1] < BombConstant.LEVEL_PET_MAX && pet[0] >= BombConstant.ExpPetUpLevel((int)pet[1], petRank))
-                        pet[0] -= (long)BombConstant.ExpPetUpLevel((int)pet[1]++, petRank);
+                    while (pet[1] < BombConstant.LEVEL_PET_MAX && pet[0] >= BombConstant.ExpPetUpLevel((int)pet[1] + 1, petRank))   // as PopupPetFood counts
+                        pet[0] -= (long)BombConstant.ExpPetUpLevel((int)++pet[1], petRank);
                     fed.aNumber[1] = pet[1];
                     fed.aNumber[2] = pet[0];
                     reply.Add(Act(137, fed));
@@ -143,8 +143,51 @@ namespace GameServer
                     p.gold -= price;
                     reply.Add(Act(142, Num(n[0], ++g[1], p.gold)));
                     return true;
+                case 300:  // LIST_GRAFT_TAB -> N[tab ids] S[names]
+                    reply.Add(Act(300, new CommonVector { aNumber = { RewardModel.BOMB, RewardModel.ITEM_GADGET }, aString = { "Bombs", "Gadgets" } }));
+                    return true;
+                case 301:  // LIST_GRAFT_DETAIL N[tab] -> N[(type, id)...] S[names]
+                    CommonVector made = Num();
+                    if (n[0] == RewardModel.BOMB)
+                        foreach (BombModel m in db.dictBomb.Values) { made.aNumber.AddRange(new long[] { RewardModel.BOMB, m.idItem }); made.aString.Add(m.itemName); }
+                    if (n[0] == RewardModel.ITEM_GADGET)
+                        foreach (ItemGadgetModel m in db.dataItemGadget.Values) { made.aNumber.AddRange(new long[] { RewardModel.ITEM_GADGET, m.idItem }); made.aString.Add(m.itemName); }
+                    reply.Add(Act(301, made));
+                    return true;
+                case 302:  // LIST_GRAFT_COMPONENT N[type, id] -> what it takes (preview form)
+                case 303:  // GRAFT_ITEM N[type, id] -> the reward list: what it took, the item made
+                    List<long> parts = Recipe((int)n[0], (int)n[1]);
+                    if (parts == null) return Refuse(reply, "This cannot be crafted.");
+                    if (service == 302)
+                    {
+                        reply.Add(Act(302, Num(parts.ToArray())));
+                        return true;
+                    }
+                    if (p.gold < parts[1]) return Refuse(reply, "Not enough gold.");
+                    var given = new List<long>();
+                    for (int i = 2; i + 2 < parts.Count; i += 3)
+                    {
+                        long[] have = Count(p, (int)parts[i], (int)parts[i + 1]);
+                        if (have == null || have[0] < parts[i + 2]) return Refuse(reply, "You do not have the parts.");
+                    }
+                    given.AddRange(new[] { RewardModel.GOLD, p.gold -= parts[1], -parts[1] });
+                    for (int i = 2; i + 2 < parts.Count; i += 3) Give(p, (int)parts[i], (int)parts[i + 1], -parts[i + 2], given);
+                    Give(p, (int)n[0], (int)n[1], 1, given);
+                    reply.Add(Act(303, Num(given.ToArray())));
+                    return true;
             }
             return false;
+        }
+
+        // what crafting takes (preview form: gold 1000 x rank, then 5 materials of the bomb's element of its rank, or 5 stones
+        // of the gadget's rank), or null
+        List<long> Recipe(int type, int id)
+        {
+            if (type == RewardModel.BOMB && db.dictBomb.TryGetValue(id, out BombModel b))
+                return new List<long> { RewardModel.GOLD, 1000 * b.rank, RewardModel.MATERIAL, 5 * (b.bombType - 1) + b.rank, 5 };
+            if (type == RewardModel.ITEM_GADGET && db.dataItemGadget.TryGetValue(id, out ItemGadgetModel g))
+                return new List<long> { RewardModel.GOLD, 1000 * g.rank, RewardModel.STONE, Math.Min(g.rank, db.dictStone.Count), 5 };
+            return null;
         }
 
         bool Use(PlayerData p, int id, long count, CommonVector v, List<Action> reply)

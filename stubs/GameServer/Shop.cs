@@ -38,7 +38,7 @@ namespace GameServer
                         reply.Add(Act(67, Num(BoxContent(id).ToArray())));
                         return true;
                     }
-                    if (!db.dataHero.TryGetValue(id, out HeroModel hero) || p.heroes.ContainsKey(id)) return Refuse(reply, "This hero cannot be unlocked.");
+                    if (!db.dataHero.TryGetValue(id, out HeroModel hero) || p.heroes.ContainsKey(id) || hero.priceType == 0) return Refuse(reply, "This hero is not for sale.");
                     var got = new List<long>();
                     if (!Pay(p, hero.priceType, hero.price, got)) return Refuse(reply, "Not enough " + Currency(hero.priceType) + ".");
                     Give(p, RewardModel.HERO, id, 1, got);
