@@ -172,8 +172,9 @@ public class Game
         model.mStamina.timeCountDown = user.infor[7];
         model.atomic.SetAtomic((int)user.infor[8]);
         model.GemLoaded = user.infor[9];
-        // a player who has bought no gems yet is offered the first top-up once after login
+        // a player who has bought no gems yet is offered the first top-up once after login and once in the store
         MiniModel.Instance.ShowFirstRechargeWhenLogin = model.GemLoaded <= 0;
+        MiniModel.Instance.ShowFirstRechargeInStore = model.GemLoaded <= 0;
     }
 
     /// <summary>
