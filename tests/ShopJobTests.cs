@@ -384,4 +384,87 @@ public class ShopJobTests : ClientTests
         Until(() => Me.bombs.Count == 1 && Me.gold == 1000, "crafted");
         Assert.Equal(0, Me.materials[1]);
     }
+
+    // the refusal (a slide message) a request gets
+    static string Refused(Device d, int service, params long[] n) =>
+        K2Socket1.parse<CommonVector>(d.Ask(service, N(n), BemConstants.SLIDE_MSG).data).aString[0];
+
+    static CommonVector N(params long[] n)
+    {
+        var v = new CommonVector();
+        v.aNumber.AddRange(n);
+        return v;
+    }
+
+    // a new player's requests from its own device
+    void AsPlayer(System.Action<Device, GameServer.PlayerData> act)
+    {
+        GameServer.Account a = Player(Unique("Rules"));
+        using (var d = new Device(server, a))
+        {
+            d.Ask(50, new CommonVector());
+            act(d, server.socket.Find(a.userId));
+        }
+    }
+
+    [Fact]
+    public void ShopRules_StockVipCurrencyPaymentsAndCards() => AsPlayer((d, p) =>
+    {
+        ProtoShopList black = K2Socket1.parse<ProtoShopList>(d.Ask(64, N(200)).data);
+        Assert.Equal(black.aShop.Count, K2Socket1.parse<ProtoShopList>(d.Ask(64, N(200)).data).aShop.Count);   // kept, not made again
+        ProtoShop lot = black.aShop[0];
+        Assert.Equal("Out of stock.", Refused(d, 62, 200, lot.type, lot.imageId, lot.number + 1));
+        Assert.Equal("The shop does not sell this.", Refused(d, 62, 3, RewardModel.HERO, 2, 1));
+        d.Ask(64, N(203));
+        Assert.Equal("Your VIP level is too low.", Refused(d, 62, 203, RewardModel.ITEM_CONSUME, ItemConsumeModel.GEM_OMEGA, 1));
+        d.Ask(64, N(201));
+        Assert.Equal("Not enough boss points.", Refused(d, 62, 201, RewardModel.ITEM_CONSUME, ItemConsumeModel.EGG, 1));
+        d.Ask(64, N(3));
+        Assert.Equal("Not enough gold.", Refused(d, 62, 3, RewardModel.ITEM_CONSUME, ItemConsumeModel.KEY_GOLD, 11));
+        Assert.Equal("You do not have that many.", Refused(d, 77, RewardModel.ITEM_CONSUME, ItemConsumeModel.KEY_GOLD, 1));
+
+        var iap = new CommonVector { aNumber = { 0 } };
+        Assert.Equal("The payment could not be checked.", K2Socket1.parse<CommonVector>(d.Ask(74, iap, BemConstants.SLIDE_MSG).data).aString[0]);
+        Assert.Equal("You have no month card.", Refused(d, 79, 1));
+        iap.aString.Add("receipt");
+        iap.aNumber[0] = 7;   // the VIP month card
+        Assert.Equal(new long[] { 770, 750 }, K2Socket1.parse<CommonVector>(d.Ask(74, iap).data).aNumber);
+        Assert.Equal(new long[] { RewardModel.GEM, 870, 100 }, K2Socket1.parse<CommonVector>(d.Ask(79, N(1)).data).aNumber);
+        Assert.Equal("Today's reward is already taken.", Refused(d, 79, 1));
+        Assert.Equal(2, p.vip);   // 750 gems bought: VIP 2 from 500
+
+        Assert.Equal("This cannot be bought with gems.", Refused(d, 70, (long)AddType.TYPE_STAMINA));
+        CommonVector attempt = K2Socket1.parse<CommonVector>(d.Ask(71, N(4)).data);
+        Assert.Equal(new long[] { RewardModel.NUMBER_ATK, 1, 6, 1 }, attempt.aNumber.GetRange(4, 4));
+        p.gold = 100;
+        Assert.Equal("Not enough gold.", Refused(d, 138, 3));
+        Assert.DoesNotContain(3, p.userAvatars);
+    });
+
+    [Fact]
+    public void EquipmentRules_CostsChecksAndFailedRefine() => AsPlayer((d, p) =>
+    {
+        p.pets[2] = new long[] { 0, 1, 0, 5, 0 };
+        p.bombs[1] = new long[] { 1, 1 };
+        p.bombs[2] = new long[] { 1, 3 };
+        p.gadgets[3] = new long[] { 1, 10 };
+        p.materials[1] = 2;
+        p.items[101] = 1;
+        p.items[ItemConsumeModel.TRANS_LEVEL_BOMB] = 1;
+        Assert.Equal("Not enough fragments.", Refused(d, 134, 2));
+        Assert.Equal("You do not have that much food.", Refused(d, 137, 2, 1, 1));
+        Assert.Equal("You have no such UFO.", Refused(d, 149, 1, 1, 1));
+        Assert.Equal("The gadget is at its top level.", Refused(d, 142, 3));
+        Assert.Equal("Not enough atomic.", Refused(d, 131, 1, 1));
+        Assert.Equal("You do not have that many.", Refused(d, 133, 1, 3));
+        Assert.Equal("This item is used in battle.", Refused(d, 66, 101, 1));
+        Assert.Equal("The first item's level is not higher.", Refused(d, 66, ItemConsumeModel.TRANS_LEVEL_BOMB, 1, 1, 2));
+        Assert.Equal("You do not have the parts.", Refused(d, 303, RewardModel.BOMB, 1));
+
+        // two 5-point materials make 24% of the 40 points level 2 needs: gold and materials are lost, the level stays
+        Assert.Equal(new long[] { 0, 1, 1000, 0, 1, 0 }, K2Socket1.parse<CommonVector>(d.Ask(132, N(1, 0, 1, 1)).data).aNumber);
+        Assert.Equal(1, p.bombs[1][1]);
+        CommonVector moved = K2Socket1.parse<CommonVector>(d.Ask(66, N(ItemConsumeModel.TRANS_LEVEL_BOMB, 1, 2, 1)).data);
+        Assert.Equal(new long[] { 0, 0, RewardModel.BOMB, 2, 1, 1, RewardModel.BOMB, 1, 1, 3 }, moved.aNumber);
+    });
 }
