@@ -150,11 +150,17 @@ public class ShopJobTests : ClientTests
     [Fact]
     public void J43_MonthCardReward()
     {
-        string name = Unique("Card");
-        Home(name);
-        server.socket.Command("paid " + name + "|6");   // the month card, paid on the web page
+        Home(Unique("Card"));
         StoreAndBenefit.showYourSelf(StoreAndBenefit.PANEL_STORE);
-        Until(() => UserModel.getInstance().mCardMonth.buy == 1, "card shown bought");
+        Until(() => IAPLorrarex.getInstance().IsInitialized() && UserModel.getInstance().mCardMonth.status == 1, "store ready");
+        IStoreController unpaid = IAPLorrarex.getInstance().m_StoreController;
+        IAPLorrarex.getInstance().m_StoreController = new PaidStore();
+        try
+        {
+            Click("m_ItemIAP[6]", "onBuyClick");   // the month card, paid
+            Until(() => UserModel.getInstance().mCardMonth.buy == 1, "card shown bought");
+        }
+        finally { IAPLorrarex.getInstance().m_StoreController = unpaid; }
         Click("m_ItemIAP[6]", "onBuyClick");
         Until(() => UserModel.getInstance().getGem() == 350 && UserModel.getInstance().mCardMonth.receive == 1, "today's gems");
         Click("m_ItemIAP[6]", "onBuyClick");   // taken today: nothing more

@@ -242,24 +242,13 @@ namespace GameServer
                                 return "kicked";
                             }
                         return "not online";
-                    case "paid":     // a store pack paid on the web page for a player, as 74 answers it: "paid NAME|PACK" (6, 7 month cards)
-                        string[] w2 = arg.Split('|', 2);
-                        foreach (PlayerData p in players.Values)
-                            if ((p.name == w2[0] || p.account.username == w2[0]) && w2.Length > 1 && int.TryParse(w2[1], out int pack))
-                            {
-                                var paid = new List<Action>();
-                                Shop(p, 74, new CommonVector { aNumber = { pack }, aString = { "web" } }, paid);
-                                Push(p, paid.ToArray());
-                                return "paid";
-                            }
-                        return "no such player";
                     case "online":
                         var names = new List<string>();
                         foreach (PlayerData p in players.Values) if (p.lobby != null) names.Add(p.name);
                         return names.Count + " online: " + string.Join(", ", names);
                 }
             }
-            return "commands: notice TEXT | inform TITLE|CONTENT | kick NAME|MESSAGE | paid NAME|PACK | online | quit";
+            return "commands: notice TEXT | inform TITLE|CONTENT | kick NAME|MESSAGE | online | quit";
         }
 
         public static Action Act(int service, object message = null) =>
