@@ -164,7 +164,7 @@ namespace GameServer
             return true;
         }
 
-        // The tab's list, made again when it is 3 hours old. Prices: gold 200 x rank (bombs and gadgets 1000 x rank), gems 10 x rank.
+        // The tab's list, made again when it is 3 hours old. Prices: gold 200 x rank (bombs, gadgets, UFOs 1000 x rank), gems 10 x rank.
         ProtoShopList ShopList(PlayerData p, int tab)
         {
             if (p.shops.TryGetValue(tab, out ProtoShopList list) && PlayerData.Now() - p.shopTime[tab] < SHOP_TIME)
@@ -182,7 +182,7 @@ namespace GameServer
                         add(RewardModel.ITEM_CONSUME, m.idItem, m.rank, -1, m.idItem == ItemConsumeModel.CHANGE_NAME ? RewardModel.GEM : RewardModel.GOLD, m.idItem == ItemConsumeModel.CHANGE_NAME ? 5 : 200);
                 foreach (BombModel m in db.dictBomb.Values) add(RewardModel.BOMB, m.idItem, m.rank, -1, RewardModel.GOLD, 1000);
                 foreach (ItemGadgetModel m in db.dataItemGadget.Values) add(RewardModel.ITEM_GADGET, m.idItem, m.rank, -1, RewardModel.GOLD, 1000);
-                foreach (UFOModel m in db.dictUfo.Values) add(RewardModel.UFO, m.idItem, m.rank, -1, RewardModel.GEM, 10);
+                foreach (UFOModel m in db.dictUfo.Values) add(RewardModel.UFO, m.idItem, m.rank, -1, RewardModel.GOLD, 1000);
             }
             if (tab == 204)
                 foreach (AvatarModel m in db.dataSetAvatar.Values)
@@ -198,7 +198,7 @@ namespace GameServer
                 foreach (PetFoodModel m in db.dataPetFood.Values) lots.Add(new ProtoShop { type = RewardModel.PET_FOOD, imageId = m.idItem, number = 20, priceType = RewardModel.GOLD, price = 50 * m.rank });
                 foreach (StoneModel m in db.dictStone.Values) lots.Add(new ProtoShop { type = RewardModel.STONE, imageId = m.idItem, number = 20, priceType = RewardModel.GOLD, price = 50 * m.rank });
                 foreach (MaterialModel m in db.dictMaterial.Values) lots.Add(new ProtoShop { type = RewardModel.MATERIAL, imageId = m.idItem, number = 10, priceType = RewardModel.GOLD, price = 50 * m.rank });
-                for (int i = 0; i < 8; i++) list.aShop.Add(lots[(i * 5 + p.shopRefreshes * 3) % lots.Count]);
+                for (int i = 0; i < 8; i++) list.aShop.Add(lots[(i * 4 + p.shopRefreshes * 3) % lots.Count]);
             }
             if (tab == 203)
             {
