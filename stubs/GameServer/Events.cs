@@ -13,7 +13,7 @@ namespace GameServer
     // the rankings computed from the players in memory.
     public partial class SocketServer
     {
-        public const int SPINS = 3, CHEST_GOLD = 1000, CHEST_GEM = 10, JACKPOT = 5000, SLOT_SYMBOLS = 6, TOP = 50;
+        public const int SPINS = 3, LUCKY_CHEST_GOLD = 1000, LUCKY_CHEST_GEM = 10, JACKPOT = 5000, SLOT_SYMBOLS = 6, TOP = 50;
         static readonly int[] EVENT_IDS = { (int)EventEnum.LevelUp, (int)EventEnum.Glory };
         static readonly string[] EVENT_NAMES = { "Level up", "Glory" };
         static readonly long[][] EVENT_GOALS = { new long[] { 2, 5, 10 }, new long[] { 10, 100, 500 } };
@@ -153,11 +153,11 @@ namespace GameServer
                     reply.Add(Act(112, traded));
                     return true;
                 case 113:  // CHEST_STATUS: N[gold chest price, gem chest price]
-                    reply.Add(Act(113, Num(CHEST_GOLD, CHEST_GEM)));
+                    reply.Add(Act(113, Num(LUCKY_CHEST_GOLD, LUCKY_CHEST_GEM)));
                     return true;
                 case 114:  // OPEN_CHEST N[type 1 gold / 2 gem, number]: the price (shown as a balance) and the chest -> N[rewards...]
                     var chest = Num();
-                    long price = n0 == 1 ? CHEST_GOLD : n0 == 2 ? CHEST_GEM : 0;
+                    long price = n0 == 1 ? LUCKY_CHEST_GOLD : n0 == 2 ? LUCKY_CHEST_GEM : 0;
                     if (price == 0 || (n0 == 1 ? p.gold : p.gem) < price)
                         reply.Add(Act(BemConstants.SLIDE_MSG, Text(n0 == 1 ? "Not enough gold." : "Not enough gems.")));
                     else
