@@ -141,6 +141,14 @@ public class Game
             case BemConstants.GAME_PING:
                 GGPing.endPing();
                 break;
+            case BemConstants.SUPPORT_STATUS:
+                // N[status, fee to buy, fee to skip the wait, seconds of the wait]
+                CommonVector support = K2Socket1.parse<CommonVector>(data);
+                UserModel.getInstance().mSupportBoss.supportStatus = (int)support.aNumber[0];
+                UserModel.getInstance().mSupportBoss.feeBuySupport = support.aNumber[1];
+                UserModel.getInstance().mSupportBoss.feeSkipTimeSupport = support.aNumber[2];
+                UserModel.getInstance().mSupportBoss.timeRefresh = support.aNumber[3];
+                break;
         }
     }
 

@@ -162,6 +162,7 @@ public class HistoryPlayer : GameStateListener
                 }
                 break;
             case TAB_LIBRARY:
+                Game.GetInstance().session.GetBattleHistory();
                 break;
             case TAB_HOTKEY:
                 break;

@@ -82,7 +82,7 @@ namespace GameServer
         }
 
         // aPoint [speed tenths, max hp, damage, bombs, bomb length, zombie] from the worn hero and costume (catalogue rules);
-        // no battle items (aItem): nothing here hands them out
+        // battle items (aItem): the chosen ones owned (68)
         ProtoPlayerInfo Info(PlayerData p, int team)
         {
             var info = new ProtoPlayerInfo { id = p.id, name = p.name, team = team };
@@ -106,6 +106,7 @@ namespace GameServer
                 atk += costume.getTotalAtk();
             }
             info.aPoint.AddRange(new[] { speed, hp, atk, bombs, length, 0 });
+            info.aItem.AddRange(BattleItems(p));
             return info;
         }
 
@@ -217,15 +218,15 @@ namespace GameServer
             m.core.serverUpdate(dt);
             byte[] state = m.core.serverEncode();
             foreach (Conn c in m.conns.Values) c.Frame("K3", state);
-            if (m.core.isEndGame() || m.type == RoomModel.HOATDONG && Cleared(m, out _)) End(m);
+            if (m.core.isEndGame() || (m.type == RoomModel.HOATDONG || m.type == RoomModel.BOSS) && Cleared(m, out _)) End(m);
         }
 
         // 13 ProtoEndgame to each player, with its own reward list (full form); the rooms of the match are closed
         void End(Match m)
         {
             matches.Remove(m);
-            // an activity is won only when cleared; else no player's team wins (0)
-            int win = m.type == RoomModel.HOATDONG && !Cleared(m, out _) ? 0 : m.core.getWinTeam();
+            // an activity or a boss gate is won only when cleared; else no player's team wins (0)
+            int win = (m.type == RoomModel.HOATDONG || m.type == RoomModel.BOSS) && !Cleared(m, out _) ? 0 : m.core.getWinTeam();
             var end = new ProtoEndgame { winTeam = win, mode = m.type };
             foreach (PlayerData p in m.players)
             {
@@ -240,6 +241,7 @@ namespace GameServer
                 int team = m.teamOf[p.id];
                 var mine = new ProtoEndgame { winTeam = win, mode = m.type };
                 mine.aUser.AddRange(end.aUser);
+                AfterMatch(m, p, mine);
                 mine.aReward.AddRange(Reward(m, p, win == -1 ? 0 : win == team ? 1 : -1));
                 if (m.conns.TryGetValue(p.id, out Conn c)) c.Send(Act(13, mine));
             }
@@ -254,6 +256,7 @@ namespace GameServer
         List<long> Reward(Match m, PlayerData p, int outcome)
         {
             if (m.type == RoomModel.HOATDONG) return ActivityReward(m, p);
+            if (m.type == RoomModel.BOSS) return BossReward(m, p);
             bool ranked = m.type == RoomModel.SOLO || m.type == RoomModel.TEAM;
             long gold = ranked ? (outcome > 0 ? 200 : outcome == 0 ? 100 : 50) : 0;
             long exp = outcome > 0 ? 50 : outcome == 0 ? 30 : 20;

@@ -19,7 +19,7 @@ namespace GameServer
         public int wins, losses, streak;
         public string language = "vi";
         public long lastOnline = Now();
-        // inventory (ids from DatabaseModel); nothing here hands out consumables
+        // inventory (ids from DatabaseModel); battle items come only from boss map awards
         public Dictionary<int, long[]> heroes = new Dictionary<int, long[]>();     // hero id -> [exp, level]
         public Dictionary<int, int[]> costumes = new Dictionary<int, int[]>();     // costume id -> [level, fragments]
         public Dictionary<int, long> materials = new Dictionary<int, long>();      // material id -> count
@@ -31,6 +31,15 @@ namespace GameServer
         public int[] actLeft = new int[4];    // activity attempts left today, by action id (1 hunting, 2 world boss, 3 material)
         public long[] actWait = new long[4];  // time the next attempt may start
         public long bossDamage;               // best damage on the world boss
+        // boss rooms, battle items and the battle log (Boss.cs)
+        public Dictionary<int, int> bossStars = new Dictionary<int, int>();   // mode * 1000 + gate id -> best stars
+        public Dictionary<int, int> bossFights = new Dictionary<int, int>();  // mode * 1000 + gate id -> fights
+        public Dictionary<int, int> bossAward = new Dictionary<int, int>();   // mode * 1000 + map -> award taken (1 cleared, 2 all stars)
+        public int supportUsed;                // boss supports used (invitations into a boss room)
+        public long supportWait;               // time the next support may be used
+        public Dictionary<int, long> items = new Dictionary<int, long>();     // battle items owned: item id -> count
+        public List<int> battleItems = new List<int>();                       // the items chosen for the next battle (68)
+        public List<ProtoEndgame> history = new List<ProtoEndgame>();         // the last matches, oldest first
 
         public Conn lobby;     // the logged-in lobby connection (null = offline)
         public Team team;      // room or search
@@ -95,6 +104,7 @@ namespace GameServer
             foreach (var h in heroes) s.hero.aNumber.AddRange(new[] { h.Key, h.Value[0], h.Value[1] });
             foreach (var c in costumes) s.avatar.aNumber.AddRange(new long[] { c.Key, c.Value[0], c.Value[1] });
             foreach (var m in materials) s.material.aNumber.AddRange(new[] { m.Key, m.Value });
+            foreach (var i in items) s.item.aNumber.AddRange(new[] { i.Key, i.Value });
             return s;
         }
     }

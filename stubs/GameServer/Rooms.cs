@@ -21,7 +21,7 @@ namespace GameServer
         int teamId;
 
         // Matching rule: SOLO and TEAM rooms are matched two by two, in the order they started searching (no computer
-        // opponent: the code has none for these modes); a TRAIN room plays at once among its own members; no boss battles.
+        // opponent: the code has none for these modes); a TRAIN room plays at once among its own members; boss battles: Boss.cs.
         bool Rooms(PlayerData p, int service, CommonVector v, List<Action> reply)
         {
             Team t = p.team;
@@ -85,8 +85,16 @@ namespace GameServer
                     if (t != null && t.host == p && db.lstMap.Exists(m => m.id == v.aNumber[0])) t.mapId = (int)v.aNumber[0];
                     reply.Add(Act(35));
                     return true;
-                case 68:   // CHOOSE_BATTLE_ITEM N[ids]: only owned items go into battle, and nothing here hands them out
-                    reply.Add(Act(68, Num(new long[v.aNumber.Count])));
+                case 68:   // CHOOSE_BATTLE_ITEM N[ids]: the chosen items the player owns, 0 for the others
+                    p.battleItems.Clear();
+                    CommonVector chosen = Num();
+                    foreach (long id in v.aNumber)
+                    {
+                        bool owned = p.items.TryGetValue((int)id, out long n) && n > 0 && !p.battleItems.Contains((int)id);
+                        if (owned) p.battleItems.Add((int)id);
+                        chosen.aNumber.Add(owned ? id : 0);
+                    }
+                    reply.Add(Act(68, chosen));
                     return true;
                 case 25:   // MATCH_SEARCH (host; SOLO right after 20) -> 25 to the room (searching panel); the map is the room's (35)
                     string why = t == null ? "You are not in a room."
