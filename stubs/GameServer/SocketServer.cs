@@ -242,13 +242,22 @@ namespace GameServer
                                 return "kicked";
                             }
                         return "not online";
+                    case "give":     // battle items: "give NAME ITEM COUNT"
+                        string[] g = arg.Split(' ');
+                        foreach (PlayerData p in players.Values)
+                            if (g.Length == 3 && (p.name == g[0] || p.account.username == g[0]) && int.TryParse(g[1], out int item) && db.dataItemConsume.ContainsKey(item) && long.TryParse(g[2], out long n))
+                            {
+                                p.items[item] = (p.items.TryGetValue(item, out long had) ? had : 0) + n;
+                                return "given";
+                            }
+                        return "no such player or item";
                     case "online":
                         var names = new List<string>();
                         foreach (PlayerData p in players.Values) if (p.lobby != null) names.Add(p.name);
                         return names.Count + " online: " + string.Join(", ", names);
                 }
             }
-            return "commands: notice TEXT | inform TITLE|CONTENT | kick NAME|MESSAGE | online | quit";
+            return "commands: notice TEXT | inform TITLE|CONTENT | kick NAME|MESSAGE | give NAME ITEM COUNT | online | quit";
         }
 
         public static Action Act(int service, object message = null) =>
