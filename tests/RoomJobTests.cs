@@ -1,5 +1,6 @@
-// The jobs of the rooms (J25, J30, J35-J37): the battle log, battle items, boss rooms and boss support, through the
-// game's own scenes against the stand-in server run in-process.
+// The jobs of the rooms (J25, J27-J38): the battle log, team rooms and their members, invitations, the match search,
+// battle items, boss rooms and boss support, the arena, through the game's own scenes against the stand-in server run
+// in-process; the other player is a raw device.
 using System.Linq;
 using com.proto;
 using UnityEngine;
@@ -17,8 +18,23 @@ public class RoomJobTests : ClientTests
     PanelRoom Room(string name, int mode)
     {
         Home(Unique(name)).playMode(mode);
-        Until(() => Find<PanelRoom>() != null && UserModel.getInstance().roomModel.hostId == UserModel.getInstance().userId, "room");
+        Until(() => Find<PanelRoom>() != null && Find<PanelRoom>().slot[0].GetComponent<SlotRoomController>().slotId == UserModel.getInstance().userId, "room");
         return Find<PanelRoom>();
+    }
+
+    // another player, logged in on its own device
+    Device Rival(string name)
+    {
+        var rival = new Device(server, Player(Unique(name)));
+        rival.Ask(50, new CommonVector());
+        return rival;
+    }
+
+    // the rival joins the player's room; the room shows it
+    void Joins(Device rival, PanelRoom room)
+    {
+        rival.Ask(21, new CommonVector { aNumber = { Me.team.id } });
+        Until(() => room.slot[1].GetComponent<SlotRoomController>().slotId > 0, "member shown");
     }
 
     // every gate of boss map 0 (mode 1) cleared with these stars
@@ -42,6 +58,56 @@ public class RoomJobTests : ClientTests
         Until(() => Find<CellLog>() != null, "log rows");
         Assert.Contains("Win", Engine.Show());
         Assert.Contains("Abe, Rival", Engine.Show());
+    }
+
+    [Fact]
+    public void J27_RoomFollowsMembersJoiningAndLeaving()
+    {
+        PanelRoom room = Room("Fay", RoomModel.TEAM);
+        using (Device rival = Rival("Gil"))
+        {
+            Joins(rival, room);
+            Assert.Contains("Gil", room.slot[1].GetComponent<SlotRoomController>().nameUser.text);
+            rival.Ask(22);
+            Until(() => !room.slot[1].GetComponent<SlotRoomController>().avatarUI.gameObject.activeSelf, "slot emptied");
+            Assert.Single(Me.team.members);
+        }
+    }
+
+    [Fact]
+    public void J28_MemberReadyThenHostStartsTheSearch_MemberCannotStart()
+    {
+        PanelRoom room = Room("Hal", RoomModel.TEAM);
+        using (Device rival = Rival("Ian"))
+        {
+            Joins(rival, room);
+            rival.Ask(42);
+            Until(() => room.slot[1].GetComponent<SlotRoomController>().readyPlay, "ready mark");
+            Action refused = rival.Ask(25, null, BemConstants.SLIDE_MSG);
+            Assert.Equal("Only the host of the room can start.", K2Socket1.parse<CommonVector>(refused.data).aString[0]);
+            room.startGame();
+            Until(() => Find<PanelSearching>() != null, "search panel");
+            Assert.True(Me.team.searching);
+        }
+    }
+
+    [Fact]
+    public void J29_HostKicksAMemberThenLeaves()
+    {
+        PanelRoom room = Room("Jo", RoomModel.TEAM);
+        using (Device rival = Rival("Kai"))
+        {
+            Joins(rival, room);
+            room.KickMember(1);
+            Find<PopupConfirm>().OkOnClick();
+            rival.Next(32);
+            Until(() => !room.slot[1].GetComponent<SlotRoomController>().avatarUI.gameObject.activeSelf, "slot emptied");
+            Assert.Single(Me.team.members);
+        }
+        GameServer.PlayerData me = Me;
+        room.close();
+        Until(() => Scene == "GameSelectScene", "home");
+        Assert.Null(me.team);
     }
 
     [Fact]
@@ -116,5 +182,87 @@ public class RoomJobTests : ClientTests
         Until(() => UserModel.getInstance().getGem() == 10, "wait skipped");
         Assert.Equal(0, support.supportStatus);
         Assert.Equal(1, Me.supportUsed);
+    }
+
+    [Fact]
+    public void J31_HostPicksTheMap_MemberRefused()
+    {
+        PanelRoom room = Room("Lea", RoomModel.TEAM);
+        Find<PopupListMap>().init();
+        Find<PopupListMap>().ChosseMap(2);
+        Until(() => Me.team.mapId == 2, "map chosen");
+        UserModel.getInstance().roomModel.hostId = 0;   // as a member sees it
+        Find<PopupListMap>().ChosseMap(3);
+        Assert.True(Toast(I2.Loc.ScriptLocalization.Bankhongphaichuphong));
+    }
+
+    [Fact]
+    public void J32_InviteAFriendFoundByName()
+    {
+        Room("Max", RoomModel.TEAM);
+        string name = Unique("Ned");
+        using (var rival = new Device(server, Player(name)))
+        {
+            rival.Ask(50, new CommonVector());
+            PopupInviteBattle popup = Find<PopupInviteBattle>();
+            popup.nameFind.text = name;
+            popup.FindFriendClick();
+            Until(() => Find<ItemFriendInvite>() != null, "found");
+            Find<ItemFriendInvite>().InviteOnClick();
+            ProtoInviteBattle invite = K2Socket1.parse<ProtoInviteBattle>(rival.Next(24).data);
+            Assert.Equal(Me.team.id, invite.teamId);
+        }
+    }
+
+    [Fact]
+    public void J33_InvitationReceivedAndAccepted()
+    {
+        Home(Unique("Oli"));
+        using (Device rival = Rival("Pam"))
+        {
+            rival.Ask(20, new CommonVector { aNumber = { RoomModel.TEAM } }, 34);
+            rival.Ask(23, new CommonVector { aNumber = { UserModel.getInstance().userId }, aString = { "me" } });
+            Until(() => Find<PopupNotifyDown>() != null, "invitation banner");
+            Find<PopupNotifyDown>().OkOnClick();
+            Until(() => Find<PanelRoom>() != null, "in the room");
+            rival.Next(37);
+            Assert.Equal(2, Me.team.members.Count);
+        }
+    }
+
+    [Fact]
+    public void J34_SearchShownAndCancelled()
+    {
+        Room("Quy", RoomModel.TEAM).startGame();
+        Until(() => Find<PanelSearching>() != null, "search panel");
+        Find<PanelSearching>().close();
+        Until(() => Find<PanelSearching>() == null, "search closed");
+        Assert.False(Me.team.searching);
+    }
+
+    [Fact]
+    public void J38_ArenaJoinBracketSearchAndBattle_CancelledSearch()
+    {
+        Home(Unique("Ria")).ActionBtnClick();
+        Until(() => Find<GroupItemActionController>() != null, "activities");
+        Find<GroupItemActionController>().ItemClick(ActionSceneController.ACTION_ARENA);
+        Until(() => Find<ArenaScene>() != null, "arena");
+        using (Device rival = Rival("Sam"))
+        {
+            rival.Ask(236);
+            Find<ArenaScene>().HistoryClick();
+            Until(() => Find<ArenaScene>().popupHistory.gameObject.activeSelf && Engine.Show().Contains("Sam"), "bracket");
+
+            Find<ArenaScene>().SearchClick();
+            Until(() => Find<PanelArenaSearch>() != null, "searching");
+            Find<PanelArenaSearch>().close();
+            Until(() => Find<PanelArenaSearch>() == null, "search cancelled");
+
+            Find<ArenaScene>().SearchClick();
+            Until(() => Find<PanelArenaSearch>() != null, "searching again");
+            rival.Ask(237);
+            Until(() => Scene == "GameScene", "arena battle");
+            Assert.Equal(RoomModel.SOLO, Me.match.type);
+        }
     }
 }

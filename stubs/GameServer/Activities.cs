@@ -35,6 +35,7 @@ namespace GameServer
                     // the world boss is open (1) for the rest of the day: the client closes it when that countdown ends
                     list.aVector.Add(new CommonVector { aNumber = { WORLD_BOSS, 1, 86400 - PlayerData.Now() % 86400 }, aString = { "Hit the world boss as hard as you can." } });
                     list.aVector.Add(new CommonVector { aNumber = { MATERIAL, p.actLeft[MATERIAL] }, aString = { "Win materials for your bombs." } });
+                    list.aVector.Add(new CommonVector { aNumber = { ActionSceneController.ACTION_ARENA, 1, 86400 - PlayerData.Now() % 86400 }, aString = { "Win the arena's knock-out." } });
                     reply.Add(Act(200, list));
                     return true;
                 case 210:   // HUNTING_STATUS: [enemy ids], then [level, gold, level required] per gate

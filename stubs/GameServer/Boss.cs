@@ -139,7 +139,7 @@ namespace GameServer
             return pairs;
         }
 
-        // at the end of a match: the battle items used are spent, the match goes into the log (its rewards follow)
+        // at the end of a match: the battle items used are spent, the match goes into the log (its rewards follow), the arena moves on
         void AfterMatch(Match m, PlayerData p, ProtoEndgame mine)
         {
             if (m.core.getUnit(p.id) is global::Player u)
@@ -147,6 +147,7 @@ namespace GameServer
                     if (p.items.TryGetValue(id, out long n) && u.lstItem.TryGetValue(id, out int left) && left < n) p.items[id] = left;
             p.history.Add(mine);
             if (p.history.Count > HISTORY) p.history.RemoveAt(0);
+            ArenaEnd(m, p, mine);
         }
 
         // a boss gate: every fight counts, a cleared gate keeps its best stars; the full-form reward list

@@ -174,7 +174,7 @@ namespace GameServer
                 return;
             }
             PlayerData p = Get(account);
-            if (!Lobby(c, p, a.service, v, reply) && !Boss(p, a.service, v, reply) && !Rooms(p, a.service, v, reply) && !Activity(p, a.service, v, reply))
+            if (!Lobby(c, p, a.service, v, reply) && !Boss(p, a.service, v, reply) && !Rooms(p, a.service, v, reply) && !Activity(p, a.service, v, reply) && !Arena(p, a.service, v, reply))
                 Console.Error.WriteLine("service " + a.service + " is not served");
         }
 
