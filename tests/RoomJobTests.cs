@@ -37,6 +37,25 @@ public class RoomJobTests : ClientTests
         Until(() => room.slot[1].GetComponent<SlotRoomController>().slotId > 0, "member shown");
     }
 
+    // the battle of the player, its table joined by the rival device (null: none), started on the server
+    GameServer.Match Started(Device rival)
+    {
+        Until(() => Scene == "GameScene" && Me.match != null, "battle");
+        GameServer.Match m = Me.match;
+        Device table = rival?.Battle(server);
+        table?.Ask(28, new CommonVector { aString = { m.key } });
+        Until(() => m.core.server_time > 0f, "battle started");
+        table?.Dispose();
+        return m;
+    }
+
+    // the units of a match that the rule picks go down (as if bombed); the match then ends
+    static void Down(GameServer.Match m, System.Func<Player, bool> which)
+    {
+        foreach (Unit u in m.core.lstUnit.Values.ToList())
+            if (u is Player p && which(p)) p.currHp = 0;
+    }
+
     // every gate of boss map 0 (mode 1) cleared with these stars
     void ClearedMap0(GameServer.PlayerData p, int stars)
     {
@@ -111,9 +130,10 @@ public class RoomJobTests : ClientTests
     }
 
     [Fact]
-    public void J30_ChosenOwnedItemsGoIntoTheBattle()
+    public void J30_ChosenOwnedItemsGoIntoTheBattleAndAreSpent()
     {
-        Room("Bo", RoomModel.TEAM).EquipClick();
+        PanelRoom room = Room("Bo", RoomModel.TEAM);
+        room.EquipClick();
         GameServer.PlayerData p = Me;
         p.items[ItemUseModel.ITEM_TNT] = 2;
         PopupChooseEquip popup = Popup<PopupChooseEquip>("PopupChooseEquip(Clone)");
@@ -122,6 +142,20 @@ public class RoomJobTests : ClientTests
         popup.slotClick(2);
         Until(() => p.battleItems.Count == 1, "chosen");
         Assert.Equal(ItemUseModel.ITEM_TNT, p.battleItems[0]);
+
+        using (Device rival = Rival("Cid"))
+        {
+            rival.Ask(20, new CommonVector { aNumber = { RoomModel.TEAM } }, 34);
+            rival.Ask(25);
+            room.startGame();
+            GameServer.Match m = Started(rival);
+            Until(() => Find<GameScene>().startGame && Find<GameScene>().lstItemEquip[1].getIdEquip() == ItemUseModel.ITEM_TNT, "item slot");
+            Find<GameScene>().useItem(1);
+            Until(() => ((Player)m.core.getUnit(p.id)).lstItem[ItemUseModel.ITEM_TNT] == 1, "item used");
+            Down(m, u => u.id != p.id);
+            Until(() => p.match == null, "match over");
+            Assert.Equal(1, p.items[ItemUseModel.ITEM_TNT]);
+        }
     }
 
     [Fact]
@@ -145,7 +179,7 @@ public class RoomJobTests : ClientTests
     }
 
     [Fact]
-    public void J36_HostPicksMapAndGateAndFights_LockedMapRefused()
+    public void J36_HostPicksMapAndGateAndClearsIt_LockedMapRefused()
     {
         Room("Dee", RoomModel.BOSS);
         Until(() => GameObject.Find("ItemMapBoss1") != null && Engine.Show().Contains("Lock"), "maps");
@@ -156,9 +190,12 @@ public class RoomJobTests : ClientTests
         ChoseGateController gates = Find<ChoseGateController>();
         Assert.Equal(1, gates.gateId);   // the first gate is the current one
         gates.PlayClick();
-        Until(() => Scene == "GameScene", "boss fight");
-        Assert.Equal(RoomModel.BOSS, Me.match.type);
-        Assert.Equal(1, Me.match.gate);
+        GameServer.Match m = Started(null);
+        Assert.Equal(RoomModel.BOSS, m.type);
+        GameServer.PlayerData me = Me;
+        Down(m, u => u.unitType == UnitUI.TYPE_MONSTER);
+        Until(() => me.match == null, "gate cleared");
+        Assert.Equal(3, me.bossStars[1001]);
     }
 
     [Fact]
@@ -261,8 +298,12 @@ public class RoomJobTests : ClientTests
             Find<ArenaScene>().SearchClick();
             Until(() => Find<PanelArenaSearch>() != null, "searching again");
             rival.Ask(237);
-            Until(() => Scene == "GameScene", "arena battle");
-            Assert.Equal(RoomModel.SOLO, Me.match.type);
+            GameServer.Match m = Started(rival);
+            Assert.Equal(RoomModel.SOLO, m.type);
+            GameServer.PlayerData me = Me;
+            Down(m, u => u.id != me.id);
+            Until(() => me.match == null, "won");
+            Assert.Equal(me.name, K2Socket1.parse<ProtoListUser>(rival.Ask(239).data).aUser[GameServer.SocketServer.ARENA_SIZE].name);
         }
     }
 }
