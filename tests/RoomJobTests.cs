@@ -186,6 +186,10 @@ public class RoomJobTests : ClientTests
         GameObject.Find("ItemMapBoss1").GetComponent<ItemMapBossController>().ItemClick();
         Assert.True(Toast(I2.Loc.ScriptLocalization.Banchuamoduocainay));
 
+        Find<PanelRoomBoss>().startGame();
+        Until(() => Engine.Show().Contains("Choose a boss map and a gate first."), "no gate chosen");
+        Game.GetInstance().session.playBoss(5, MapBossController.MAP_NORMAL);
+        Until(() => Engine.Show().Contains("This gate is not open yet."), "gate 5 locked");
         GameObject.Find("ItemMapBoss0").GetComponent<ItemMapBossController>().ItemClick();
         ChoseGateController gates = Find<ChoseGateController>();
         Assert.Equal(1, gates.gateId);   // the first gate is the current one

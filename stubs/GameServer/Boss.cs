@@ -66,10 +66,11 @@ namespace GameServer
                     else reply.Add(Act(BemConstants.SLIDE_MSG, Text("There is no award to take on this map.")));
                     reply.Add(Act(141, got));
                     return true;
-                case 25:   // in a boss room: N[gate, mode] (ChoseGateController.PlayClick) starts the fight at once
+                case 25:   // in a boss room: N[gate, mode] (ChoseGateController.PlayClick) starts the fight at once; the room's Start alone does not
                     if (t == null || t.type != RoomModel.BOSS) return false;
                     int gate = mode, bossMode = v.aNumber.Count > 1 ? (int)v.aNumber[1] : 1;
-                    string why = t.host != p ? "Only the host of the room can start."
+                    string why = v.aNumber.Count < 2 ? "Choose a boss map and a gate first."
+                        : t.host != p ? "Only the host of the room can start."
                         : p.match != null ? "You are already in a battle."
                         : bossMode < 1 || bossMode > 2 || gate < 1 || gate > BOSS_MAPS * BOSS_GATES ? "This gate does not exist."
                         : gate > 1 && !p.bossStars.ContainsKey(bossMode * 1000 + gate - 1) ? "This gate is not open yet." : null;
