@@ -82,7 +82,7 @@ namespace GameServer
         }
 
         // aPoint [speed tenths, max hp, damage, bombs, bomb length, zombie] from the worn hero and costume (catalogue rules);
-        // no battle items (aItem): nothing here hands them out
+        // battle items (aItem): the chosen ones owned (68)
         ProtoPlayerInfo Info(PlayerData p, int team)
         {
             var info = new ProtoPlayerInfo { id = p.id, name = p.name, team = team };
@@ -106,6 +106,7 @@ namespace GameServer
                 atk += costume.getTotalAtk();
             }
             info.aPoint.AddRange(new[] { speed, hp, atk, bombs, length, 0 });
+            info.aItem.AddRange(BattleItems(p));
             return info;
         }
 
@@ -217,7 +218,7 @@ namespace GameServer
             m.core.serverUpdate(dt);
             byte[] state = m.core.serverEncode();
             foreach (Conn c in m.conns.Values) c.Frame("K3", state);
-            if (m.core.isEndGame() || m.type == RoomModel.HOATDONG && Cleared(m, out _)) End(m);
+            if (m.core.isEndGame() || (m.type == RoomModel.HOATDONG || m.type == RoomModel.BOSS) && Cleared(m, out _)) End(m);
         }
 
         // a player's battle connection dropped mid-match: 12 N[userId] to the others; a match left with one side
@@ -239,8 +240,8 @@ namespace GameServer
         void End(Match m, int forcedWin = 0)
         {
             matches.Remove(m);
-            // an activity is won only when cleared; else no player's team wins (0)
-            int win = forcedWin > 0 ? forcedWin : m.type == RoomModel.HOATDONG && !Cleared(m, out _) ? 0 : m.core.getWinTeam();
+            // an activity or a boss gate is won only when cleared; else no player's team wins (0)
+            int win = forcedWin > 0 ? forcedWin : (m.type == RoomModel.HOATDONG || m.type == RoomModel.BOSS) && !Cleared(m, out _) ? 0 : m.core.getWinTeam();
             var end = new ProtoEndgame { winTeam = win, mode = m.type };
             foreach (PlayerData p in m.players)
             {
@@ -255,6 +256,7 @@ namespace GameServer
                 int team = m.teamOf[p.id];
                 var mine = new ProtoEndgame { winTeam = win, mode = m.type };
                 mine.aUser.AddRange(end.aUser);
+                AfterMatch(m, p, mine);
                 mine.aReward.AddRange(Reward(m, p, win == -1 ? 0 : win == team ? 1 : -1));
                 if (m.conns.TryGetValue(p.id, out Conn c)) c.Send(Act(forcedWin > 0 ? BemConstants.TABLE_LEAVE1 : BemConstants.TABLE_END_GAME, mine));
             }
@@ -270,6 +272,7 @@ namespace GameServer
         {
             if (m.type == RoomModel.HOATDONG) return ActivityReward(m, p);
             if (m.type == RoomModel.WAR_CLAN) WarResult(p, outcome);   // Clans.cs
+            if (m.type == RoomModel.BOSS) return BossReward(m, p);
             bool ranked = m.type == RoomModel.SOLO || m.type == RoomModel.TEAM;
             long gold = ranked ? (outcome > 0 ? 200 : outcome == 0 ? 100 : 50) : 0;
             long exp = outcome > 0 ? 50 : outcome == 0 ? 30 : 20;

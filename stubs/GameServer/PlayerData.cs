@@ -19,7 +19,7 @@ namespace GameServer
         public int wins, losses, streak;
         public string language = "vi";
         public long lastOnline = Now();
-        // inventory (ids from DatabaseModel); nothing here hands out consumables
+        // inventory (ids from DatabaseModel); battle items come only from boss map awards
         public Dictionary<int, long[]> heroes = new Dictionary<int, long[]>();     // hero id -> [exp, level]
         public Dictionary<int, int[]> costumes = new Dictionary<int, int[]>();     // costume id -> [level, fragments]
         public Dictionary<int, long> materials = new Dictionary<int, long>();      // material id -> count
@@ -74,6 +74,14 @@ namespace GameServer
         public int[] cardDay = { -1, -1 }, cardTaken = { -1, -1 };               // month card (0) / VIP card (1): day bought, day taken
         public int exchangeDay;
         public int[] exchanges = new int[8];   // gem exchanges used today, by type
+        // boss rooms, battle items and the battle log (Boss.cs)
+        public Dictionary<int, int> bossStars = new Dictionary<int, int>();   // mode * 1000 + gate id -> best stars
+        public Dictionary<int, int> bossFights = new Dictionary<int, int>();  // mode * 1000 + gate id -> fights
+        public Dictionary<int, int> bossAward = new Dictionary<int, int>();   // mode * 1000 + map -> award taken (1 cleared, 2 all stars)
+        public int supportUsed;                // boss supports used (invitations into a boss room)
+        public long supportWait;               // time the next support may be used
+        public List<int> battleItems = new List<int>();                       // the items chosen for the next battle (68)
+        public List<ProtoEndgame> history = new List<ProtoEndgame>();         // the last matches, oldest first
 
         public Conn lobby;     // the logged-in lobby connection (null = offline)
         public Team team;      // room or search
