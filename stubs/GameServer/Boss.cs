@@ -57,10 +57,7 @@ namespace GameServer
                             p.gem += 10;
                             got.aNumber.AddRange(new[] { RewardModel.GEM, p.gem, 10 });
                             foreach (int item in new[] { ItemUseModel.ITEM_TNT, ItemUseModel.ITEM_CURE, ItemUseModel.ITEM_REVIVAL })
-                            {
-                                p.items[item] = (p.items.TryGetValue(item, out long had) ? had : 0) + 2;
-                                got.aNumber.AddRange(new[] { RewardModel.ITEM_CONSUME, item, p.items[item], 2 });
-                            }
+                                Add(p.items, item, 2, RewardModel.ITEM_CONSUME, got.aNumber);
                         }
                     }
                     else reply.Add(Act(BemConstants.SLIDE_MSG, Text("There is no award to take on this map.")));

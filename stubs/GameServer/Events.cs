@@ -287,8 +287,7 @@ namespace GameServer
                 {
                     int id = (int)n;
                     n = rewards[++i + 1];
-                    p.materials[id] = (p.materials.TryGetValue(id, out long had) ? had : 0) + n;
-                    list.AddRange(new[] { type, id, p.materials[id], n });
+                    Add(p.materials, id, n, RewardModel.MATERIAL, list);
                 }
             }
             return list;
