@@ -249,18 +249,29 @@ public class EventJobTests : ClientTests
     }
 
     [Fact]
-    public void J104_BossRaidRankingAsksForItsWeekAndMap()
+    public void J104_ClearedBossRaidHeadsItsGatesRankingOfTheWeek()
     {
-        var raids = new ProtoTopListBossDetail();
-        foreach (string host in new[] { "Ann", "Bob", "Cid", "Dee" })
-            raids.aTop.Add(new ProtoTopBossDetail { id = raids.aTop.Count + 1, hostName = host, time = 100 + raids.aTop.Count, aUser = { new ProtoUser { name = host } } });
-        server.socket.bossTops[3] = raids;   // this week, map 3 (RankBoss's filter)
-        Home(Unique("Rb"));
+        string name = Unique("Rb");
+        var earlier = new System.Collections.Generic.List<ProtoTopBossDetail>();
+        foreach (string host in new[] { "Ann", "Bob" })
+            earlier.Add(new ProtoTopBossDetail { hostName = host, time = 600000 + earlier.Count, aUser = { new ProtoUser { name = host } } });
+        server.socket.bossTops[GameServer.PlayerData.Now() / 86400 / 7 * 1000 + 3] = earlier;   // this week, gate 3 (RankBoss's filter)
+        Home(name).playMode(RoomModel.BOSS);
+        Until(() => Find<PanelRoomBoss>() != null && Me?.team != null, "boss room");
+        Me.bossStars[1001] = Me.bossStars[1002] = 3;
+        Game.GetInstance().session.playBoss(3, MapBossController.MAP_NORMAL);
+        Until(() => Scene == "GameScene" && Me.match != null && Me.match.core.server_time > 0f, "raid on gate 3");
+        GameServer.PlayerData me = Me;
+        foreach (Unit u in me.match.core.lstUnit.Values.ToList())
+            if (u is Player mon && mon.unitType == UnitUI.TYPE_MONSTER) mon.currHp = 0;
+        Until(() => me.match == null, "gate cleared");
+
         Game.GetInstance().mNetController.loadScene("RoomBossScene");
         Until(() => Find<RankBoss>() != null, "boss rooms");
         Find<RankBoss>().init();
-        Until(() => Find<RankBoss>().thisWeek.gameObject.activeSelf && Engine.Show().Contains("Dee"), "this week's fastest");
-        Assert.Equal(2, Object.FindObjectsOfType<ItemRankBossController>().Count(i => i.gameObject.activeInHierarchy) - 2);
+        Until(() => Find<RankBoss>().thisWeek.name.text == name, "the fastest raid of the week first");
+        Assert.Equal("Ann", Find<RankBoss>().bestScore.name.text);
+        Assert.Equal(3, server.socket.bossTops[GameServer.PlayerData.Now() / 86400 / 7 * 1000 + 3][0].aUser.Count + 2);
     }
 
     [Fact]

@@ -260,6 +260,7 @@ namespace GameServer
                 mine.aReward.AddRange(Reward(m, p, win == -1 ? 0 : win == team ? 1 : -1));
                 if (m.conns.TryGetValue(p.id, out Conn c)) c.Send(Act(forcedWin > 0 ? BemConstants.TABLE_LEAVE1 : BemConstants.TABLE_END_GAME, mine));
             }
+            if (m.type == RoomModel.BOSS && Cleared(m, out _)) BossRaid(m);   // Events.cs
             foreach (Team t in m.rooms)
             {
                 teams.Remove(t.id);

@@ -31,8 +31,9 @@ namespace GameServer
         static readonly long[][] BOSS_RANK_REWARDS = { new long[] { RewardModel.GEM, 50, RewardModel.GOLD, 10000 },
             new long[] { RewardModel.GEM, 30, RewardModel.GOLD, 5000 }, new long[] { RewardModel.GEM, 20, RewardModel.GOLD, 3000 }, new long[] { RewardModel.GOLD, 1000 } };
 
-        // boss raids cleared, by week (0 this, 1 last) * 1000 + boss map; no boss raid is played here, so none is added
-        public readonly Dictionary<long, ProtoTopListBossDetail> bossTops = new Dictionary<long, ProtoTopListBossDetail>();
+        // boss raids cleared, by week (days since 1970 / 7) * 1000 + gate (RankBoss's map filter: 3, 6, 15, 24, 33, 42 are
+        // gates), fastest first
+        public readonly Dictionary<long, List<ProtoTopBossDetail>> bossTops = new Dictionary<long, List<ProtoTopBossDetail>>();
         readonly Random random = new Random();
         readonly List<KeyValuePair<string, long>> slotTop = new List<KeyValuePair<string, long>>();   // slot machine wins, biggest first
         long jackpot = JACKPOT;
@@ -241,8 +242,13 @@ namespace GameServer
                     topPlayers.myRank.AddRange(new[] { ranked.IndexOf(p) < TOP ? ranked.IndexOf(p) + 1 : 0, byLevel ? p.level : (int)p.trophy });
                     reply.Add(Act(146, topPlayers));
                     return true;
-                case 41:   // TOP_BOSS N[week, map]: that week's boss raids on that map
-                    reply.Add(Act(41, bossTops.TryGetValue(n0 * 1000 + (v.aNumber.Count > 1 ? v.aNumber[1] : 0), out ProtoTopListBossDetail raids) ? raids : new ProtoTopListBossDetail()));
+                case 41:   // TOP_BOSS N[week (0 this, 1 last), map]: that week's raids on that gate; RankBoss heads its list with the
+                           // last two (1st last, 2nd before it), so the fastest two go to the end
+                    var raidTop = new ProtoTopListBossDetail();
+                    if (bossTops.TryGetValue((Week() - n0) * 1000 + (v.aNumber.Count > 1 ? v.aNumber[1] : 0), out List<ProtoTopBossDetail> raids))
+                        raidTop.aTop.AddRange(raids.Count < 3 ? raids : raids.GetRange(2, raids.Count - 2));
+                    if (raids != null && raids.Count >= 3) raidTop.aTop.AddRange(new[] { raids[1], raids[0] });
+                    reply.Add(Act(41, raidTop));
                     return true;
                 case 216:  // GIFT_BOSS: the world-boss rewards of rank 1, 2, 3 and 4-10 (preview form)
                     var gifts = new ListCommonVector();
@@ -251,6 +257,26 @@ namespace GameServer
                     return true;
             }
             return false;
+        }
+
+        static long Week() => PlayerData.Now() / 86400 / 7;
+
+        // a cleared boss raid goes into its week's ranking of that gate: the host (the room's), the time taken in ms, the team
+        void BossRaid(Match m)
+        {
+            long key = Week() * 1000 + m.gate;
+            if (!bossTops.TryGetValue(key, out List<ProtoTopBossDetail> raids)) bossTops[key] = raids = new List<ProtoTopBossDetail>();
+            var raid = new ProtoTopBossDetail { hostName = m.rooms.Count > 0 ? m.rooms[0].host.name : m.players[0].name, time = (int)(DateTime.UtcNow - m.created).TotalMilliseconds };
+            foreach (PlayerData p in m.players)
+            {
+                var u = new ProtoUser { id = p.id, name = p.name, lvl = p.level };
+                u.avatar.AddRange(p.avatar);
+                raid.aUser.Add(u);
+            }
+            int at = raids.FindIndex(r => r.time > raid.time);
+            raids.Insert(at < 0 ? raids.Count : at, raid);
+            if (raids.Count > TOP) raids.RemoveAt(TOP);
+            for (int i = 0; i < raids.Count; i++) raids[i].id = i;
         }
 
         static long[] MissionProgress(PlayerData p, int m, int today) =>
