@@ -18,6 +18,7 @@ namespace UnityEngine.StandIn
         static readonly Dictionary<(Type, string), MethodInfo> s_Messages = new Dictionary<(Type, string), MethodInfo>();
         static readonly Dictionary<Type, FieldInfo[]> s_Fields = new Dictionary<Type, FieldInfo[]>();
         static readonly HashSet<string> s_Logged = new HashSet<string>();
+        internal static readonly HashSet<(Component, string)> Unset = new HashSet<(Component, string)>();   // FIELD=null of the scene being built
         static int s_Build;
         static float s_FixedTime;
         static double s_LastReal = -1;
@@ -105,6 +106,7 @@ namespace UnityEngine.StandIn
         internal static void End()
         {
             if (--s_Build > 0) return;
+            Unset.Clear();
             while (s_PendingAwake.Count > 0)
             {
                 Component[] list = s_PendingAwake.ToArray();
@@ -257,7 +259,7 @@ namespace UnityEngine.StandIn
                     f.SetValue(c, list);
                     continue;
                 }
-                if (!ReferenceEquals(old, null)) continue;
+                if (!ReferenceEquals(old, null) || Unset.Contains((c, f.Name))) continue;
                 if (ft == typeof(string)) { f.SetValue(c, ""); continue; }
                 if (ft.IsArray && ft.GetArrayRank() == 1)
                 {

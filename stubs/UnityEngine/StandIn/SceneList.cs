@@ -124,14 +124,15 @@ namespace UnityEngine.StandIn
         }
 
         // FIELD=VALUE: a value field of a script of the object (e.g. a tab's id), as the scene file holds it; FIELD=. a component
-        // field that is a component of the object itself
+        // field that is a component of the object itself; FIELD=null an object field the scene leaves unset (not filled)
         static void SetValue(GameObject go, string field, string value)
         {
             foreach (Component c in go.m_Components)
                 for (Type t = c.GetType(); t != null; t = t.BaseType)
                     if (t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) is FieldInfo f)
                     {
-                        f.SetValue(c, value == "." && typeof(Component).IsAssignableFrom(f.FieldType) ? go.m_Components.Find(k => f.FieldType.IsInstanceOfType(k))
+                        if (value == "null") Runtime.Unset.Add((c, field));
+                        else f.SetValue(c, value == "." && typeof(Component).IsAssignableFrom(f.FieldType) ? go.m_Components.Find(k => f.FieldType.IsInstanceOfType(k))
                             : f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value)
                             : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
                         return;
