@@ -1,7 +1,8 @@
 /*
  * The gate list of a boss map (ten gates: keys mapId*10+1 to mapId*10+10 of the mode's gate
  * stars). Gates up to the mode's current one are open, the current one is picked first, later ones
- * are locked. Picking a gate sets gateId; PlayClick starts the boss fight on it.
+ * are locked. Picking a gate sets gateId; PlayClick starts the boss fight on it, RefreshClick asks to buy
+ * its fights of the day again (the exchange popup, type 7), SweepClick sweeps it.
  */
 using UnityEngine;
 
@@ -61,6 +62,18 @@ public class ChoseGateController : MonoBehaviour {
     public void PlayClick() {
         if (gateId > 0) {
             Game.GetInstance().session.playBoss(gateId, UserModel.getInstance().mMapBossStatus.currentMode);
+        }
+    }
+
+    public void RefreshClick() {
+        if (gateId > 0) {
+            Game.GetInstance().session.refeshMapBossStatus(gateId);
+        }
+    }
+
+    public void SweepClick() {
+        if (gateId > 0) {
+            Game.GetInstance().session.clearBoss(UserModel.getInstance().mMapBossStatus.currentMode, gateId);
         }
     }
 

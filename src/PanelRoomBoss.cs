@@ -337,7 +337,7 @@ public class PanelRoomBoss : PanelRoom
 
             listMapBoss[mode - 1].updateStatus();
         }
-        else if (eventId == 141)
+        else if (eventId == 141 || eventId == 44)
         {
             CommonVector obj = K2Socket1.parse<CommonVector>(data);
             List<RewardModel> lstReward = RewardModel.parseListReward(obj.aNumber,false);
@@ -351,6 +351,11 @@ public class PanelRoomBoss : PanelRoom
             // invite state.
             UserModel.getInstance().mSupportBoss.supportStatus = 0;
 
+        }
+        if (eventId == 44 || eventId == 71)
+        {
+            // a sweep or a bought refresh changed the gate's fights: the gate status again
+            Game.GetInstance().session.MapBossAwardStatus(UserModel.getInstance().mMapBossStatus.currentMode);
         }
     }
 }

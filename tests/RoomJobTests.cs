@@ -69,6 +69,24 @@ public class RoomJobTests : ClientTests, System.IDisposable
         for (int g = 1; g <= 10; g++) p.bossStars[1000 + g] = stars;
     }
 
+    // the gate popup of super map 0: gate 1 cleared with 3 stars and fought that often today, gate 2 with 2 stars
+    ChoseGateController SuperGates(string name, int fights)
+    {
+        Home(Unique(name));
+        Me.bossStars[2001] = 3;
+        Me.bossStars[2002] = 2;
+        Me.bossFights[2001] = fights;
+        Find<GameSelectScene>().playMode(RoomModel.BOSS);
+        Until(() => GameObject.Find("ItemMapBoss0") != null, "boss room");
+        Find<PanelRoomBoss>().MapTypeClick(MapBossController.MAP_SUPER);
+        Until(() => Fought(1) == fights, "super gates");
+        GameObject.Find("ItemMapBoss0").GetComponent<ItemMapBossController>().ItemClick();
+        return GameObject.Find("PopupGateBoss(Clone)").GetComponent<ChoseGateController>();
+    }
+
+    static int Fought(int gate) => UserModel.getInstance().mMapBossStatus.lstMode.TryGetValue(MapBossController.MAP_SUPER, out ModeBossStatus s)
+        && s.lstGateCount.TryGetValue(gate, out int n) ? n : -1;
+
     [Fact]
     public void J25_BattleLogFromTheProfile_EmptyLogToast()
     {
@@ -183,6 +201,35 @@ public class RoomJobTests : ClientTests, System.IDisposable
         Game.GetInstance().session.MapBossGetAward(0, 2, 1);   // again: nothing more
         Until(() => Engine.Show().Contains("There is no award to take on this map."), "refused");
         Assert.Equal(gold + 1000, Me.gold);
+    }
+
+    [Fact]
+    public void J35_UsedUpSuperGateBoughtBackForGems()
+    {
+        ChoseGateController gates = SuperGates("Fio", GameServer.SocketServer.BOSS_FIGHTS);
+        gates.GateClick(1);
+        gates.PlayClick();
+        Until(() => Engine.Show().Contains("No fights left on this gate today."), "used up");
+        gates.RefreshClick();
+        Until(() => Find<PopupExchangeController>() != null, "exchange popup");
+        Find<PopupExchangeController>().BuyClick();
+        Until(() => Fought(1) == 0, "fights back");
+        Assert.Equal(10, Me.gem);
+    }
+
+    [Fact]
+    public void J35_ThreeStarGateSwept_OtherGateRefused()
+    {
+        ChoseGateController gates = SuperGates("Gus", 0);
+        gates.GateClick(2);
+        gates.SweepClick();
+        Until(() => Engine.Show().Contains("Only a gate cleared with 3 stars can be swept."), "2 stars refused");
+        long gold = Me.gold;
+        gates.GateClick(1);
+        gates.SweepClick();
+        Until(() => Fought(1) == 1, "swept");
+        Assert.Equal(gold + 200, UserModel.getInstance().getGold());
+        Assert.NotNull(Find<popup_show_gift>());
     }
 
     [Fact]

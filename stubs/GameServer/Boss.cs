@@ -12,9 +12,11 @@ namespace GameServer
     // once when its ten gates are cleared (gold) and once more with all thirty stars (gems and battle items).
     // Support (friends invited into a boss room): SUPPORT_TIMES, each followed by a wait of SUPPORT_WAIT seconds;
     // gems skip the wait or buy one more.
+    // In super mode a gate is fought BOSS_FIGHTS times a day; the gem exchange of type 7 (70/71 N[7, gate], Shop.cs) gives
+    // them back. A gate cleared with 3 stars can be swept (44): numbAtk of its fights (super mode), its clear reward as often.
     public partial class SocketServer
     {
-        public const int BOSS_MAPS = 7, BOSS_GATES = 10, SUPPORT_TIMES = 3, SUPPORT_WAIT = 300, SUPPORT_BUY = 20, SUPPORT_SKIP = 10, HISTORY = 20;
+        public const int BOSS_MAPS = 7, BOSS_GATES = 10, BOSS_FIGHTS = 3, SUPPORT_TIMES = 3, SUPPORT_WAIT = 300, SUPPORT_BUY = 20, SUPPORT_SKIP = 10, HISTORY = 20;
 
         bool Boss(PlayerData p, int service, CommonVector v, List<Action> reply)
         {
@@ -34,7 +36,7 @@ namespace GameServer
                     for (int g = 1; p.bossStars.TryGetValue(mode * 1000 + g, out int star); g++)
                     {
                         stars.aVector[0].aNumber.Add(star);
-                        stars.aVector[1].aNumber.Add(p.bossFights.TryGetValue(mode * 1000 + g, out int n) ? n : 0);
+                        stars.aVector[1].aNumber.Add(Fights(p, mode * 1000 + g));
                     }
                     reply.Add(Act(45, stars));
                     return true;
@@ -70,7 +72,8 @@ namespace GameServer
                         : t.host != p ? "Only the host of the room can start."
                         : p.match != null ? "You are already in a battle."
                         : bossMode < 1 || bossMode > 2 || gate < 1 || gate > BOSS_MAPS * BOSS_GATES ? "This gate does not exist."
-                        : gate > 1 && !p.bossStars.ContainsKey(bossMode * 1000 + gate - 1) ? "This gate is not open yet." : null;
+                        : gate > 1 && !p.bossStars.ContainsKey(bossMode * 1000 + gate - 1) ? "This gate is not open yet."
+                        : bossMode == 2 && Fights(p, 2000 + gate) >= BOSS_FIGHTS ? "No fights left on this gate today." : null;
                     if (why != null) reply.Add(Act(BemConstants.SLIDE_MSG, Text(why)));
                     else
                     {
@@ -78,6 +81,13 @@ namespace GameServer
                         m.gate = gate;
                         m.activity = bossMode;
                     }
+                    return true;
+                case 44:   // CLEAR_BOSS N[gate, mode, numbAtk]: a 3-star gate swept -> the reward list (full form)
+                    int key = (int)v.aNumber[1] * 1000 + (int)v.aNumber[0], times = (int)v.aNumber[2];
+                    if (!p.bossStars.TryGetValue(key, out int best) || best < 3) return Refuse(reply, "Only a gate cleared with 3 stars can be swept.");
+                    if (times < 1 || key / 1000 == 2 && Fights(p, key) + times > BOSS_FIGHTS) return Refuse(reply, "No fights left on this gate today.");
+                    if (key / 1000 == 2) p.bossFights[key] = Fights(p, key) + times;
+                    reply.Add(Act(44, Num(GateReward(p, key % 1000, times, true).ToArray())));
                     return true;
                 case 34:   // TEAM_STATUS (Rooms answers it): in a boss room the support status comes first
                     if (t != null && t.type == RoomModel.BOSS) reply.Add(Act(BemConstants.SUPPORT_STATUS, Support(p)));
@@ -109,6 +119,20 @@ namespace GameServer
                     return true;
             }
             return false;
+        }
+
+        // admin "boss NAME|MODE|GATES|FIGHTS": the mode's gates 1..GATES cleared with 3 stars, each fought FIGHTS times today
+        string BossCommand(PlayerData p, string[] a)
+        {
+            if (a.Length < 4 || !int.TryParse(a[1], out int mode) || !int.TryParse(a[2], out int gates) || !int.TryParse(a[3], out int fights))
+                return "boss NAME|MODE|GATES|FIGHTS";
+            for (int key = mode * 1000 + 1; key <= mode * 1000 + gates; key++)
+            {
+                p.bossStars[key] = 3;
+                Fights(p, key);
+                p.bossFights[key] = fights;
+            }
+            return "cleared";
         }
 
         // 0 nothing to take, 1 the ten gates cleared, 2 all thirty stars (what is not taken yet)
@@ -151,22 +175,38 @@ namespace GameServer
         // a boss gate: every fight counts, a cleared gate keeps its best stars; the full-form reward list
         List<long> BossReward(Match m, PlayerData p)
         {
-            var list = new List<long>();
             bool cleared = Cleared(m, out _);
             int key = m.activity * 1000 + m.gate;
-            p.bossFights[key] = (p.bossFights.TryGetValue(key, out int f) ? f : 0) + 1;
+            p.bossFights[key] = Fights(p, key) + 1;
             if (cleared)
             {
                 double took = (DateTime.UtcNow - m.created).TotalSeconds;
                 p.bossStars[key] = Math.Max(p.bossStars.TryGetValue(key, out int had) ? had : 0, took <= 90 ? 3 : took <= 180 ? 2 : 1);
-                long gold = 100 * (m.gate % 10 + 1);
+            }
+            return GateReward(p, m.gate, 1, cleared);
+        }
+
+        // a gate's reward, times over (a sweep gives it as often as the fights it uses): gold when cleared, exp
+        static List<long> GateReward(PlayerData p, int gate, int times, bool cleared)
+        {
+            var list = new List<long>();
+            if (cleared)
+            {
+                long gold = 100 * (gate % 10 + 1) * times;
                 p.gold += gold;
                 list.AddRange(new[] { RewardModel.GOLD, p.gold, gold });
             }
-            long exp = cleared ? 20 : 10;
+            long exp = (cleared ? 20 : 10) * times;
             p.AddExp(exp);
             list.AddRange(new[] { RewardModel.EXP, p.level, p.exp, exp });
             return list;
+        }
+
+        // the fights on a gate today (mode * 1000 + gate; a new day starts them again)
+        static int Fights(PlayerData p, int key)
+        {
+            if (p.bossDay != Today()) { p.bossDay = Today(); p.bossFights.Clear(); }
+            return p.bossFights.TryGetValue(key, out int n) ? n : 0;
         }
     }
 }

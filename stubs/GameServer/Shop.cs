@@ -100,7 +100,7 @@ namespace GameServer
                     p.avatar[PlayerAvatar.USER_AVATAR] = icon;
                     reply.Add(Act(138, Num(icon, type, type == RewardModel.GOLD ? p.gold : p.gem)));
                     return true;
-                case 70:   // EXCHANGE_GEM_STATUS N[type] -> N[type, price, value, count left today]
+                case 70:   // EXCHANGE_GEM_STATUS N[type] (N[7, gate]: a boss gate's fights) -> N[type, price, value, count left today]
                     int ex = (int)v.aNumber[0];
                     if (ExchangeValue(ex) < 0) return Refuse(reply, "This cannot be bought with gems.");
                     reply.Add(Act(70, Num(ex, EXCHANGE_PRICE, ExchangeValue(ex), ExchangesLeft(p, ex))));
@@ -115,6 +115,11 @@ namespace GameServer
                     CommonVector done = Num(0, p.gem, EXCHANGE_PRICE, ExchangesLeft(p, ex));
                     if (ex == (int)AddType.TYPE_GOLD) done.aNumber.AddRange(new[] { RewardModel.GOLD, p.gold += ExchangeValue(ex), ExchangeValue(ex) });
                     else if (ex == (int)AddType.TYPE_ATOMIC) done.aNumber.AddRange(new[] { RewardModel.ATOMIC, p.atomic += ExchangeValue(ex), ExchangeValue(ex) });
+                    else if (ex == 7)
+                    {
+                        p.bossFights.Remove(2000 + (int)v.aNumber[1]);   // the super gate's fights of today
+                        done.aNumber.AddRange(new long[] { RewardModel.NUMBER_ATK, v.aNumber[1], BOSS_FIGHTS, BOSS_FIGHTS });
+                    }
                     else done.aNumber.AddRange(new long[] { RewardModel.NUMBER_ATK, HUNTING, ++p.actLeft[HUNTING], 1 });
                     reply.Add(Act(71, done));
                     return true;
@@ -139,8 +144,8 @@ namespace GameServer
         static int IconPriceType(int icon) => icon <= 3 ? RewardModel.GOLD : RewardModel.GEM;
         static long IconPrice(int icon) => icon <= 3 ? 500 * icon : 5 * icon;
 
-        // gold 1, stamina 2 (always full here: not sold), atomic 3, a hunting attempt 4
-        static long ExchangeValue(int type) => type == 1 ? 10000 : type == 3 ? 100 : type == 4 ? 1 : -1;
+        // gold 1, stamina 2 (always full here: not sold), atomic 3, a hunting attempt 4, a super boss gate's fights 7
+        static long ExchangeValue(int type) => type == 1 ? 10000 : type == 3 ? 100 : type == 4 ? 1 : type == 7 ? BOSS_FIGHTS : -1;
 
         int ExchangesLeft(PlayerData p, int type)
         {

@@ -175,6 +175,7 @@ namespace GameServer
                         p.support.Add(Line(ADMIN_ID, "Admin", 0, 2, a.Length > 1 ? a[1] : ""));
                         return "answered";
                     }
+                    if (cmd == "boss") return BossCommand(p, a);
                     if (a.Length < 3 || !int.TryParse(a[1], out int item) || !long.TryParse(a[2], out long n) || !db.dataItemConsume.ContainsKey(item))
                         return "give NAME|ITEM|COUNT (an item id of the itemConsume table)";
                     p.items[item] = (p.items.TryGetValue(item, out long had) ? had : 0) + n;

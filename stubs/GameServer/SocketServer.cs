@@ -262,6 +262,7 @@ namespace GameServer
                     case "answer":
                     case "give":
                     case "reports":
+                    case "boss":
                         return SocialCommand(w[0], arg);
                     case "gems":     // the operator gives a player gems: "gems NAME|N"
                         string[] g = arg.Split('|', 2);
@@ -280,7 +281,7 @@ namespace GameServer
                 }
             }
             return "commands: notice TEXT | inform TITLE|CONTENT | kick NAME|MESSAGE | version VERSION URL [force] | pack NAME VERSION | online"
-                + " | answer NAME|TEXT | give NAME|ITEM|COUNT | gems NAME|N | reports | quit";
+                + " | answer NAME|TEXT | give NAME|ITEM|COUNT | gems NAME|N | boss NAME|MODE|GATES|FIGHTS | reports | quit";
         }
 
         public static Action Act(int service, object message = null) =>
