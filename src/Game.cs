@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using com.proto;
 using I2.Loc;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// The game's link to the server: the lobby and battle sessions, the open listeners, and the
@@ -134,6 +135,16 @@ public class Game
                 break;
             case BemConstants.JOIN_BATTLE_FAIL:
                 failBattle();
+                break;
+            case BemConstants.REJOIN_OUT_GAME:
+                // a left battle still runs (N[type] S[question]), asked at the home screen; the answer's own 46 is empty
+                if (data == null)
+                    break;
+                if (SceneManager.GetActiveScene().name != "GameSelectScene")
+                    mNetController.addPackage(eventId, data);
+                else
+                    Util.ShowConfirm(K2Socket1.parse<CommonVector>(data).aString[0],
+                        new CallFunc(delegate { session.reJoinOutGame(1); }), new CallFunc(delegate { session.reJoinOutGame(0); }));
                 break;
             case BemConstants.FRIENDS_USER:
                 processFriends(0, K2Socket1.parse<ProtoListUser>(data));

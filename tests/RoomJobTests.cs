@@ -209,6 +209,52 @@ public class RoomJobTests : ClientTests, System.IDisposable
         Assert.Equal(3, me.bossStars[1001]);
     }
 
+    // J36: a boss fight whose client went (both connections dropped) runs on; a new start of the same account is asked at home
+    GameServer.Match LeftBossFight(string name)
+    {
+        Room(name, RoomModel.BOSS);
+        Until(() => GameObject.Find("ItemMapBoss0") != null, "maps");
+        GameObject.Find("ItemMapBoss0").GetComponent<ItemMapBossController>().ItemClick();
+        Find<ChoseGateController>().PlayClick();
+        GameServer.Match m = Started(null);
+        GameServer.PlayerData me = Me;
+        Game.GetInstance().session.DisconnectSocket();
+        Game.GetInstance().sessionBattle.DisconnectSocket();
+        Until(() => me.lobby == null && m.conns.Count == 0, "client gone");
+        NewStart();
+        LoginAs(me.account.username);
+        Enter();
+        Until(() => Scene == "GameSelectScene" && Find<PopupConfirm>() != null, "asked at home");
+        Assert.Contains("Your battle is still going on. Go back into it?", Engine.Show());
+        return m;
+    }
+
+    [Fact]
+    public void J36_BackIntoALeftBossFight()
+    {
+        GameServer.Match m = LeftBossFight("Ada");
+        Find<PopupConfirm>().OkOnClick();
+        Until(() => Scene == "GameScene" && m.conns.ContainsKey(Me.id) && Find<GameScene>().startGame, "back in the running battle");
+        Assert.Same(m, Me.match);
+        GameServer.PlayerData me = Me;
+        Down(m, u => u.unitType == UnitUI.TYPE_MONSTER);
+        Until(() => me.match == null, "gate cleared");
+    }
+
+    [Fact]
+    public void J36_LeftBossFightDeclined_ThenOverWhenAskedAgain()
+    {
+        GameServer.Match m = LeftBossFight("Ben");
+        GameServer.PlayerData me = Me;
+        Find<PopupConfirm>().CloseOnclick();
+        Until(() => me.match == null, "let go");
+        Assert.DoesNotContain(me, m.players);
+        Down(m, u => u.unitType == UnitUI.TYPE_MONSTER);   // it ends with no one in it
+        Game.GetInstance().session.reJoinOutGame(1);
+        Until(() => Engine.Show().Contains("That battle is over."), "over");
+        Assert.Equal("GameSelectScene", Scene);
+    }
+
     [Fact]
     public void J37_BossSupportUsedThenSkippedForGems_TooFewGemsRefused()
     {

@@ -70,9 +70,13 @@ namespace GameServer
             matches.Add(match);
             foreach (Team t in rooms) t.searching = false;
             foreach (PlayerData p in match.players)
-                Push(p, Act(48, new CommonVector { aString = { "127.0.0.1", match.key }, aNumber = { server.SocketPort, 0 } }), Act(27, match.table));
+                Push(p, Entry(match));
             return match;
         }
+
+        // the way into a match: 48 (host, key, port) and 27 (its init table)
+        Action[] Entry(Match m) =>
+            new[] { Act(48, new CommonVector { aString = { "127.0.0.1", m.key }, aNumber = { server.SocketPort, 0 } }), Act(27, m.table) };
 
         // the world position of a map square
         static ProtoPos At(MapData map, int x, int y)

@@ -28,6 +28,20 @@ namespace GameServer
                     if (v.aString.Count > 7) p.language = v.aString[7];
                     reply.Add(Act(78, informs));   // read by LoginScene, so before 50 (which leaves it)
                     reply.Add(Act(50, p.ToUser(true)));
+                    // a battle whose battle connection dropped still runs: offered back (46 N[match type] S[question])
+                    if (p.match != null && matches.Contains(p.match) && !p.match.conns.ContainsKey(p.id))
+                        reply.Add(Act(BemConstants.REJOIN_OUT_GAME, new CommonVector { aNumber = { p.match.type }, aString = { "Your battle is still going on. Go back into it?" } }));
+                    return true;
+                case 46:   // REJOIN_OUT_GAME N[1 back in, 0 no]: 48 + 27 again (the battle connection binds with 28), or let go of the match
+                    Match left = p.match != null && matches.Contains(p.match) ? p.match : null;
+                    if (left != null && v.aNumber.Count > 0 && v.aNumber[0] == 1)
+                    {
+                        reply.AddRange(Entry(left));
+                        return true;
+                    }
+                    if (left != null) left.players.Remove(p);   // End neither lists nor rewards them
+                    p.match = null;
+                    reply.Add(left == null ? Act(BemConstants.SLIDE_MSG, Text("That battle is over.")) : Act(46));
                     return true;
                 case 57:   // SELECT_FIRST_CHARACTER N[heroId] S[name]
                     int hero = v.aNumber.Count > 0 ? (int)v.aNumber[0] : 0;
