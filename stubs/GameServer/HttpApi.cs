@@ -58,10 +58,14 @@ namespace GameServer
             catch (Exception e) { Console.Error.WriteLine("HTTP /" + path + ": " + e); reply = null; ctx.Response.StatusCode = 500; }
             if (reply == null && ctx.Response.StatusCode == 200) ctx.Response.StatusCode = 404;
             byte[] body = reply == null ? Array.Empty<byte>() : JsonSerializer.SerializeToUtf8Bytes(reply);
-            ctx.Response.ContentType = "application/json; charset=utf-8";
-            ctx.Response.ContentLength64 = body.Length;
-            ctx.Response.OutputStream.Write(body, 0, body.Length);
-            ctx.Response.Close();
+            try
+            {
+                ctx.Response.ContentType = "application/json; charset=utf-8";
+                ctx.Response.ContentLength64 = body.Length;
+                ctx.Response.OutputStream.Write(body, 0, body.Length);
+                ctx.Response.Close();
+            }
+            catch (Exception) { }   // the server stopped (its listener closed) or the client left meanwhile
         }
 
         object Answer(string path, NameValueCollection p)
