@@ -255,15 +255,15 @@ public class EventJobTests : ClientTests
         var earlier = new System.Collections.Generic.List<ProtoTopBossDetail>();
         foreach (string host in new[] { "Ann", "Bob" })
             earlier.Add(new ProtoTopBossDetail { hostName = host, time = 600000 + earlier.Count, aUser = { new ProtoUser { name = host } } });
-        server.socket.bossTops[GameServer.PlayerData.Now() / 86400 / 7 * 1000 + 3] = earlier;   // this week, gate 3 (RankBoss's filter)
+        long thisWeek = GameServer.PlayerData.Now() / 86400 / 7 * 1000 + 3;   // this week, gate 3 (RankBoss's filter)
+        server.socket.bossTops[thisWeek] = earlier;
         Home(name).playMode(RoomModel.BOSS);
         Until(() => Find<PanelRoomBoss>() != null && Me?.team != null, "boss room");
         Me.bossStars[1001] = Me.bossStars[1002] = 3;
         Game.GetInstance().session.playBoss(3, MapBossController.MAP_NORMAL);
         Until(() => Scene == "GameScene" && Me.match != null && Me.match.core.server_time > 0f, "raid on gate 3");
         GameServer.PlayerData me = Me;
-        foreach (Unit u in me.match.core.lstUnit.Values.ToList())
-            if (u is Player mon && mon.unitType == UnitUI.TYPE_MONSTER) mon.currHp = 0;
+        RoomJobTests.Down(me.match, u => u.unitType == UnitUI.TYPE_MONSTER);
         Until(() => me.match == null, "gate cleared");
 
         Game.GetInstance().mNetController.loadScene("RoomBossScene");
@@ -271,7 +271,7 @@ public class EventJobTests : ClientTests
         Find<RankBoss>().init();
         Until(() => Find<RankBoss>().thisWeek.name.text == name, "the fastest raid of the week first");
         Assert.Equal("Ann", Find<RankBoss>().bestScore.name.text);
-        Assert.Equal(3, server.socket.bossTops[GameServer.PlayerData.Now() / 86400 / 7 * 1000 + 3][0].aUser.Count + 2);
+        Assert.Equal(3, server.socket.bossTops[thisWeek][0].aUser.Count + 2);
     }
 
     [Fact]

@@ -57,7 +57,7 @@ public class RoomJobTests : ClientTests, System.IDisposable
     }
 
     // the units of a match that the rule picks go down (as if bombed); the match then ends
-    static void Down(GameServer.Match m, System.Func<Player, bool> which)
+    internal static void Down(GameServer.Match m, System.Func<Player, bool> which)
     {
         foreach (Unit u in m.core.lstUnit.Values.ToList())
             if (u is Player p && which(p)) p.currHp = 0;

@@ -126,10 +126,10 @@ namespace GameServer
         {
             if (a.Length < 4 || !int.TryParse(a[1], out int mode) || !int.TryParse(a[2], out int gates) || !int.TryParse(a[3], out int fights))
                 return "boss NAME|MODE|GATES|FIGHTS";
+            Fights(p, 0);   // a new day's counts cleared before these are set
             for (int key = mode * 1000 + 1; key <= mode * 1000 + gates; key++)
             {
                 p.bossStars[key] = 3;
-                Fights(p, key);
                 p.bossFights[key] = fights;
             }
             return "cleared";

@@ -246,8 +246,10 @@ namespace GameServer
                            // last two (1st last, 2nd before it), so the fastest two go to the end
                     var raidTop = new ProtoTopListBossDetail();
                     if (bossTops.TryGetValue((Week() - n0) * 1000 + (v.aNumber.Count > 1 ? v.aNumber[1] : 0), out List<ProtoTopBossDetail> raids))
+                    {
                         raidTop.aTop.AddRange(raids.Count < 3 ? raids : raids.GetRange(2, raids.Count - 2));
-                    if (raids != null && raids.Count >= 3) raidTop.aTop.AddRange(new[] { raids[1], raids[0] });
+                        if (raids.Count >= 3) raidTop.aTop.AddRange(new[] { raids[1], raids[0] });
+                    }
                     reply.Add(Act(41, raidTop));
                     return true;
                 case 216:  // GIFT_BOSS: the world-boss rewards of rank 1, 2, 3 and 4-10 (preview form)

@@ -77,6 +77,7 @@ namespace GameServer
         // boss rooms, battle items and the battle log (Boss.cs)
         public Dictionary<int, int> bossStars = new Dictionary<int, int>();   // mode * 1000 + gate id -> best stars
         public Dictionary<int, int> bossFights = new Dictionary<int, int>();  // mode * 1000 + gate id -> fights today (day bossDay)
+        public int bossDay = (int)(Now() / 86400);   // the day bossFights counts
         public Dictionary<int, int> bossAward = new Dictionary<int, int>();   // mode * 1000 + map -> award taken (1 cleared, 2 all stars)
         public int supportUsed;                // boss supports used (invitations into a boss room)
         public long supportWait;               // time the next support may be used
@@ -86,8 +87,6 @@ namespace GameServer
         public Conn lobby;     // the logged-in lobby connection (null = offline)
         public Team team;      // room or search
         public Match match;    // battle being played
-        // boss gates' daily fights, their refresh and sweep (Boss.cs)
-        public int bossDay = (int)(Now() / 86400);   // the day bossFights counts
 
         public PlayerData(Account account)
         {
