@@ -88,20 +88,32 @@ public class RoomJobTests : ClientTests, System.IDisposable
         && s.lstGateCount.TryGetValue(gate, out int n) ? n : -1;
 
     [Fact]
-    public void J25_BattleLogFromTheProfile_EmptyLogToast()
+    public void J25_BattleLogFromTheProfile_EmptyLogToast_ThenTheWonMatchAndItsRewards()
     {
-        Home(Unique("Abe")).showinfoPlayer();
+        GameSelectScene home = Home(Unique("Abe"));
+        home.showinfoPlayer();
         GameObject.Find("TabLibrary").SendMessage("OnClick");
         Until(() => Toast("You have no any History of Battle!"), "empty log");
 
-        var match = new ProtoEndgame { winTeam = 1, mode = RoomModel.SOLO, aReward = { RewardModel.GOLD, 2200, 200 } };
-        match.aUser.Add(new ProtoUser { id = UserModel.getInstance().userId, name = "Abe", infor = { 1 } });
-        match.aUser.Add(new ProtoUser { id = 999, name = "Rival", infor = { 2 } });
-        Me.history.Add(match);
+        string rivalName = Unique("Rio");
+        using (var rival = new Device(server, Player(rivalName)))
+        {
+            RivalMatch(home, rival, RoomModel.SOLO);
+            GameServer.Match m = Started(rival);
+            GameServer.PlayerData me = Me;
+            Down(m, u => u.id != me.id);
+            Until(() => Find<PopupEndGame>() != null, "won");
+        }
+        Find<PopupEndGame>().CloseClick();
+        Until(() => Find<GameSelectScene>() != null, "home");
+        Find<GameSelectScene>().showinfoPlayer();
         GameObject.Find("TabLibrary").SendMessage("OnClick");
         Until(() => Find<CellLog>() != null, "log rows");
         Assert.Contains("Win", Engine.Show());
-        Assert.Contains("Abe, Rival", Engine.Show());
+        Assert.Contains(rivalName, Engine.Show());
+        string qty = "CanvasPopup/PopupLogs(Clone)/m_vGroupTrans/m_vGroupTrans/CellLog(Clone)/m_RewardGroup/m_RewardGroup/ItemReward(Clone)/m_TxtQty/m_TxtQty: ";
+        string[] rewards = Engine.Show().Split('\n').Where(l => l.StartsWith(qty)).Select(l => l.Substring(qty.Length)).ToArray();
+        Assert.Equal(new[] { "200", "50", "20" }, rewards);   // the gold, exp and trophies the win gave
     }
 
     [Fact]

@@ -260,8 +260,8 @@ namespace GameServer
                 int team = m.teamOf[p.id];
                 var mine = new ProtoEndgame { winTeam = win, mode = m.type };
                 mine.aUser.AddRange(end.aUser);
-                AfterMatch(m, p, mine);
                 mine.aReward.AddRange(Reward(m, p, win == -1 ? 0 : win == team ? 1 : -1));
+                AfterMatch(m, p, mine);
                 if (m.conns.TryGetValue(p.id, out Conn c)) c.Send(Act(forcedWin > 0 ? BemConstants.TABLE_LEAVE1 : BemConstants.TABLE_END_GAME, mine));
             }
             if (m.type == RoomModel.BOSS && Cleared(m, out _)) BossRaid(m);   // Events.cs

@@ -161,15 +161,33 @@ namespace GameServer
             return pairs;
         }
 
-        // at the end of a match: the battle items used are spent, the match goes into the log (its rewards follow), the arena moves on
+        // at the end of a match: the battle items used are spent, the match goes into the log (its rewards in the short
+        // form the log reads), the arena moves on
         void AfterMatch(Match m, PlayerData p, ProtoEndgame mine)
         {
             if (m.core.getUnit(p.id) is global::Player u)
                 foreach (int id in p.battleItems)
                     if (p.items.TryGetValue(id, out long n) && u.lstItem.TryGetValue(id, out int left) && left < n) p.items[id] = left;
-            p.history.Add(mine);
+            p.history.Add(new ProtoEndgame { winTeam = mine.winTeam, mode = mine.mode, aUser = mine.aUser, aReward = Gained(mine.aReward) });
             if (p.history.Count > HISTORY) p.history.RemoveAt(0);
             ArenaEnd(m, p, mine);
+        }
+
+        // the short form (type, [id,] gained) of an end-of-match reward list: gold and trophies (type, total, gained),
+        // exp (type, level, exp, gained), materials (type, id, total, gained); a new rank is no reward
+        static List<long> Gained(List<long> full)
+        {
+            var list = new List<long>();
+            for (int i = 0; i < full.Count; i++)
+            {
+                long type = full[i];
+                if (type == RewardModel.UPDATE_RANK_ID) { i++; continue; }
+                list.Add(type);
+                if (type == RewardModel.MATERIAL) list.Add(full[++i]);
+                i += type == RewardModel.EXP ? 3 : 2;
+                list.Add(full[i]);
+            }
+            return list;
         }
 
         // a boss gate: every fight counts, a cleared gate keeps its best stars; the full-form reward list
