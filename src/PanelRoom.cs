@@ -95,6 +95,7 @@ public class PanelRoom : GameStateListener
     {
         if (UserModel.getInstance().userId == idUser)
         {
+            UserModel.getInstance().roomModel.currTypePlay = -1;
             UserModel.getInstance().roomModel.idUserMyTeam.Clear();
             loadScene("GameSelectScene");
         }

@@ -368,7 +368,7 @@ public class RoomJobTests : ClientTests, System.IDisposable
     }
 
     [Fact]
-    public void J33_InvitationReceivedAndAccepted()
+    public void J33_InvitationReceivedAndAccepted_KickedThenInvitedAgain()
     {
         Home(Unique("Oli"));
         using (Device rival = Rival("Pam"))
@@ -377,9 +377,14 @@ public class RoomJobTests : ClientTests, System.IDisposable
             rival.Ask(23, new CommonVector { aNumber = { UserModel.getInstance().userId }, aString = { "me" } });
             Until(() => Find<PopupNotifyDown>() != null, "invitation banner");
             Find<PopupNotifyDown>().OkOnClick();
-            Until(() => Find<PanelRoom>() != null, "in the room");
+            Until(() => Find<PanelRoom>() != null && UserModel.getInstance().roomModel.idUserMyTeam.Count == 2, "in the room");
             rival.Next(37);
             Assert.Equal(2, Me.team.members.Count);
+
+            rival.Ask(32, new CommonVector { aNumber = { UserModel.getInstance().userId } });
+            Until(() => Scene == "GameSelectScene" && Find<PanelRoom>() == null && Find<PopupNotifyDown>() == null, "kicked home");
+            rival.Ask(23, new CommonVector { aNumber = { UserModel.getInstance().userId }, aString = { "me" } });
+            Until(() => Find<PopupNotifyDown>() != null, "the next invitation's banner");
         }
     }
 
