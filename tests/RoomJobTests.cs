@@ -117,7 +117,7 @@ public class RoomJobTests : ClientTests, System.IDisposable
     }
 
     [Fact]
-    public void J27_RoomFollowsMembersJoiningAndLeaving()
+    public void J27_RoomFollowsMembersJoiningAndLeaving_NewHostAfterTheHostLeft()
     {
         PanelRoom room = Room("Fay", RoomModel.TEAM);
         using (Device rival = Rival("Gil"))
@@ -126,7 +126,18 @@ public class RoomJobTests : ClientTests, System.IDisposable
             Assert.Contains("Gil", room.slot[1].GetComponent<SlotRoomController>().nameUser.text);
             rival.Ask(22);
             Until(() => !room.slot[1].GetComponent<SlotRoomController>().avatarUI.gameObject.activeSelf, "slot emptied");
+            Assert.DoesNotContain("Script/slot[1]/", Engine.Show());   // neither name nor level left
             Assert.Single(Me.team.members);
+
+            int host = (int)K2Socket1.parse<ProtoTeamStatus>(rival.Ask(20, new CommonVector { aNumber = { RoomModel.TEAM } }, 34).data).hostId;
+            Game.GetInstance().session.joinTeam(server.socket.Find(host).team.id);
+            Until(() => Find<PanelRoomTeam>() != null && Find<PanelRoomTeam>().txt_Play.text == I2.Loc.ScriptLocalization.Sansang, "a member of the rival's room");
+            room = Find<PanelRoomTeam>();
+            Until(() => room.slot[1].GetComponent<SlotRoomController>().ready.activeSelf, "own ready mark");   // the member's 42
+            Assert.False(room.slot[0].GetComponent<SlotRoomController>().ready.activeSelf);   // the host said no ready
+            rival.Ask(22);
+            Until(() => Find<PanelRoomTeam>().txt_Play.text == I2.Loc.ScriptLocalization.Batdau, "the new host's Start");
+            Assert.True(UserModel.getInstance().roomModel.isHost());
         }
     }
 

@@ -134,7 +134,8 @@ namespace GameServer
                 if (m == p) reply.Add(a); else Push(m, a);
         }
 
-        // out of the room: the others get 22 N[userId, new host]; an empty room is gone
+        // out of the room: the others get 22 N[userId, new host] and the room's status (34: who hosts, the Start/Ready
+        // label); an empty room is gone
         void LeaveTeam(PlayerData p)
         {
             Team t = p.team;
@@ -149,7 +150,7 @@ namespace GameServer
             if (t.host == p) t.host = t.members[0];
             foreach (PlayerData m in t.members)
             {
-                Push(m, Act(22, Num(p.id, t.host.id)));
+                Push(m, Act(22, Num(p.id, t.host.id)), Act(34, TeamStatus(t)));
                 if (t.searching) Push(m, Act(36));
             }
             t.searching = false;
