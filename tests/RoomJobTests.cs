@@ -88,24 +88,36 @@ public class RoomJobTests : ClientTests, System.IDisposable
         && s.lstGateCount.TryGetValue(gate, out int n) ? n : -1;
 
     [Fact]
-    public void J25_BattleLogFromTheProfile_EmptyLogToast()
+    public void J25_BattleLogFromTheProfile_EmptyLogToast_ThenTheWonMatchAndItsRewards()
     {
-        Home(Unique("Abe")).showinfoPlayer();
+        GameSelectScene home = Home(Unique("Abe"));
+        home.showinfoPlayer();
         GameObject.Find("TabLibrary").SendMessage("OnClick");
         Until(() => Toast("You have no any History of Battle!"), "empty log");
 
-        var match = new ProtoEndgame { winTeam = 1, mode = RoomModel.SOLO, aReward = { RewardModel.GOLD, 2200, 200 } };
-        match.aUser.Add(new ProtoUser { id = UserModel.getInstance().userId, name = "Abe", infor = { 1 } });
-        match.aUser.Add(new ProtoUser { id = 999, name = "Rival", infor = { 2 } });
-        Me.history.Add(match);
+        string rivalName = Unique("Rio");
+        using (var rival = new Device(server, Player(rivalName)))
+        {
+            RivalMatch(home, rival, RoomModel.SOLO);
+            GameServer.Match m = Started(rival);
+            GameServer.PlayerData me = Me;
+            Down(m, u => u.id != me.id);
+            Until(() => Find<PopupEndGame>() != null, "won");
+        }
+        Find<PopupEndGame>().CloseClick();
+        Until(() => Find<GameSelectScene>() != null, "home");
+        Find<GameSelectScene>().showinfoPlayer();
         GameObject.Find("TabLibrary").SendMessage("OnClick");
         Until(() => Find<CellLog>() != null, "log rows");
         Assert.Contains("Win", Engine.Show());
-        Assert.Contains("Abe, Rival", Engine.Show());
+        Assert.Contains(rivalName, Engine.Show());
+        string qty = "CanvasPopup/PopupLogs(Clone)/m_vGroupTrans/m_vGroupTrans/CellLog(Clone)/m_RewardGroup/m_RewardGroup/ItemReward(Clone)/m_TxtQty/m_TxtQty: ";
+        string[] rewards = Engine.Show().Split('\n').Where(l => l.StartsWith(qty)).Select(l => l.Substring(qty.Length)).ToArray();
+        Assert.Equal(new[] { "200", "50", "20" }, rewards);   // the gold, exp and trophies the win gave
     }
 
     [Fact]
-    public void J27_RoomFollowsMembersJoiningAndLeaving()
+    public void J27_RoomFollowsMembersJoiningAndLeaving_NewHostAfterTheHostLeft()
     {
         PanelRoom room = Room("Fay", RoomModel.TEAM);
         using (Device rival = Rival("Gil"))
@@ -114,7 +126,18 @@ public class RoomJobTests : ClientTests, System.IDisposable
             Assert.Contains("Gil", room.slot[1].GetComponent<SlotRoomController>().nameUser.text);
             rival.Ask(22);
             Until(() => !room.slot[1].GetComponent<SlotRoomController>().avatarUI.gameObject.activeSelf, "slot emptied");
+            Assert.DoesNotContain("Script/slot[1]/", Engine.Show());   // neither name nor level left
             Assert.Single(Me.team.members);
+
+            int host = (int)K2Socket1.parse<ProtoTeamStatus>(rival.Ask(20, new CommonVector { aNumber = { RoomModel.TEAM } }, 34).data).hostId;
+            Game.GetInstance().session.joinTeam(server.socket.Find(host).team.id);
+            Until(() => Find<PanelRoomTeam>() != null && Find<PanelRoomTeam>().txt_Play.text == I2.Loc.ScriptLocalization.Sansang, "a member of the rival's room");
+            room = Find<PanelRoomTeam>();
+            Until(() => room.slot[1].GetComponent<SlotRoomController>().ready.activeSelf, "own ready mark");   // the member's 42
+            Assert.False(room.slot[0].GetComponent<SlotRoomController>().ready.activeSelf);   // the host said no ready
+            rival.Ask(22);
+            Until(() => Find<PanelRoomTeam>().txt_Play.text == I2.Loc.ScriptLocalization.Batdau, "the new host's Start");
+            Assert.True(UserModel.getInstance().roomModel.isHost());
         }
     }
 
@@ -356,7 +379,7 @@ public class RoomJobTests : ClientTests, System.IDisposable
     }
 
     [Fact]
-    public void J33_InvitationReceivedAndAccepted()
+    public void J33_InvitationReceivedAndAccepted_KickedThenInvitedAgain()
     {
         Home(Unique("Oli"));
         using (Device rival = Rival("Pam"))
@@ -365,9 +388,14 @@ public class RoomJobTests : ClientTests, System.IDisposable
             rival.Ask(23, new CommonVector { aNumber = { UserModel.getInstance().userId }, aString = { "me" } });
             Until(() => Find<PopupNotifyDown>() != null, "invitation banner");
             Find<PopupNotifyDown>().OkOnClick();
-            Until(() => Find<PanelRoom>() != null, "in the room");
+            Until(() => Find<PanelRoom>() != null && UserModel.getInstance().roomModel.idUserMyTeam.Count == 2, "in the room");
             rival.Next(37);
             Assert.Equal(2, Me.team.members.Count);
+
+            rival.Ask(32, new CommonVector { aNumber = { UserModel.getInstance().userId } });
+            Until(() => Scene == "GameSelectScene" && Find<PanelRoom>() == null && Find<PopupNotifyDown>() == null, "kicked home");
+            rival.Ask(23, new CommonVector { aNumber = { UserModel.getInstance().userId }, aString = { "me" } });
+            Until(() => Find<PopupNotifyDown>() != null, "the next invitation's banner");
         }
     }
 
