@@ -276,6 +276,10 @@ public class PopupShopController : GameStateListener
 
                 break;
             }
+            // the gems left after a paid refresh, sent before its list
+            case K2MessageCodeDefine.GET_WALLET_MONEY:
+                UserModel.getInstance().SetGem(K2Socket1.parse<CommonVector>(data).aNumber[0]);
+                break;
         }
     }
     

@@ -63,6 +63,7 @@ public class ShopJobTests : ClientTests
         Click("PopupConfirm(Clone)", "OkOnClick");
         Until(() => Cell<ShopItemController>("Puppy") == null, "new lots");
         Assert.Equal(10, Me.gem);
+        Until(() => Slide.Contains("gemValue/gemValue: 10"), "gems left shown");
 
         Click("Choden", "onClick");   // a harmless mistake: refreshing again without the fee
         Click("PopupShop(Clone)", "onForceRefresh");

@@ -19,7 +19,7 @@ namespace GameServer
         {
             switch (service)
             {
-                case 65:   // FORCE_REFRESH_SHOP N[shopType]: a new list for its fee
+                case 65:   // FORCE_REFRESH_SHOP N[shopType]: the gems left (SYNC_MONEYS), then a new list for its fee
                     int tab = (int)v.aNumber[0];
                     ProtoShopList old = ShopList(p, tab);
                     if (old.feeRefresh < 0) return Refuse(reply, "This shop cannot be refreshed.");
@@ -27,6 +27,7 @@ namespace GameServer
                     p.gem -= old.feeRefresh;
                     p.shopRefreshes++;
                     p.shops.Remove(tab);
+                    reply.Add(Act(BemConstants.SYNC_MONEYS, Num(p.gem)));
                     reply.Add(Act(65, ShopList(p, tab)));
                     return true;
                 case 62:   // SHOP_BUY_ITEM N[shopType, type, itemId, number]
