@@ -563,10 +563,10 @@ class Util
             case 2: 	// GEM
                 sprite = createSprite("Images/Common/Icon/gem");
                 break;
-            case 3: 	// TOKEN_BOSS
+            case RewardModel.BOSS: 	// TOKEN_BOSS
                 sprite = createSprite("Images/Common/Icon/icon_boss");
                 break;
-            case 4: 	// POINT_BACH_BAO
+            case RewardModel.MEDAL: 	// POINT_BACH_BAO
                 sprite = createSprite("Images/Common/Icon/icon_medal");
                 break;
         }

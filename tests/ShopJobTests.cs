@@ -72,6 +72,11 @@ public class ShopJobTests : ClientTests
         Click("PopupConfirm(Clone)", "OkOnClick");
         Until(() => UnityEngine.StandIn.Engine.Show().Contains("Not enough gems."), "refused");
         Assert.Equal(0, Me.gem);
+
+        Click("Boss", "onClick");
+        Until(() => Slide.Contains("m_ImgPrice [image]: icon_boss"), "boss points' icon");
+        Click("Huychuong", "onClick");
+        Until(() => Slide.Contains("m_ImgPrice [image]: icon_medal"), "medals' icon");
     }
 
     [Fact]
