@@ -201,16 +201,22 @@ public class ShopJobTests : ClientTests
     }
 
     [Fact]
-    public void J46_EquipmentScreenWearsAUfo()
+    public void J46_EquipmentScreenWearsAUfoAndAGadget()
     {
         Home(Unique("Gear"));
-        Me.ufos[1] = new long[] { 50, 100 };
+        Stock(p => { p.ufos[1] = new long[] { 50, 100 }; p.gadgets[901] = new long[] { 1, 1 }; }, () => Inventory.getItemGadget(901) != null);
         PopupEquipController.showYourSelf(PopupEquipController.TAB_UFO);
         Until(() => UserModel.getInstance().mUFO.getUFOById(1) != null && UserModel.getInstance().mSymbol != null, "lists");
         Click("Diabay", "OnClick");
         Click("m_PoolUfo/m_CellPrefab(Clone)/m_ItemGroup/m_ItemPrefab(Clone)", "onClick");
         Find<ToolTipReview>().onClick(0);
         Until(() => Me.avatar[PlayerAvatar.UFO] == 1, "worn");
+
+        Click("Phukien", "OnClick");
+        Assert.False(Find<PopupEquipController>().m_PoolUfo.gameObject.activeInHierarchy);   // left with its tab
+        Click("m_Slots[0]", "onClickAdd");
+        Click("PopupGadgetAll(Clone)/m_GridPool/m_CellPrefab(Clone)", "onClick");
+        Until(() => Me.avatar[PlayerAvatar.GADGET[0].access_Id] == 901, "gadget worn");
     }
 
     [Fact]
