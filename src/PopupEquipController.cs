@@ -1185,11 +1185,12 @@ public class PopupEquipController : GameStateListener {
 			int newLevel = (int) param.aNumber[3];
 			int newFragments = (int) param.aNumber[4];
 			UserModel.getInstance().SetGold(gold);
-			// This placeholder stays in use if no owned costume matches avatarId. The later
-			// getAvatarFragment lookup then uses its idItem.
 			AvatarModel data2 = new AvatarModel();
 			UnityEngine.Debug.Log(newLevel);
 			List<ItemModel> listAvatarTmp2 = UserModel.getInstance().inventory.getListItem(EquipModel.TYPE_AVATAR);
+			// a costume made from bought fragments is not owned yet: it is taken from the catalogue
+			if (UserModel.getInstance().inventory.getAvatar(avatarId) == null)
+				listAvatarTmp2.Add(DatabaseModel.getInstance().dataSetAvatar[avatarId]);
 			
 			
 			if (typeUpgrade == 1)

@@ -222,14 +222,22 @@ public class ShopJobTests : ClientTests
     [Fact]
     public void J47_UpgradeCostume()
     {
-        Home(Unique("Tailor"));
-        Stock(p => p.costumes[5] = new[] { 0, 25 }, () => Inventory.getAvatarFragment(5) != null);
+        Shop();   // 25 fragments of a costume not owned, bought in this session
+        Click("Thoitrang", "onClick");
+        Until(() => Cell<ShopItemController>("Bolt Pirate") != null, "fashion tab");
+        Cell<ShopItemController>("Bolt Pirate").gameObject.SetActive(false);   // the costume for gems; its fragments follow
+        Cell<ShopItemController>("Bolt Pirate").onClick();
+        PopupBuyItem buy = Popup<PopupBuyItem>("PopupBuyItem(Clone)");
+        for (int i = 1; i < 25; i++) buy.onMore();
+        buy.onBuy();
+        Until(() => Inventory.getAvatarFragment(5) != null, "fragments bought");
         PopupEquipController.showYourSelf(PopupEquipController.TAB_AVATAR);
         Until(() => Cell<BaseItemEquipGroup>("Bolt Pirate") != null, "costumes");
         Cell<BaseItemEquipGroup>("Bolt Pirate").UpgradeClick();
         Until(() => Me.costumes[5][0] == 1, "made from fragments");
         Assert.Equal(5, Me.costumes[5][1]);
-        Until(() => Inventory.getAvatarFragment(5).number == 5, "fragments shown");
+        Until(() => Toast("Bandasohuutrangphucmoi") && Inventory.getAvatar(5).level == 1, "new costume shown");
+        Assert.Equal(5, Inventory.getAvatarFragment(5).number);
     }
 
     [Fact]
