@@ -12,6 +12,7 @@ public class BombModel : ItemModel
 	public BombModel()
 	{
 		type = 7;
+		number = 1;	// one held bomb, gone when sold
 	}
 
 	public bool IsMaxLevel

@@ -14,6 +14,7 @@ public class ItemGadgetModel : ItemModel
 	public ItemGadgetModel()
 	{
 		type = 20;
+		number = 1;	// one held gadget, gone when sold
 	}
 
 	public bool IsMaxLevel

@@ -19,11 +19,12 @@ public class UserInventoryModel
 		dic[item.idItem] = item;
 	}
 
-	// items counted in stacks: an empty stack is kept but not listed
+	// items counted (stacks, and bombs and gadgets one each): one at 0 is kept but not listed
 	private static bool isStack(int type)
 	{
 		return type == RewardModel.ITEM_CONSUME || type == RewardModel.MATERIAL || type == RewardModel.PET_FOOD
-			|| type == RewardModel.PET_FRAGMENT || type == RewardModel.AVATAR_FRAGMENT || type == RewardModel.STONE;
+			|| type == RewardModel.PET_FRAGMENT || type == RewardModel.AVATAR_FRAGMENT || type == RewardModel.STONE
+			|| type == RewardModel.BOMB || type == RewardModel.ITEM_GADGET;
 	}
 
 	public List<ItemModel> getListItem(int type)

@@ -142,15 +142,24 @@ public class ShopJobTests : ClientTests
     public void J55_SellAnItem()
     {
         Shop();
-        Cell<ShopItemController>("Gold Key").onClick();
-        Popup<PopupBuyItem>("PopupBuyItem(Clone)").onBuy();
-        Until(() => UserModel.getInstance().getGold() == 1800, "bought");
-        Click("Thanhly", "onClick");
-        Until(() => Cell<ShopItemController>("Gold Key") != null, "sell list");
-        Cell<ShopItemController>("Gold Key").onClick();
-        Popup<PopupSellItem>("PopupSellItem(Clone)").onSell();
-        Until(() => UserModel.getInstance().getGold() == 1850, "sold at the rank's price");
+        // bought on the item tab, sold from the sell tab, which then lists it no more
+        void BuyAndSell(string item, long bought, long sold)
+        {
+            Click("Vatpham", "onClick");
+            Cell<ShopItemController>(item).onClick();
+            Popup<PopupBuyItem>("PopupBuyItem(Clone)").onBuy();
+            Until(() => UserModel.getInstance().getGold() == bought, "bought");
+            Click("Thanhly", "onClick");
+            Until(() => Cell<ShopItemController>(item) != null, "sell list");
+            Cell<ShopItemController>(item).onClick();
+            Popup<PopupSellItem>("PopupSellItem(Clone)").onSell();
+            Until(() => UserModel.getInstance().getGold() == sold, "sold at the rank's price");
+            Until(() => Cell<ShopItemController>(item) == null && GameObject.Find("PopupBuyItem(Clone)") == null
+                && GameObject.Find("PopupSellItem(Clone)") == null, "gone from the sell list");
+        }
+        BuyAndSell("Gold Key", 1800, 1850);
         Assert.Equal(0, Me.items[ItemConsumeModel.KEY_GOLD]);
+        BuyAndSell("Iron Bomb", 850, 1350);
     }
 
     [Fact]
