@@ -63,6 +63,7 @@ public class ShopJobTests : ClientTests
         Click("PopupConfirm(Clone)", "OkOnClick");
         Until(() => Cell<ShopItemController>("Puppy") == null, "new lots");
         Assert.Equal(10, Me.gem);
+        Until(() => Slide.Contains("gemValue/gemValue: 10"), "gems left shown");
 
         Click("Choden", "onClick");   // a harmless mistake: refreshing again without the fee
         Click("PopupShop(Clone)", "onForceRefresh");
@@ -71,6 +72,11 @@ public class ShopJobTests : ClientTests
         Click("PopupConfirm(Clone)", "OkOnClick");
         Until(() => UnityEngine.StandIn.Engine.Show().Contains("Not enough gems."), "refused");
         Assert.Equal(0, Me.gem);
+
+        Click("Boss", "onClick");
+        Until(() => Slide.Contains("m_ImgPrice [image]: icon_boss"), "boss points' icon");
+        Click("Huychuong", "onClick");
+        Until(() => Slide.Contains("m_ImgPrice [image]: icon_medal"), "medals' icon");
     }
 
     [Fact]
@@ -136,15 +142,24 @@ public class ShopJobTests : ClientTests
     public void J55_SellAnItem()
     {
         Shop();
-        Cell<ShopItemController>("Gold Key").onClick();
-        Popup<PopupBuyItem>("PopupBuyItem(Clone)").onBuy();
-        Until(() => UserModel.getInstance().getGold() == 1800, "bought");
-        Click("Thanhly", "onClick");
-        Until(() => Cell<ShopItemController>("Gold Key") != null, "sell list");
-        Cell<ShopItemController>("Gold Key").onClick();
-        Popup<PopupSellItem>("PopupSellItem(Clone)").onSell();
-        Until(() => UserModel.getInstance().getGold() == 1850, "sold at the rank's price");
+        // bought on the item tab, sold from the sell tab, which then lists it no more
+        void BuyAndSell(string item, long bought, long sold)
+        {
+            Click("Vatpham", "onClick");
+            Cell<ShopItemController>(item).onClick();
+            Popup<PopupBuyItem>("PopupBuyItem(Clone)").onBuy();
+            Until(() => UserModel.getInstance().getGold() == bought, "bought");
+            Click("Thanhly", "onClick");
+            Until(() => Cell<ShopItemController>(item) != null, "sell list");
+            Cell<ShopItemController>(item).onClick();
+            Popup<PopupSellItem>("PopupSellItem(Clone)").onSell();
+            Until(() => UserModel.getInstance().getGold() == sold, "sold at the rank's price");
+            Until(() => Cell<ShopItemController>(item) == null && GameObject.Find("PopupBuyItem(Clone)") == null
+                && GameObject.Find("PopupSellItem(Clone)") == null, "gone from the sell list");
+        }
+        BuyAndSell("Gold Key", 1800, 1850);
         Assert.Equal(0, Me.items[ItemConsumeModel.KEY_GOLD]);
+        BuyAndSell("Iron Bomb", 850, 1350);
     }
 
     [Fact]
@@ -195,29 +210,43 @@ public class ShopJobTests : ClientTests
     }
 
     [Fact]
-    public void J46_EquipmentScreenWearsAUfo()
+    public void J46_EquipmentScreenWearsAUfoAndAGadget()
     {
         Home(Unique("Gear"));
-        Me.ufos[1] = new long[] { 50, 100 };
+        Stock(p => { p.ufos[1] = new long[] { 50, 100 }; p.gadgets[901] = new long[] { 1, 1 }; }, () => Inventory.getItemGadget(901) != null);
         PopupEquipController.showYourSelf(PopupEquipController.TAB_UFO);
         Until(() => UserModel.getInstance().mUFO.getUFOById(1) != null && UserModel.getInstance().mSymbol != null, "lists");
         Click("Diabay", "OnClick");
         Click("m_PoolUfo/m_CellPrefab(Clone)/m_ItemGroup/m_ItemPrefab(Clone)", "onClick");
         Find<ToolTipReview>().onClick(0);
         Until(() => Me.avatar[PlayerAvatar.UFO] == 1, "worn");
+
+        Click("Phukien", "OnClick");
+        Assert.False(Find<PopupEquipController>().m_PoolUfo.gameObject.activeInHierarchy);   // left with its tab
+        Click("m_Slots[0]", "onClickAdd");
+        Click("PopupGadgetAll(Clone)/m_GridPool/m_CellPrefab(Clone)", "onClick");
+        Until(() => Me.avatar[PlayerAvatar.GADGET[0].access_Id] == 901, "gadget worn");
     }
 
     [Fact]
     public void J47_UpgradeCostume()
     {
-        Home(Unique("Tailor"));
-        Stock(p => p.costumes[5] = new[] { 0, 25 }, () => Inventory.getAvatarFragment(5) != null);
+        Shop();   // 25 fragments of a costume not owned, bought in this session
+        Click("Thoitrang", "onClick");
+        Until(() => Cell<ShopItemController>("Bolt Pirate") != null, "fashion tab");
+        Cell<ShopItemController>("Bolt Pirate").gameObject.SetActive(false);   // the costume for gems; its fragments follow
+        Cell<ShopItemController>("Bolt Pirate").onClick();
+        PopupBuyItem buy = Popup<PopupBuyItem>("PopupBuyItem(Clone)");
+        for (int i = 1; i < 25; i++) buy.onMore();
+        buy.onBuy();
+        Until(() => Inventory.getAvatarFragment(5) != null, "fragments bought");
         PopupEquipController.showYourSelf(PopupEquipController.TAB_AVATAR);
         Until(() => Cell<BaseItemEquipGroup>("Bolt Pirate") != null, "costumes");
         Cell<BaseItemEquipGroup>("Bolt Pirate").UpgradeClick();
         Until(() => Me.costumes[5][0] == 1, "made from fragments");
         Assert.Equal(5, Me.costumes[5][1]);
-        Until(() => Inventory.getAvatarFragment(5).number == 5, "fragments shown");
+        Until(() => Toast("Bandasohuutrangphucmoi") && Inventory.getAvatar(5).level == 1, "new costume shown");
+        Assert.Equal(5, Inventory.getAvatarFragment(5).number);
     }
 
     [Fact]
