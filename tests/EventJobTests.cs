@@ -103,6 +103,7 @@ public class EventJobTests : ClientTests
         home.eventClick();
         Until(() => Object.FindObjectsOfType<ItemEventReward>().Length == 3, "event rewards");
         Assert.Equal(2, Object.FindObjectsOfType<TagEvent>().Length);
+        Assert.Contains("m_TxtTitle: Level up", Engine.Show());   // the event's info row, with no time
         ItemEventReward[] claimable = Object.FindObjectsOfType<ItemEventReward>().Where(r => r.transform.Find("m_GoClaim/m_GoClaim").gameObject.activeSelf).ToArray();
         Assert.Single(claimable);
         claimable[0].onEventReceive();

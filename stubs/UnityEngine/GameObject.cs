@@ -15,6 +15,7 @@ namespace UnityEngine
         internal bool m_Placeholder;  // stands for unwritten content (see Runtime.Fill)
         internal int m_Depth;         // placeholder fill depth
         internal bool m_Listed;       // built from a scene of the list: gets no components or children by being asked
+        internal bool m_FromList;     // built from a scene or prefab of the list (or a copy of one): fills a field above it
 
         public GameObject(string name) : this(name, false, false, false) { }
 

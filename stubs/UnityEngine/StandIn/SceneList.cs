@@ -146,6 +146,7 @@ namespace UnityEngine.StandIn
             if (n.Tag != null) go.tag = n.Tag;
             go.m_ActiveSelf = !n.Inactive;
             go.m_Listed = !asset;
+            go.m_FromList = true;
             made.Add((n, go));
             foreach (Node c in n.Children) BuildTree(c, go.m_Transform, asset, made);
             return go;
