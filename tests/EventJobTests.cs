@@ -85,8 +85,9 @@ public class EventJobTests : ClientTests
             Object.FindObjectsOfType<GateMaterialController>().First(g => g.level_txt.text == "1").JoinClick();
             Until(() => Find<PopupConfirm>() != null, "skip asked");
             Find<PopupConfirm>().OkOnClick();
-            Until(() => Gem == (paid == 0 ? 5 : 10), "balance after the skip");
+            Until(() => paid == 0 ? Engine.Show().Contains("Not enough gems.") : Gem == 10, "refused, then paid");
             Assert.Equal(paid == 0, Me.actWait[ActionSceneController.ACTION_MATERIAL] > 0);
+            Assert.Equal(paid == 1, Engine.Show().Contains("level_Required_txt: " + I2.Loc.ScriptLocalization.Vao));   // open once paid
             Find<PopupMaterialActionController>().CloseOnClick();
             Until(() => Find<PopupMaterialActionController>() == null, "closed");
             Me.gem = 20;

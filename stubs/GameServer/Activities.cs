@@ -92,8 +92,9 @@ namespace GameServer
                 case 217:   // SKIP_WAITTING_HUNTING / 218 SKIP_WAITTING_MATERIAL: pay to start again at once -> N[gem]
                 case 218:
                     int skip = service == 217 ? HUNTING : MATERIAL;
-                    if (p.actWait[skip] > PlayerData.Now() && p.gem >= ACT_SKIP_GEM)
+                    if (p.actWait[skip] > PlayerData.Now())
                     {
+                        if (p.gem < ACT_SKIP_GEM) return Refuse(reply, "Not enough gems.");
                         p.gem -= ACT_SKIP_GEM;
                         p.actWait[skip] = 0;
                     }
