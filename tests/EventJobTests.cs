@@ -274,6 +274,15 @@ public class EventJobTests : ClientTests
         Until(() => Find<RankBoss>().thisWeek.name.text == name, "the fastest raid of the week first");
         Assert.Equal("Ann", Find<RankBoss>().bestScore.name.text);
         Assert.Equal(3, server.socket.bossTops[thisWeek][0].aUser.Count + 2);
+
+        var forest = new System.Collections.Generic.List<ProtoTopBossDetail>();
+        foreach (string host in new[] { "Cy", "Di", "Ed" })
+            forest.Add(new ProtoTopBossDetail { hostName = host, time = 500000 + forest.Count, aUser = { new ProtoUser { name = host } } });
+        server.socket.bossTops[thisWeek - 1000 + 3] = forest;   // last week, gate 6 (the filter's Forest)
+        Find<RankBoss>().tabGroup.GetChild(1).GetComponent<TabButton>().OnClick();
+        Find<RankBossSearchTypeMap>().SearchClick();
+        Object.FindObjectsOfType<ItemTypeBossRank>().First(r => r.nameBoss.text == "Forest").itemClick();
+        Until(() => Find<RankBoss>().thisWeek.name.text == "Cy", "last week's fastest raid on the Forest gate");
     }
 
     [Fact]
