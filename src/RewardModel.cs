@@ -454,7 +454,7 @@ public class RewardModel {
 				} else if (modelType == ICON_AVATAR) {
 					IconAvatarReward tmpModel  = new IconAvatarReward();
 					// An icon avatar entry is just (type, avatarId) in both modes.
-					tmpModel.avatarId = (int) common[i];
+					tmpModel.imgId = tmpModel.avatarId = (int) common[i];
 					lstModelIncrease.Add(tmpModel);
 				} else if (modelType == ITEM_GADGET) {
 					ItemGadgetReward tmpModel = new ItemGadgetReward();

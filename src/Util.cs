@@ -152,6 +152,8 @@ class Util
                 return createSprite("Images/Common/item_energy");
             case 18:
                 return createSprite("Images/Common/item_atomic");
+            case 19:
+                return createUserAvatar(imgId);
             case 13:
             case 17:
                 return createSpriteAvatar(DatabaseModel.getInstance().dataHero[imgId].avatarIdDef);

@@ -294,5 +294,6 @@ public class EventJobTests : ClientTests
         Assert.Equal(6, Object.FindObjectsOfType<ItemRankChild>().Length);
         Find<PopupRankDetail>().onGift();
         Until(() => Object.FindObjectsOfType<ItemGiftRank>().Length == 6, "season rewards");
+        Until(() => new[] { 3, 4, 5, 6 }.All(id => Engine.Show().Contains("[image]: ico_avatar_" + id)), "Gold to Master's avatar icons");
     }
 }
