@@ -85,8 +85,9 @@ public class EventJobTests : ClientTests
             Object.FindObjectsOfType<GateMaterialController>().First(g => g.level_txt.text == "1").JoinClick();
             Until(() => Find<PopupConfirm>() != null, "skip asked");
             Find<PopupConfirm>().OkOnClick();
-            Until(() => Gem == (paid == 0 ? 5 : 10), "balance after the skip");
+            Until(() => paid == 0 ? Engine.Show().Contains("Not enough gems.") : Gem == 10, "refused, then paid");
             Assert.Equal(paid == 0, Me.actWait[ActionSceneController.ACTION_MATERIAL] > 0);
+            Assert.Equal(paid == 1, Engine.Show().Contains("level_Required_txt: " + I2.Loc.ScriptLocalization.Vao));   // open once paid
             Find<PopupMaterialActionController>().CloseOnClick();
             Until(() => Find<PopupMaterialActionController>() == null, "closed");
             Me.gem = 20;
@@ -103,6 +104,7 @@ public class EventJobTests : ClientTests
         home.eventClick();
         Until(() => Object.FindObjectsOfType<ItemEventReward>().Length == 3, "event rewards");
         Assert.Equal(2, Object.FindObjectsOfType<TagEvent>().Length);
+        Assert.Contains("m_TxtTitle: Level up", Engine.Show());   // the event's info row, with no time
         ItemEventReward[] claimable = Object.FindObjectsOfType<ItemEventReward>().Where(r => r.transform.Find("m_GoClaim/m_GoClaim").gameObject.activeSelf).ToArray();
         Assert.Single(claimable);
         claimable[0].onEventReceive();
@@ -272,6 +274,15 @@ public class EventJobTests : ClientTests
         Until(() => Find<RankBoss>().thisWeek.name.text == name, "the fastest raid of the week first");
         Assert.Equal("Ann", Find<RankBoss>().bestScore.name.text);
         Assert.Equal(3, server.socket.bossTops[thisWeek][0].aUser.Count + 2);
+
+        var forest = new System.Collections.Generic.List<ProtoTopBossDetail>();
+        foreach (string host in new[] { "Cy", "Di", "Ed" })
+            forest.Add(new ProtoTopBossDetail { hostName = host, time = 500000 + forest.Count, aUser = { new ProtoUser { name = host } } });
+        server.socket.bossTops[thisWeek - 1000 + 3] = forest;   // last week, gate 6 (the filter's Forest)
+        Find<RankBoss>().tabGroup.GetChild(1).GetComponent<TabButton>().OnClick();
+        Find<RankBossSearchTypeMap>().SearchClick();
+        Object.FindObjectsOfType<ItemTypeBossRank>().First(r => r.nameBoss.text == "Forest").itemClick();
+        Until(() => Find<RankBoss>().thisWeek.name.text == "Cy", "last week's fastest raid on the Forest gate");
     }
 
     [Fact]
@@ -283,5 +294,6 @@ public class EventJobTests : ClientTests
         Assert.Equal(6, Object.FindObjectsOfType<ItemRankChild>().Length);
         Find<PopupRankDetail>().onGift();
         Until(() => Object.FindObjectsOfType<ItemGiftRank>().Length == 6, "season rewards");
+        Until(() => new[] { 3, 4, 5, 6 }.All(id => Engine.Show().Contains("[image]: ico_avatar_" + id)), "Gold to Master's avatar icons");
     }
 }
