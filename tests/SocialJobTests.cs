@@ -85,6 +85,9 @@ public class SocialJobTests : ClientTests
             Engine.Execute("set m_InputField on my way");
             chat.onSend();
             Until(() => MiniModel.Instance.lstChatClan.Any(c => c.message == "on my way"), "own line back");
+            string rows = Engine.Show();   // ordinary lines: the mate's on the other side, this player's own, not notices
+            Assert.Contains("m_CellPrefab(Clone)/m_ChatOther/m_ChatOther/m_TxtChat/m_TxtChat: muster at eight", rows);
+            Assert.Contains("m_CellPrefab(Clone)/m_ChatMe/m_ChatMe/m_TxtChat/m_TxtChat: on my way", rows);
             Assert.Contains(K2Socket1.parse<ProtoListChat>(mate.Ask(159, new CommonVector { aNumber = { 0 } }).data).aChat, c => c.message == "on my way");
         }
     }

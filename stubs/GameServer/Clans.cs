@@ -197,7 +197,7 @@ namespace GameServer
                 case 159:   // CLAN_CHAT_LIST N[lastReqTime] / 160 CLAN_CHAT N[lastReqTime] S[msg]: newer lines, newest first
                 case 160:
                     if (c == null) return Refuse(reply, "You are not in a clan.");
-                    if (service == 160 && s0 != "") ClanLine(c, p, 1, s0);
+                    if (service == 160 && s0 != "") ClanLine(c, p, 0, s0);
                     reply.Add(Act(service, Newer(c.chat, n0)));
                     break;
                 case 178:   // INVITE_JOIN_CLAN N[userId]: INVITE_JOIN_CLAN_NOTIFY N[clanId] S[inviter, clan] to that player
