@@ -96,6 +96,7 @@ public class SocialJobTests : ClientTests
     public void J60_AdminChat_KeptAndAnswered()
     {
         string name = Unique("Ada");
+        Assert.NotEqual(GameServer.SocketServer.ADMIN_ID, new GameServer.Accounts().Register(name, "pw").userId);   // not even a new server's first player
         Home(name).Chat();
         PopupChat chat = Popup<PopupChat>("PopupChat(Clone)");
         chat.tabOnClick(PopupChat.TAB_ADMIN);

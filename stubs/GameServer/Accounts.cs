@@ -22,7 +22,7 @@ namespace GameServer
     public class Accounts
     {
         readonly List<Account> list = new List<Account>();
-        int nextId = 1;
+        int nextId = SocketServer.ADMIN_ID + 1;   // the support chat's admin is no player
 
         public Account ByName(string name)
         {
