@@ -82,7 +82,6 @@ public class ClanJobTests : ClientTests
             finder.nameFind.text = clan.Substring(3);
             finder.SearchClanClick();
             Until(() => Engine.Show().Contains("poolClanFind/m_CellPrefab(Clone)/nameCLan/nameCLan: " + clan), "found by name");
-            finder.selectTypeSearch.options.AddRange(new[] { new UnityEngine.UI.Dropdown.OptionData("name"), new UnityEngine.UI.Dropdown.OptionData("ID") });   // the prefab's choices
             finder.selectTypeSearch.value = 1;
             finder.DropDownEvent();
             finder.nameFind.text = "abc";
@@ -93,6 +92,7 @@ public class ClanJobTests : ClientTests
             Until(() => Slide("No clan found."), "unknown id");
             finder.TabOnclick(3);
             Until(() => Engine.Show().Contains("m_TxtName/m_TxtName: " + clan), "top list");
+            Assert.DoesNotContain("nameCLan/nameCLan: " + clan, Engine.Show());   // the suggested and found rows are on their tabs
         }
     }
 

@@ -15,6 +15,7 @@ namespace UnityEngine
         internal bool m_Placeholder;  // stands for unwritten content (see Runtime.Fill)
         internal int m_Depth;         // placeholder fill depth
         internal bool m_Listed;       // built from a scene of the list: gets no components or children by being asked
+        internal bool m_FromList;     // built from the list (a scene's or a prefab's object), or a copy of one
 
         public GameObject(string name) : this(name, false, false, false) { }
 

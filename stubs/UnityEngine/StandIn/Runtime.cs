@@ -319,11 +319,11 @@ namespace UnityEngine.StandIn
             return null;
         }
 
-        // a deeper object of the scene list named so (a field set to an object inside a panel, e.g. a hint inside a step)
+        // a deeper object of the scene list named so (a field set to an object inside a panel, e.g. a hint inside a step, a list in a tab)
         static GameObject Below(GameObject go, string name)
         {
             foreach (Transform t in go.m_Transform.m_Children)
-                if (t.m_GameObject.m_Listed && (t.m_GameObject.m_Name == name ? t.m_GameObject : Below(t.m_GameObject, name)) is GameObject g) return g;
+                if (t.m_GameObject.m_FromList && (t.m_GameObject.m_Name == name ? t.m_GameObject : Below(t.m_GameObject, name)) is GameObject g) return g;
             return null;
         }
 
@@ -431,7 +431,7 @@ namespace UnityEngine.StandIn
         {
             var d = new GameObject(s.m_Name, false, s.m_Placeholder, s.m_Transform is RectTransform)
             {
-                tag = s.tag, m_ActiveSelf = s.m_ActiveSelf, m_Depth = s.m_Depth - depth0,
+                tag = s.tag, m_ActiveSelf = s.m_ActiveSelf, m_Depth = s.m_Depth - depth0, m_FromList = s.m_FromList,
             };
             Transform st = s.m_Transform, dt = d.m_Transform;
             dt.m_LocalPosition = st.m_LocalPosition; dt.m_LocalScale = st.m_LocalScale;

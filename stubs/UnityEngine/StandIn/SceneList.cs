@@ -124,7 +124,8 @@ namespace UnityEngine.StandIn
         }
 
         // FIELD=VALUE: a value field of a script of the object (e.g. a tab's id), as the scene file holds it; FIELD=. a component
-        // field that is a component of the object itself; FIELD=null an object field the scene leaves unset (not filled)
+        // field that is a component of the object itself; FIELD=null an object field the scene leaves unset (not filled);
+        // FIELD=A|B the items of a list field, each made from its text (a dropdown's options)
         static void SetValue(GameObject go, string field, string value)
         {
             foreach (Component c in go.m_Components)
@@ -132,6 +133,8 @@ namespace UnityEngine.StandIn
                     if (t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) is FieldInfo f)
                     {
                         if (value == "null") Runtime.Unset.Add((c, field));
+                        else if (f.FieldType.IsGenericType && f.GetValue(c) is System.Collections.IList list)
+                            foreach (string item in value.Split('|')) list.Add(Activator.CreateInstance(f.FieldType.GetGenericArguments()[0], item));
                         else f.SetValue(c, value == "." && typeof(Component).IsAssignableFrom(f.FieldType) ? go.m_Components.Find(k => f.FieldType.IsInstanceOfType(k))
                             : f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value)
                             : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
@@ -146,6 +149,7 @@ namespace UnityEngine.StandIn
             if (n.Tag != null) go.tag = n.Tag;
             go.m_ActiveSelf = !n.Inactive;
             go.m_Listed = !asset;
+            go.m_FromList = true;
             made.Add((n, go));
             foreach (Node c in n.Children) BuildTree(c, go.m_Transform, asset, made);
             return go;

@@ -37,8 +37,9 @@ namespace UnityEngine.UI
 
         [SerializeField] Text m_CaptionText;
         [SerializeField] int m_Value;
+        [SerializeField] List<OptionData> m_Options = new List<OptionData>();   // a scene's options (m_Options=A|B)
 
-        public List<OptionData> options { get; } = new List<OptionData>();
+        public List<OptionData> options => m_Options;
         public Text captionText => m_CaptionText;
 
         // as Unity: the caption shows the chosen option's text
