@@ -234,18 +234,39 @@ public class EventJobTests : ClientTests
     }
 
     [Fact]
-    public void J103_LeaderboardOfPlayersByTrophyAndLevel()
+    public void J103_LeaderboardOfPlayersAndClans_ByEachColumn()
     {
-        string top = Unique("Top");
-        Player(top);
-        server.socket.Find(server.accounts.ByName(top).userId).trophy = 99999;
-        Home(Unique("Lb")).showRankTop();
+        GameServer.Clan Found(string founder, string name)
+        {
+            using (var d = new Device(server, Player(founder)))
+            {
+                d.Ask(50, new CommonVector());
+                server.socket.Find(server.accounts.ByName(founder).userId).gem = BombConstant.COST_GEM_CREATE_CLAN;
+                d.Ask(150, new CommonVector { aNumber = { 1 }, aString = { name, "" } }, 175);
+            }
+            return server.socket.Find(server.accounts.ByName(founder).userId).clan;
+        }
+        string top = Unique("Top"), clan = Unique("Cl");
+        GameServer.Clan mine = Found(top, clan);
+        mine.members[0].trophy = 99999;
+        Found(Unique("Lv"), Unique("Rv")).level = 2;   // above mine by level, below it by trophies
+        Home(Unique("Lb"));
+        Game.GetInstance().session.JoinClan(mine.id);
+        Until(() => Scene == "ClanScene" && UserModel.getInstance().clan.listMemberClan.Count == 2, "in the clan");
+        Find<ClanSceneController>().BackClick();
+        Until(() => Scene == "GameSelectScene", "home");
+        Find<GameSelectScene>().showRankTop();
         Until(() => Find<RankTopItem>() != null && Engine.Show().Contains(top), "top players");
         Assert.Contains("99999", Engine.Show());
-        Object.FindObjectsOfType<TagsScript>().First(t => t.transform.parent.name == "m_PoolBigColumn" && t.ID == RankTopScript.USER_LEVEL).onClick();
+        System.Action<string, int> tap = (pool, id) => Object.FindObjectsOfType<TagsScript>().First(t => t.transform.parent.name == pool && t.ID == id).onClick();
+        tap("m_PoolBigColumn", RankTopScript.USER_LEVEL);
         Until(() => Engine.Show().Contains("Level"), "by level");
-        Object.FindObjectsOfType<TagsScript>().First(t => t.transform.parent.name == "m_PoolBigRow" && t.ID == 1).onClick();
-        Until(() => Engine.Show().Contains("Banchuathamgiaclan"), "no clan of mine");
+        tap("m_PoolBigRow", 1);
+        Until(() => Engine.Show().Contains("m_TranMeBody/m_CellPrefabs[1]/m_TxtName/m_TxtName: " + clan), "my clan");
+        Assert.Contains("m_TranMeBody/m_CellPrefabs[1]/m_TxtSTT/m_TxtSTT: 2", Engine.Show());   // second by level
+        tap("m_PoolBigColumn", RankTopScript.CLAN_TROPHY);
+        Until(() => Engine.Show().Contains("m_TranMeBody/m_CellPrefabs[1]/m_TxtSTT/m_TxtSTT: 1"), "first by trophies");
+        Assert.Contains("m_PoolContent/m_CellPrefabs[1](Clone)/m_TxtNum/m_TxtNum: 99999", Engine.Show());
     }
 
     [Fact]

@@ -106,15 +106,7 @@ namespace GameServer
                     else reply.Add(Act(167, found.ToProto(p)));
                     break;
                 case 168:   // CLAN_TOP N[fillType]: by level, then exp
-                    var top = new ProtoListClan();
-                    var sorted = new List<Clan>(clans);
-                    sorted.Sort((a, b) => a.level != b.level ? b.level.CompareTo(a.level) : b.exp.CompareTo(a.exp));
-                    for (int i = 0; i < sorted.Count; i++)
-                    {
-                        if (i < 50) top.aClan.Add(sorted[i].ToProto(p));
-                        if (sorted[i] == c) { top.myClanRank = i + 1; top.myClan = c.ToProto(p); }
-                    }
-                    reply.Add(Act(168, top));
+                    reply.Add(Act(168, ClanTop(p, false)));
                     break;
                 case 162:   // CLAN_MUSTER: N[seconds to the next, medal, clan exp, clan level]
                     if (c == null) return Refuse(reply, "You are not in a clan.");
@@ -238,6 +230,21 @@ namespace GameServer
         {
             reply.Add(Act(BemConstants.SLIDE_MSG, Text(why)));
             return true;
+        }
+
+        // 168 and the clans row of 146: the first 50 clans by level then exp, or by their members' trophies; the player's clan and place
+        ProtoListClan ClanTop(PlayerData p, bool byTrophy)
+        {
+            var top = new ProtoListClan();
+            var sorted = new List<ProtoClan>();
+            foreach (Clan o in clans) sorted.Add(o.ToProto(p));
+            sorted.Sort((a, b) => byTrophy ? b.trophy.CompareTo(a.trophy) : a.level != b.level ? b.level.CompareTo(a.level) : b.exp.CompareTo(a.exp));
+            for (int i = 0; i < sorted.Count; i++)
+            {
+                if (i < 50) top.aClan.Add(sorted[i]);
+                if (p.clan != null && sorted[i].id == p.clan.id) { top.myClanRank = i + 1; top.myClan = sorted[i]; }
+            }
+            return top;
         }
 
         Clan ClanNamed(string name) => clans.Find(o => string.Equals(o.name, name, StringComparison.OrdinalIgnoreCase));

@@ -228,10 +228,10 @@ namespace GameServer
                     rows.aVector.Add(new CommonVector { aNumber = { 1, RankTopScript.TYPE_CLAN, RankTopScript.CLAN_LEVEL, RankTopScript.CLAN_TROPHY }, aString = { "Clans", "Level", "Trophies" } });
                     reply.Add(Act(129, rows));
                     return true;
-                case 146:  // RANK_TOP_MONITOR N[row, column]: players by trophies or level (reset each Monday); no clans here
+                case 146:  // RANK_TOP_MONITOR N[row, column]: players by trophies or level (reset each Monday), or clans (row 1) by level or trophies
                     if (n0 != 0)
                     {
-                        reply.Add(Act(146, new ProtoListClan()));
+                        reply.Add(Act(146, ClanTop(p, v.aNumber.Count > 1 && v.aNumber[1] == RankTopScript.CLAN_TROPHY)));
                         return true;
                     }
                     bool byLevel = v.aNumber.Count > 1 && v.aNumber[1] == RankTopScript.USER_LEVEL;
