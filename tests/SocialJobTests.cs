@@ -85,6 +85,9 @@ public class SocialJobTests : ClientTests
             Engine.Execute("set m_InputField on my way");
             chat.onSend();
             Until(() => MiniModel.Instance.lstChatClan.Any(c => c.message == "on my way"), "own line back");
+            string rows = Engine.Show();   // ordinary lines: the mate's on the other side, this player's own, not notices
+            Assert.Contains("m_CellPrefab(Clone)/m_ChatOther/m_ChatOther/m_TxtChat/m_TxtChat: muster at eight", rows);
+            Assert.Contains("m_CellPrefab(Clone)/m_ChatMe/m_ChatMe/m_TxtChat/m_TxtChat: on my way", rows);
             Assert.Contains(K2Socket1.parse<ProtoListChat>(mate.Ask(159, new CommonVector { aNumber = { 0 } }).data).aChat, c => c.message == "on my way");
         }
     }
@@ -93,6 +96,7 @@ public class SocialJobTests : ClientTests
     public void J60_AdminChat_KeptAndAnswered()
     {
         string name = Unique("Ada");
+        Assert.NotEqual(GameServer.SocketServer.ADMIN_ID, new GameServer.Accounts().Register(name, "pw").userId);   // not even a new server's first player
         Home(name).Chat();
         PopupChat chat = Popup<PopupChat>("PopupChat(Clone)");
         chat.tabOnClick(PopupChat.TAB_ADMIN);
