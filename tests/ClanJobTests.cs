@@ -15,20 +15,6 @@ public class ClanJobTests : ClientTests
     static UserClanModel MyClan => UserModel.getInstance().clan;
     static bool Slide(string msg) => Engine.Show().Contains(msg);
 
-    // another player online, in a clan of their own when clan is given (its leader)
-    Device Other(string name, string clan = null)
-    {
-        GameServer.Account a = Player(name);
-        var d = new Device(server, a);
-        d.Ask(50, new CommonVector());
-        if (clan != null)
-        {
-            server.socket.Find(a.userId).gem += BombConstant.COST_GEM_CREATE_CLAN;
-            d.Ask(150, new CommonVector { aNumber = { 2 }, aString = { clan, "slogan" } }, 175);
-        }
-        return d;
-    }
-
     int Id(string name) => server.accounts.ByName(name).userId;
 
     // back home and into the clan again: the members as the server has them

@@ -240,12 +240,7 @@ public class EventJobTests : ClientTests
     {
         GameServer.Clan Found(string founder, string name)
         {
-            using (var d = new Device(server, Player(founder)))
-            {
-                d.Ask(50, new CommonVector());
-                server.socket.Find(server.accounts.ByName(founder).userId).gem = BombConstant.COST_GEM_CREATE_CLAN;
-                d.Ask(150, new CommonVector { aNumber = { 1 }, aString = { name, "" } }, 175);
-            }
+            using (Other(founder, name)) { }
             return server.socket.Find(server.accounts.ByName(founder).userId).clan;
         }
         string top = Unique("Top"), clan = Unique("Cl");

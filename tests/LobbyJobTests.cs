@@ -139,6 +139,20 @@ public abstract class ClientTests : IClassFixture<LobbyServer>, IDisposable
         return a;
     }
 
+    // another player online, in a clan of their own when clan is given (its leader)
+    protected Device Other(string name, string clan = null)
+    {
+        GameServer.Account a = Player(name);
+        var d = new Device(server, a);
+        d.Ask(50, new CommonVector());
+        if (clan != null)
+        {
+            server.socket.Find(a.userId).gem += BombConstant.COST_GEM_CREATE_CLAN;
+            d.Ask(150, new CommonVector { aNumber = { 2 }, aString = { clan, "slogan" } }, 175);
+        }
+        return d;
+    }
+
     void FirstCharacter(GameServer.Account a, string session)
     {
         using (var device = new Device(server, a, session))
