@@ -47,8 +47,8 @@ public class AIPlayer
 		m_pBrain = new Goal_Think (this);
 		m_pPathPlanner = new PathPlanner (this);
 		m_pSteering = new SteeringBehaviors (this);
-		// The opponent list is built once from the units present at construction, skipping
-		// currentPlayer (the unit this AI moves); players added later are not picked up.
+		// The opponent list is built from the units present at construction, skipping
+		// currentPlayer (the unit this AI moves); players added later are picked up only by getSquareItem.
 		foreach (KeyValuePair<int, Unit> pair in mGame.gamecore.lstUnit) {
 			Unit u = pair.Value;
 			if (u == mGame.gamecore.currentPlayer)
@@ -156,7 +156,7 @@ public class AIPlayer
 	{
 		foreach (KeyValuePair<int, Unit> pair in mGame.gamecore.lstUnit) {
 			Unit u = pair.Value;
-			if (u is Item) {
+			if (u is Player && u != mGame.gamecore.currentPlayer && !lstOtherPlayers.Contains ((Player)u)) {
 				lstOtherPlayers.Add ((Player)u);
 				Debug.Log ("co tim thay player khac------------------------------------------------------------------------");
 			}
@@ -360,7 +360,8 @@ public class AIPlayer
 			MapPos mapPos = mGame.gamecore.map.getBlock (p);
 			// Direction comes from block differences, with x taking priority. Example: player at
 			// block (3,4) and next square (4,4) gives x = 1, so RIGHT; a next square of (3,3)
-			// gives y = -1, so UP. If both differences are 0, key keeps its previous value.
+			// gives y = -1, so UP. If both differences are 0, key keeps its previous value; if no
+			// key is chosen yet, the square is skipped.
 			int x = processingSquare.mPos.x - mapPos.x;
 			int y = processingSquare.mPos.y - mapPos.y;
 			Debug.Log("co qua day roiiiiiiiiiiiiiiiiiiiiiiiiiiiiiii x = " +x+", y = "+y);
@@ -372,6 +373,8 @@ public class AIPlayer
 				key = Key.DOWN;
 			} else if (y < 0) {
 				key = Key.UP;
+			} else if (key == -1) {
+				walking = false;
 			}
 		}
 		else
