@@ -91,14 +91,15 @@ public class BFS<TPathNode, TUserContext>
 		
         // Add the start node.
         openList.AddFirst (start);
+        closedList.Add(start);
 		
         // Loop while there are open nodes to investigate.
         while (openList.Count > 0) {
 
             // Get the node in the open list. 
             PathNode node = openList.First.Value;
-            // Nodes are both added and removed at the front, so the open list works as a stack and
-            // expansion runs in last-in-first-out order.
+            // Nodes are added at the back and removed at the front, so the open list works as a queue and
+            // expansion runs in first-in-first-out order.
             openList.RemoveFirst();
 			PathNode[] neighborNodes = new PathNode[8];
 			StoreNeighborNodes(node, neighborNodes);
@@ -122,7 +123,7 @@ public class BFS<TPathNode, TUserContext>
 						}
 						else if (w.IsWalkable(inUserContext))
 						{
-							openList.AddFirst(w);
+							openList.AddLast(w);
 						}
 
 					}
