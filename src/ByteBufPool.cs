@@ -13,6 +13,7 @@ public static class ByteBufPool {
 		lock (_available) {
 			if (_available.Count != 0) {
 				ByteBuf bbuf = _available[0];
+				bbuf.setData(data);
 				_inUse.Add(bbuf);
 				_available.RemoveAt(0);
 				return bbuf;
