@@ -506,7 +506,7 @@ public class GameScene : GameStateListener
 	/// <summary>
 	/// Prewarms count inactive copies one frame later, so Start and Awake are not stalled.
 	/// playSound is switched off on the prefab before cloning so the instances don't play a sound
-	/// on creation, then switched back on for each clone.
+	/// on creation, then switched back on for each clone and for the prefab.
 	/// </summary>
 	public IEnumerator addObjPool(string key, string strPrefab, int count)
 	{
@@ -554,6 +554,14 @@ public class GameScene : GameStateListener
 			}
 
 			lstPoolTmp.Add(obj);
+		}
+		if (asset is GameObject)
+		{
+			GGSound prefabSound = (asset as GameObject).GetComponent<GGSound>();
+			if (prefabSound != null)
+			{
+				prefabSound.playSound = true;
+			}
 		}
 	}
 
@@ -1190,7 +1198,7 @@ public class GameScene : GameStateListener
 					int bombType = DatabaseModel.getInstance().dictBomb[bombId].bombType;
 
 					StartCoroutine(addObjPool(STR_BOMB + bombId, STR_BOMB + 1, 10));
-					StartCoroutine(addObjPool(STR_EXPLOSIVE + 1, STR_EXPLOSIVE + (BombModel.imgExplosive[bombType]), 10));
+					StartCoroutine(addObjPool(STR_EXPLOSIVE + (BombModel.imgExplosive[bombType]), STR_EXPLOSIVE + (BombModel.imgExplosive[bombType]), 10));
 				}
 
 				//Player model => don't load with 8 player
@@ -1525,16 +1533,19 @@ public class GameScene : GameStateListener
 				}
 
 				Player player = (Player)gamecore.getUnit(idP);
-				// Chat text is marked as team chat when the sender's teamId matches the local
-				// player's.
-				bool inTeam = player.teamId == gamecore.currentPlayer.teamId ? true : false;
-				panelChat.fillData(player.screenName, dataStr.aString[0],inTeam);
+				if (player != null)
+				{
+					// Chat text is marked as team chat when the sender's teamId matches the local
+					// player's.
+					bool inTeam = player.teamId == gamecore.currentPlayer.teamId ? true : false;
+					panelChat.fillData(player.screenName, dataStr.aString[0],inTeam);
+				}
 			}
 			else
 			{
 				int idChat = (int)dataStr.aNumber[1];
 				Player player1 = (Player)gamecore.getUnit(idP);
-				if (player1 != null)
+				if (player1 != null && player1.playerControl != null)
 				{
 					player1.playerControl.showChatIcon(idChat);
 				}
@@ -1924,23 +1935,22 @@ public class GameScene : GameStateListener
 
 	/// <summary>
 	/// Radar tiles are created once per cell and then only toggled through child 0; stopRada hides
-	/// them all before each redraw. The array is indexed [x,y] but sized [row,col] in initMap, so
-	/// it assumes a square map or x &lt; row.
+	/// them all before each redraw. The array is sized [row,col] in initMap and indexed [y,x].
 	/// </summary>
 	public bool createRada(int mPosX, int mPosY)
 	{
 		// Out-of-range or non-explosive tiles return false, which ends that blast arm.
 		if (mPosX >= 0 && mPosX < gamecore.map.col && mPosY >= 0 && mPosY < gamecore.map.row && gamecore.map.getSquare(mPosX, mPosY).explosiveAble())
 		{
-			if (lstRada[mPosX, mPosY] == null)
+			if (lstRada[mPosY, mPosX] == null)
 			{
 				GameObject obj = getObjPool(STR_RADA);
 				obj.transform.position = new Vector3(mPosX * BoomConfig.squareEdge, -mPosY * BoomConfig.squareEdge);
-				lstRada[mPosX, mPosY] = obj;
+				lstRada[mPosY, mPosX] = obj;
 			}
 			else
 			{
-				lstRada[mPosX, mPosY].transform.GetChild(0).gameObject.SetActive(true);
+				lstRada[mPosY, mPosX].transform.GetChild(0).gameObject.SetActive(true);
 			}
 			return true;
 		}
