@@ -152,9 +152,9 @@ public class GameSelectScene : GameStateListener
                     MiniModel.Instance.openChestModel.timeNowGold = System.DateTime.Now.Ticks;
                     if (MiniModel.Instance.openChestModel.timeFreeRemainGold <= 0)
                     {
-                        // Both the gold and gem timers raise UR_CHEST_GEM on expiry. The remaining
+                        // The gold timer raises UR_CHEST on expiry. The remaining
                         // time is clamped to 0 so this branch stops running.
-                        UserModel.getInstance().mNotify.SetStatusNotify(NotifyModel.UR_CHEST_GEM, true);
+                        UserModel.getInstance().mNotify.SetStatusNotify(NotifyModel.UR_CHEST, true);
                         MiniModel.Instance.openChestModel.timeFreeRemainGold = 0;
                     }
                 }
@@ -198,7 +198,8 @@ public class GameSelectScene : GameStateListener
             Util.show(notifyManager[0]);
         }
 
-        if (!UserModel.getInstance().mNotify.GetStatusNotify(NotifyModel.UR_CHEST))
+        if (!UserModel.getInstance().mNotify.GetStatusNotify(NotifyModel.UR_CHEST) &&
+            !UserModel.getInstance().mNotify.GetStatusNotify(NotifyModel.FREE_ENERGY))
         {
             Util.hide(notifyManager[1]);
         }
@@ -874,10 +875,13 @@ public class GameSelectScene : GameStateListener
             for (int i = 0; i < proto.aShop.Count; i++) 
             {
                 ShopModel model = RewardModel.parseModelFromProtoShop(proto.aShop[i] , proto.shopType);
-                // This indexes dataHero directly with no ContainsKey check. A shop entry for a
-                // hero absent from the local catalog throws here.
-                DatabaseModel.getInstance().dataHero[model.itemModel.idItem].price = proto.aShop[i].price;
-                DatabaseModel.getInstance().dataHero[model.itemModel.idItem].priceType = proto.aShop[i].priceType;
+                // Only heroes present in the local catalog are updated. A shop entry for a
+                // hero absent from the local catalog is skipped.
+                if (DatabaseModel.getInstance().dataHero.ContainsKey(model.itemModel.idItem))
+                {
+                    DatabaseModel.getInstance().dataHero[model.itemModel.idItem].price = proto.aShop[i].price;
+                    DatabaseModel.getInstance().dataHero[model.itemModel.idItem].priceType = proto.aShop[i].priceType;
+                }
             }
             // This marks the hero shop list as fresh for 10800, presumably seconds (3 hours).
             // initScene checks ExpiredTimeCache for the same key before requesting the list again.
