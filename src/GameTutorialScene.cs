@@ -172,11 +172,11 @@ public class GameTutorialScene : GameScene {
 		for (int i = 0; i < gamecore.lstPlayerId.Count; i++) {
 			Player player = (Player)gamecore.getUnit (gamecore.lstPlayerId [i]);
 			// Ids above 10000 are the spawned enemies, so the pet strike never hits the player
-			// (10000). Enemies have 200 HP, so one 200 damage hit kills each one. The popup still
-			// reads 100.
+			// (10000). Enemies have 200 HP, so one 200 damage hit kills each one. The popup reads
+			// 200.
 			if (player.id > 10000 && player.currHp > 0) {
 				player.currHp -= 200;
-				player.playerControl.showTextStatus("-" + 100.ToString() + string.Empty, "#AA0000");
+				player.playerControl.showTextStatus("-" + 200.ToString() + string.Empty, "#AA0000");
 				player.playerControl.hit();
 				float percent = player.currHp / player.maxHp;
 				if (player.playerControl.healthBar != null) {
