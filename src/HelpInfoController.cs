@@ -26,8 +26,7 @@ public class HelpInfoController : MonoBehaviour
             // Each row shows its value in its second child, which must hold a Text component.
             userId.transform.GetChild(1).GetComponent<Text>().text = UserModel.getInstance().userId.ToString();
         }
-        // The row shows the saved udid, but CopyUDID copies SystemInfo.deviceUniqueIdentifier, so
-        // the two can differ.
+        // The row shows the saved udid, which CopyUDID also copies.
         udid.transform.GetChild(1).GetComponent<Text>().text = UserModel.getInstance().mSave.udid;
         email.transform.GetChild(1).GetComponent<Text>().text = vEmail;
         facebook.transform.GetChild(1).GetComponent<Text>().text = vFb;
@@ -79,7 +78,7 @@ public class HelpInfoController : MonoBehaviour
     public void CopyUDID()
     {
         Util.ShowToast("Copied UDID!",2.0f);
-        UniClipboard.SetText(SystemInfo.deviceUniqueIdentifier);
+        UniClipboard.SetText(UserModel.getInstance().mSave.udid);
     }
     public void CopyUserId()
     {
