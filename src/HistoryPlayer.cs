@@ -365,10 +365,14 @@ public class HistoryPlayer : GameStateListener
         UserModel.getInstance().saveSetting();
         updateUI();
 
-        GameScene sc = GameObject.Find("Script").GetComponent<GameScene>();
-        if (sc != null)
+        GameObject sObject = GameObject.Find("Script");
+        if (sObject != null)
         {
-            sc.showPlayerName();
+            GameScene sc = sObject.GetComponent<GameScene>();
+            if (sc != null)
+            {
+                sc.showPlayerName();
+            }
         }
     }
 
