@@ -48,8 +48,8 @@ public class ItemFriendInvite : MonoBehaviour
 			Util.show(addBtn);
 		}
 
-		// Even ids use style 1 and odd ids style 2; itemId is never assigned here, so it stays at
-		// its default unless set elsewhere.
+		// Even ids use style 1 and odd ids style 2; itemId is the row's position in its parent.
+		itemId = transform.GetSiblingIndex();
 		if(itemId%2 == 0)
 		{
 			Util.show(style_1);
@@ -95,7 +95,7 @@ public class ItemFriendInvite : MonoBehaviour
 		// null and throws.
 		for (int i = 0; i < transform.parent.childCount; i++)
 		{
-			if(transform.parent.GetChild(i).GetComponent<ItemFriendInvite>().itemId != itemId)
+			if(transform.parent.GetChild(i) != transform)
 			{
 				transform.parent.GetChild(i).GetComponent<ItemFriendInvite>().hideItem();
 			}

@@ -140,7 +140,7 @@ public class SocialJobTests : ClientTests
             home.Friend();
             FriendController friends = Popup<FriendController>("FriendsPopup(Clone)");
             friends.TabOnClick(FriendController.TAB_REQUEST);
-            Until(() => Find<ItemFriendInvite>() != null && Find<ItemFriendInvite>().nameFriend_1.text == b.name, "request row");
+            Until(() => Find<ItemFriendInvite>() != null && (Find<ItemFriendInvite>().style_1.activeSelf ? Find<ItemFriendInvite>().nameFriend_1 : Find<ItemFriendInvite>().nameFriend_2).text == b.name, "request row");
             Find<ItemFriendInvite>().AddFriendClick();
             bob.Next(88);
             Until(() => UserModel.getInstance().friendUser.GetFiendById(b.id) != null, "friend");

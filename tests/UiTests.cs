@@ -45,10 +45,10 @@ public class UiTests
         // PoolingBase: the friend list (84, kept in UserModel by Game), then the players a search found
         var popup = ((GameObject)Object.Instantiate(Resources.Load("Prefabs/RoomScene/PopupInviteBattle"))).GetComponent<PopupInviteBattle>();
         Game.GetInstance().ProcessKEvent(k2gs.KEvent.EVENT_GET_ALL_FRIEND, Users("ann", "bob", "cid"));
-        Assert.Equal(new[] { "ann", "bob", "cid" }, Shown<ItemFriendInvite>(popup.layoutRectFriend).Select(r => r.nameFriend_1.text));
+        Assert.Equal(new[] { "ann", "bob", "cid" }, Shown<ItemFriendInvite>(popup.layoutRectFriend).Select(r => (r.style_1.activeSelf ? r.nameFriend_1 : r.nameFriend_2).text));
         Game.GetInstance().ProcessKEvent(k2gs.KEvent.EVENT_FIND_FRIEND, Users("bob", "dan"));
         List<ItemFriendInvite> rows = Shown<ItemFriendInvite>(popup.layoutRectFriend);
-        Assert.Equal(new[] { "bob", "dan" }, rows.Select(r => r.nameFriend_1.text));
+        Assert.Equal(new[] { "bob", "dan" }, rows.Select(r => (r.style_1.activeSelf ? r.nameFriend_1 : r.nameFriend_2).text));
         Assert.Equal((true, false), (rows[0].inviteBtn.activeSelf, rows[0].addBtn.activeSelf));   // a friend is invited,
         Assert.Equal((false, true), (rows[1].inviteBtn.activeSelf, rows[1].addBtn.activeSelf));   // another player asked
 

@@ -65,6 +65,7 @@ namespace UnityEngine
         }
 
         public Transform GetChild(int index) => m_Children[index];
+        public int GetSiblingIndex() => m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this);
         public IEnumerator GetEnumerator() => m_Children.ToArray().GetEnumerator();
 
         public Transform Find(string n)
