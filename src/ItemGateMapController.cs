@@ -30,17 +30,18 @@ public class ItemGateMapController : MonoBehaviour
         {
             // With no top clan name, the whole name holder is hidden, not just the text.
             Util.hide(name_clan_txt.transform.parent.gameObject);
+            name_clan_txt.text = "";
         }
         else
         {
             Util.show(name_clan_txt.transform.parent.gameObject);
             name_clan_txt.text = nameTop;
         }
-        // Only turns stars on, never off, so a reused item keeps stars from a previous call; star
-        // must not exceed the child count of layoutStar.
-        for (int i = 0; i < star; i++)
+        // Shows the first star children of layoutStar and hides the rest.
+        for (int i = 0; i < layoutStar.childCount; i++)
         {
-            Util.show(layoutStar.GetChild(i).gameObject);
+            if (i < star) Util.show(layoutStar.GetChild(i).gameObject);
+            else Util.hide(layoutStar.GetChild(i).gameObject);
         }
         // Highlights the gate the player currently belongs to.
         if (id == UserModel.getInstance().warClan.myRoomId) Util.show(focus);
@@ -53,7 +54,7 @@ public class ItemGateMapController : MonoBehaviour
     {
         if (onclickCB != null)
         {
-            // Passes the texts as displayed, so the clan name is stale when its holder was hidden.
+            // Passes the texts as displayed; the clan name is empty when its holder is hidden.
             onclickCB(idItem, name_clan_txt.text, name_gate_txt.text);
         }
     }
