@@ -42,8 +42,11 @@ public class ItemPlayer : MonoBehaviour {
 		if (UserModel.getInstance ().roomModel.currTypePlay == RoomModel.TEAM || 
 			UserModel.getInstance ().roomModel.currTypePlay == RoomModel.SOLO) {
 			
-			// Only list 0 of lstFriends is checked. An empty list leaves isFriend false, so the
-			// button is shown.
+			// Only list 0 of lstFriends is checked. An empty list leaves isFriend false for other
+			// users, so the button is shown.
+			if (idUser == UserModel.getInstance ().userId) {
+				isFriend = true;
+			}
 			for (int i = 0; i < UserModel.getInstance ().friendUser.lstFriends[0].Count; i++) {
 				if (UserModel.getInstance ().friendUser.lstFriends [0] [i].idUser == idUser || idUser == UserModel.getInstance ().userId) {
 					isFriend = true;
