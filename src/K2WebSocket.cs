@@ -22,6 +22,12 @@ class K2WebSocket : RawSocket {
 	public override void Connect(string host, int port) {
 		Debug.Log("WebSocket  connect");
 		if (socket != null) {
+			socket.OnBinary -= OnBinaryReceived;
+			socket.OnOpen -= OnOpen;
+			socket.OnMessage -= OnMessageReceived;
+			socket.OnClosed -= OnClosed;
+			socket.OnError -= OnError;
+			socket.Close();
 			socket = null;
 		}
 		
@@ -60,6 +66,10 @@ class K2WebSocket : RawSocket {
 	void OnClosed(WebSocket ws, UInt16 code, string message) {
 		Debug.Log("-WebSocket closed! Code:   " + code + "Message: " + message);
 		socket = null;
+		if (handler.mConnected) {
+			handler.mConnected = false;
+			handler.mHandler.processDisConnectRead();
+		}
 
 	}
 
@@ -70,6 +80,10 @@ class K2WebSocket : RawSocket {
 		}
 		Debug.Log("-An error occured: {0}\n" + (ex != null ? ex.Message : "Unknown Error " + errorMsg));
 		socket = null;
+		if (handler.mConnected) {
+			handler.mConnected = false;
+			handler.mHandler.processDisConnectRead();
+		}
 	}
 
 	public void OnBinaryReceived(WebSocket ws, byte[] data) {
@@ -77,7 +91,18 @@ class K2WebSocket : RawSocket {
 		if(data != null && data.Length > 0) {
 			
 			Debug.Log("process binary " + data.Length);
-			ProcessReceiveData(data, 0, 0, data.Length);
+			if (mByteLeftPrev != null) {
+				data = Combine(mByteLeftPrev, data);
+				mByteLeftPrev = null;
+			}
+			while (data.Length > 0) {
+				int used = ProcessReceiveData(data, 0, 0, data.Length);
+				if (used <= 0)
+					break;
+				byte[] rest = new byte[data.Length - used];
+				Buffer.BlockCopy(data, used, rest, 0, rest.Length);
+				data = rest;
+			}
 		} else {
 			Debug.Log("NUll data");
 		}

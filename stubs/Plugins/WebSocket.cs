@@ -102,6 +102,12 @@ namespace BestHTTP.WebSocket
 
         void Raise(Action a) => HTTPUpdateDelegator.events.Enqueue(a);
 
+        public void Close()
+        {
+            if (IsOpen) ws.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None);
+            else ws?.Abort();
+        }
+
         public void Send(byte[] buffer)
         {
             if (!IsOpen) throw new InvalidOperationException("WebSocket is not open");
