@@ -146,6 +146,7 @@ public class LoginScene : GameStateListener
 		string noti2=ScriptLocalization.Ngaysinhkhonghople;
 		string birthtext=this.inputBirth.text.Trim();
 		string[] tmp=birthtext.Split(new string[]{"/"},StringSplitOptions.None);
+		int d=0, m=0, y=0;
 		Debug.Log(tmp.Length);
 		if(tmp.Length <3 || tmp.Length >3){
             Util.ShowNotify( checkflag);
@@ -153,12 +154,13 @@ public class LoginScene : GameStateListener
 		}else if(tmp[0].Length !=2 || tmp[1].Length !=2 ||tmp[2].Length !=4){
             Util.ShowNotify(checkflag);
 			return false;
-		}else if(int.Parse(tmp[0])<=0 || int.Parse(tmp[1])<=0 ||int.Parse(tmp[2])<=0){
+		}else if(!int.TryParse(tmp[0],out d) || !int.TryParse(tmp[1],out m) || !int.TryParse(tmp[2],out y) || d<=0 || m<=0 || y<=0){
             Util.ShowNotify(noti2);
 			return false;
 		}
 
-		int curr=System.DateTime.Now.Year - int.Parse(tmp[2]);
+		int curr=System.DateTime.Now.Year - y;
+		if(System.DateTime.Now.Month < m || (System.DateTime.Now.Month == m && System.DateTime.Now.Day < d)) curr--;
 		string noti3=ScriptLocalization.Banchuadu14tuoi;
 		string noti4=ScriptLocalization.Tendaydunguoigiamho;
 		string noti5=ScriptLocalization.Cmtnguoigiamho;
@@ -443,7 +445,10 @@ public class LoginScene : GameStateListener
                 yield return wwwDownload;
                 if (wwwDownload.error != null)
                 {
-                    Util.ShowConfirm(coloixayra + name + " " + wwwDownload.error, null, null, "Đồng ý", "Hủy");
+                    Util.ShowConfirm(coloixayra + name + " " + wwwDownload.error, new CallFunc(() =>
+                    {
+                        StartCoroutine(DownloadAndCache());
+                    }), null, "Đồng ý", "Hủy");
                 }
                 else
                 {
@@ -536,7 +541,7 @@ public class LoginScene : GameStateListener
 	void Update()
     {
 		if(wwwDownload!=null){
-			if(wwwDownload.progress!=1f ){
+			if(lstAssetDownload.Count >0 && wwwDownload.progress!=1f ){
 				string BundleURL = lstAssetDownload[0].url;
 				int version = lstAssetDownload[0].version;
 				string name = lstAssetDownload[0].name;
@@ -708,10 +713,12 @@ public class LoginScene : GameStateListener
 					Debug.Log("==RequestComplete==> type=facebook");
 					LoginByFacebook();
 				}else if(type == SaveData.LOGIN_NORMAL){
-                    if (showEvvaTor)
+                    if (showEvvaTor && evvaTor)
                     {
                         GGHttpRequest.getInstance().LoginChosseSever(evvaTor.inputUserNameLogin.text, evvaTor.inputPassLogin.text);
                     }
+                    else if (showEvvaTor)
+                    GGHttpRequest.getInstance().LoginChosseSever(string.IsNullOrEmpty(UserModel.getInstance().mSave.usernameLink) ? UserModel.getInstance().mSave.username : UserModel.getInstance().mSave.usernameLink, UserModel.getInstance().mSave.password);
                     else
                     GGHttpRequest.getInstance().LoginChosseSever(inputUserNameLogin.text, inputPassLogin.text);
                 }
@@ -921,10 +928,16 @@ public class LoginScene : GameStateListener
 						Debug.Log("caching");
 						wwwDownload = WWW.LoadFromCacheOrDownload(url,version);
 
+						if(wwwDownload.isDone){
 						AssetBundle bundle = wwwDownload.assetBundle;
 						assetVersion.bundle=bundle;
 							GGAssetManager.Instance.addAssetBundle(name,assetVersion);
 						Debug.Log("Get cache "+name+" version "+version);
+						}else{
+							wwwDownload.Dispose();
+							wwwDownload = null;
+							lstAssetDownload.Add(assetVersion);
+						}
 					}else{
 						lstAssetDownload.Add(assetVersion);
 					}

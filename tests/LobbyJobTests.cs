@@ -323,6 +323,14 @@ public class LobbyJobTests : ClientTests
             login.cancleUpgrade();
             Until(() => GGAssetManager.Instance.dictAsset.ContainsKey("Heroes") && login.panelStart.activeSelf, "pack downloaded");
             Assert.True(Caching.IsVersionCached(GGAssetManager.Instance.dictAsset["Heroes"].url, 3));
+
+            GGAssetManager.Instance.dictAsset.Clear();   // the next start takes the pack from the cache
+            LoginAs(name);
+            login = Find<LoginScene>();
+            Until(() => login.labelUpgrade.text.Contains("9.9.9"), "update offered again");
+            login.cancleUpgrade();
+            Until(() => GGAssetManager.Instance.dictAsset.ContainsKey("Heroes") && login.panelStart.activeSelf, "pack from the cache");
+            Assert.NotNull(GGAssetManager.Instance.dictAsset["Heroes"].bundle);
         }
         finally
         {

@@ -55,6 +55,7 @@ namespace UnityEngine
         bool IEnumerator.MoveNext() => !m_Done;
         void IEnumerator.Reset() { }
 
+        public bool isDone => m_Done;
         public float progress => m_Done ? 1f : 0f;
         public string error => m_Done ? m_Error : null;
         public string text => m_Done ? Encoding.UTF8.GetString(m_Bytes) : "";
