@@ -83,7 +83,7 @@ public class MapBossController : GameStateListener
     public void initData()
     {
         objPreBoss = Util.createPrefab("Prefabs/RoomScene/ItemMapBoss");
-        if (!slider.IsInitialized)
+        if (slider != null ? !slider.IsInitialized : item == null)
         {
             item = new ItemMapBossController[7];
             for (int i = 0; i < item.Length; i++)
