@@ -35,6 +35,7 @@ public class MapWarClanSceneController : GameStateListener
     private bool firstTimes = true;
     private bool changeMap;
     private int loadedData;
+    private bool loadingGate;
     void Start()
     {
         // Marks the current play type so other screens know a clan war is in progress; BackClick
@@ -65,6 +66,11 @@ public class MapWarClanSceneController : GameStateListener
     /// </summary>
     public void ItemMapClick(int idMap, string nameClan, string nameGate)
     {
+        if (loadingGate)
+        {
+            return;
+        }
+        loadingGate = true;
         currIdRoom = idMap;
         currNameTopClan = nameClan;
         currNameGate = nameGate;
@@ -259,6 +265,7 @@ public class MapWarClanSceneController : GameStateListener
             if(loadedData == 3)
             {
                 loadedData = 0;
+                loadingGate = false;
                 if (popupInfoGate == null)
                 {
                     Object pre = Util.createPrefab("Prefabs/WarClanScene/PopupInfoGateWarClan");
