@@ -28,6 +28,10 @@ public class Misc
         int sTo = (to + 1) * 100 - 1;
         int num = Random.Range(sFrom, sTo);
         int result = num / 100;
+        if (num < 0 && num % 100 != 0)
+        {
+            result--;
+        }
         return result;
     }
 
@@ -95,7 +99,7 @@ public class Misc
     }
 
     /// <summary>
-    /// Negative inputs are moved to 0..2π first; the result comes from Mathf.LerpAngle.
+    /// Negative inputs are moved to 0..2π first; the result follows the short arc like Mathf.LerpAngle, in radians.
     /// </summary>
     public static float LerpRadian(float radFrom, float radTo, float factor)
     {
@@ -107,7 +111,12 @@ public class Misc
         {
             radTo += Misc.PIx2;
         }
-        return Mathf.LerpAngle(radFrom, radTo, factor);
+        float delta = Mathf.Repeat(radTo - radFrom, Misc.PIx2);
+        if (delta > Misc.PI)
+        {
+            delta -= Misc.PIx2;
+        }
+        return radFrom + delta * Mathf.Clamp01(factor);
     }
 
     #region Lerp Degree

@@ -23,11 +23,6 @@ namespace UnityEngine
         public static float Round(float f) => MathF.Round(f);
         public static int RoundToInt(float f) => (int)Math.Round(f);
 
-        public static float LerpAngle(float a, float b, float t)
-        {
-            float d = b - a - MathF.Floor((b - a) / 360f) * 360f;
-            if (d > 180f) d -= 360f;
-            return a + d * Clamp01(t);
-        }
+        public static float Repeat(float t, float length) => Clamp(t - MathF.Floor(t / length) * length, 0f, length);
     }
 }
