@@ -313,8 +313,9 @@ using UnityEngine.EventSystems;
 					item.isActive = false;
 					// Pages within (SlidesInView-1)/2 of the focus stay visible; with 3 in view,
 					// one on each side.
-					for (int j = 1; j <= (SlidesInView - 1)/2 ; j++) {
-							if (i == index - j || i == index + j) {
+					{
+							int j = Mathf.Abs(i - index);
+							if (j <= (SlidesInView - 1)/2) {
 								if(!_lstPage[i].activeSelf)
 								{
 									_lstPage[i].SetActive(true);
