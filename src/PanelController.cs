@@ -342,7 +342,7 @@ public class PanelController : MonoBehaviour, IBeginDragHandler, IDragHandler, I
 
     public void OnDrag(PointerEventData eventData)
     {
-        if (mOnDrag)
+        if (mOnDrag && eventData.pointerId == mPointerIdKnob)
         {
 
             if (mMode == ControllerMode.DYNAMIC_MODE)
@@ -661,7 +661,7 @@ public class PanelController : MonoBehaviour, IBeginDragHandler, IDragHandler, I
         float y = Mathf.Sin(angle) * (RADIUS_KNOB_MOVING - 0.1f);
         // Center = knob position minus the direction vector of radius 54.5, so distance stays
         // under the rim and the free-move branch runs next frame.
-        mPointControllerTmp = point - new Vector2(x, y);
+        mPointControllerTmp = (knobPoint + delta) - new Vector2(x, y);
 
         mTransformCircle.localPosition = mPointControllerTmp;
     }
