@@ -226,7 +226,7 @@ public class PanelRoom : GameStateListener
             // slot sharing order.
             if (obj.aNumber[0] == 1)
             {
-                for (int index = 0; index < lstUser.Count; index++)
+                for (int index = 0; index < lstUser.Count && index < slot.Count; index++)
                 {
                     if (lstUser[index].username.Equals(obj.aString[0]))
                     {
