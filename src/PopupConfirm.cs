@@ -25,6 +25,7 @@ public class PopupConfirm : MonoBehaviour
 
     #region Private member
     private static float      MAX_HEIGHT   = 300;
+    private bool              m_IsClosing  = false;
     #endregion
 
     #region Public member
@@ -103,6 +104,8 @@ public class PopupConfirm : MonoBehaviour
     #region On Click event
     public void OkOnClick()
     {
+        if (m_IsClosing) return;
+        m_IsClosing = true;
         if (okCallback != null)
         {
             // The callback runs while the popup still exists, before the hide animation starts.
@@ -113,6 +116,8 @@ public class PopupConfirm : MonoBehaviour
 
     public void CloseOnclick()
     {
+        if (m_IsClosing) return;
+        m_IsClosing = true;
         if (noCallback != null)
         {
             noCallback.execute();

@@ -61,13 +61,16 @@ public class ShopJobTests : ClientTests
         Until(() => Cell<ShopItemController>("Puppy") != null, "black market shown");
         Click("PopupShop(Clone)", "onForceRefresh");
         Click("PopupConfirm(Clone)", "OkOnClick");
+        Click("PopupConfirm(Clone)", "OkOnClick");   // a second tap while it closes pays nothing more
         Until(() => Cell<ShopItemController>("Puppy") == null, "new lots");
         Assert.Equal(10, Me.gem);
         Until(() => Slide.Contains("gemValue/gemValue: 10"), "gems left shown");
 
         Click("Choden", "onClick");   // a harmless mistake: refreshing again without the fee
+        Until(() => GameObject.Find("PopupConfirm(Clone)") == null, "confirm closed");
         Click("PopupShop(Clone)", "onForceRefresh");
         Click("PopupConfirm(Clone)", "OkOnClick");
+        Until(() => GameObject.Find("PopupConfirm(Clone)") == null, "confirm closed");
         Click("PopupShop(Clone)", "onForceRefresh");
         Click("PopupConfirm(Clone)", "OkOnClick");
         Until(() => UnityEngine.StandIn.Engine.Show().Contains("Not enough gems."), "refused");
