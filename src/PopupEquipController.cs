@@ -418,9 +418,8 @@ public class PopupEquipController : GameStateListener {
 		Util.hide (panelSymbol);
 		Util.hide (panelUfo);
 
-        // The symbol tab uses its own pool, so the shared item pool is hidden for it. The UFO tab,
-        // however, fills both the shared pool and its own.
-        if (currTab != TAB_SYMBOL)
+        // The symbol and UFO tabs use their own pools, so the shared item pool is hidden for them.
+        if (currTab != TAB_SYMBOL && currTab != TAB_UFO)
         {
 			Util.show (m_PoolItem.gameObject);
 			m_PoolItem.setAdapter(getDataShow(currTab), true);
@@ -1087,6 +1086,7 @@ public class PopupEquipController : GameStateListener {
 								ItemModel tempp = lstData[i];
 								lstData[i] = lstData[j];
 								lstData[j] = tempp;
+								hero = (PetModel)lstData[i];
 							}
 						}
 					}
@@ -1113,6 +1113,7 @@ public class PopupEquipController : GameStateListener {
 								ItemModel tempp = lstData[i];
 								lstData[i] = lstData[j];
 								lstData[j] = tempp;
+								hero = (AvatarModel)lstData[i];
 							}
 						}
 					}
@@ -1324,8 +1325,12 @@ public class PopupEquipController : GameStateListener {
 			m_PoolItem.setAdapter(getDataShow(currTab), true);
 			ProcessInfoAvatar();
 			// This relies on the pet tooltip still being open under its default clone name. If
-			// that tooltip is gone, Find returns null and this line throws.
-			StartCoroutine(GameObject.Find("ToolTipReviewPet(Clone)").GetComponent<ToolTipReviewPet>().upgradeSuccess());
+			// that tooltip is gone, the animation is skipped.
+			GameObject toolTipPet = GameObject.Find("ToolTipReviewPet(Clone)");
+			if (toolTipPet != null)
+			{
+				StartCoroutine(toolTipPet.GetComponent<ToolTipReviewPet>().upgradeSuccess());
+			}
 		}
 		else if (eventId == 149)
 		{
@@ -1372,17 +1377,18 @@ public class PopupEquipController : GameStateListener {
 			
 			// Records vary in width. Each one is id, status, require, currNumber, and the reads
 			// inside advance i by 3 while the for step adds 1, giving 4 per record. If an id is
-			// missing from dataSymbol, only the id is consumed, so the following values would be
-			// read as a new id.
+			// missing from dataSymbol, its remaining values are skipped.
 			for(int i = 0; i< req.aNumber.Count; i+=1)
 			{
 				//id
 				SymbolModel testSymbol = new SymbolModel();
 				testSymbol.id = (int)req.aNumber[i++];
+				bool found = false;
 				foreach(SymbolModel item in DatabaseModel.getInstance().dataSymbol.symbol)
 				{
 					if (item.id == testSymbol.id)
 					{
+						found = true;
 						testSymbol = item.ShallowCopy();
 						//status
 						testSymbol.status = (int)req.aNumber[i++];
@@ -1403,6 +1409,10 @@ public class PopupEquipController : GameStateListener {
 						}
 						break;
 					}
+				}
+				if (!found)
+				{
+					i += 2;
 				}
 			}
 
