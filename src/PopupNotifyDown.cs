@@ -99,6 +99,7 @@ public class PopupNotifyDown : MonoBehaviour
             // OK runs its callback but leaves done false.
             okCallback.execute();
         }
+        timeCountDown = 1000;
         StartCoroutine(PopupHide());
     }
 
