@@ -92,7 +92,7 @@ public class PopupPetFoodController : GameStateListener
                 if (datas.exp >= BombConstant.ExpPetUpLevel(datas.level + 1, datas.rank)) {
                     // One food can cross several levels; e.g. 150 exp with 100 needed per level
                     // leaves level +1 and 50 exp.
-                    while(datas.exp >= BombConstant.ExpPetUpLevel(datas.level + 1, datas.rank)){
+                    while(datas.level < BombConstant.LEVEL_PET_MAX && datas.exp >= BombConstant.ExpPetUpLevel(datas.level + 1, datas.rank)){
                         datas.exp -= (long)BombConstant.ExpPetUpLevel(datas.level + 1, datas.rank);
                         datas.level ++;
                     }
