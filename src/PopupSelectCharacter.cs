@@ -71,6 +71,12 @@ public class PopupSelectCharacter : GameStateListener
 
     public void doneClick()
     {
+        if (m_TimeDelay > 0)
+        {
+            string message = I2.Loc.ScriptLocalization.DulieudangxulyChochut;
+            Util.ShowToast(message, 2f);
+            return;
+        }
         m_CurrentName = m_InputField.text;
         if (string.IsNullOrEmpty(m_CurrentName))
         {
