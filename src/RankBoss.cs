@@ -54,6 +54,8 @@ public class RankBoss : GameStateListener
 
     public int currTab = TAB_THIS_WEEK;
 
+    int pendingTopBoss = 0;
+
     /// <summary>
     /// Every reply clears both lists, and only the current tab's list is refilled.
     /// </summary>
@@ -191,6 +193,8 @@ public class RankBoss : GameStateListener
             }
         }
         // The week argument is the tab id itself: 0 for this week and 1 for last week.
+        if (currTab == TAB_THIS_WEEK || currTab == TAB_LAST_WEEK)
+            pendingTopBoss++;
         if (currTab == TAB_THIS_WEEK)
             Game.GetInstance().session.GetTopBoss(TAB_THIS_WEEK, idMapFillter);
         else if (currTab == TAB_LAST_WEEK)
@@ -201,11 +205,13 @@ public class RankBoss : GameStateListener
     {
         if (eventId == k2gs.KEvent.EVENT_TOP_BOSS_DETAIL)
         {
+            if (pendingTopBoss > 0 && --pendingTopBoss > 0)
+                return;
             ProtoTopListBossDetail inf = parse<ProtoTopListBossDetail>(data);
             lstTopBossCurr.Clear();
             lstTopBossLast.Clear();
-            // Every entry goes into the list of the tab that is current when the reply arrives, so
-            // a reply that comes after a tab switch is filed under the new tab.
+            // Every entry goes into the list of the tab that is current when the reply arrives;
+            // replies to requests older than the latest one are skipped above.
             for (int i = 0; i < inf.aTop.Count; i++)
             {
                 RankBossModel m = new RankBossModel();
