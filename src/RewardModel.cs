@@ -416,8 +416,8 @@ public class RewardModel {
 					if (!preview) {
 						tmpModel.numberExist = (long) common[i++];
 						number = (long) common[i];
-						// The stamina is set only on a copy that is not stored anywhere, so
-						// UserModel is never updated here.
+						// The stamina is set on the player's own pet, when it is held.
+						model = UserModel.getInstance().inventory.getPet(tmpModel.id) ?? model;
 						model.stamina = tmpModel.numberExist;
 					} else {
 						number = (long) common[i];
