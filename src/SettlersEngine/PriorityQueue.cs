@@ -122,16 +122,23 @@ namespace SettlersEngine
         /// <param name="item">The changed object.</param>
         public void Update(T item)
         {
-            // Moves the item by swapping with its list neighbours at Index - 1 and Index + 1 until
-            // neither is out of order with it.
+            // Moves the item up past larger parents, then down past smaller children, until
+            // neither its parent nor its children are out of order with it.
             int c = InnerList.Count;
-            while (item.Index - 1 >= 0 && OnCompare(item.Index - 1, item.Index) > 0)
+            while (item.Index > 0 && OnCompare((item.Index - 1) / 2, item.Index) > 0)
             {
-                SwitchElements(item.Index - 1, item.Index);
+                SwitchElements((item.Index - 1) / 2, item.Index);
             }
-            while (item.Index + 1 < c && OnCompare(item.Index + 1, item.Index) < 0)
+            while (true)
             {
-                SwitchElements(item.Index + 1, item.Index);
+                int p1 = 2 * item.Index + 1, p2 = p1 + 1, m = item.Index;
+                if (p1 < c && OnCompare(p1, m) < 0)
+                    m = p1;
+                if (p2 < c && OnCompare(p2, m) < 0)
+                    m = p2;
+                if (m == item.Index)
+                    break;
+                SwitchElements(m, item.Index);
             }
         }
 
