@@ -15,10 +15,10 @@ public class ToolTipCommon : MonoBehaviour {
 
 		content.text = descr;
 
-		// The width check compares preferredWidth, but the panel is widened by preferredHeight
+		// The width check compares preferredWidth, and the panel is widened by preferredWidth
 		// minus 125.
 		if (content.preferredWidth >  125) {
-			panelOutSide.GetComponent <RectTransform> ().sizeDelta =  new Vector2 (panelOutSide.GetComponent <RectTransform> ().sizeDelta.x + (content.preferredHeight - 125), panelOutSide.GetComponent <RectTransform> ().sizeDelta.y);
+			panelOutSide.GetComponent <RectTransform> ().sizeDelta =  new Vector2 (panelOutSide.GetComponent <RectTransform> ().sizeDelta.x + (content.preferredWidth - 125), panelOutSide.GetComponent <RectTransform> ().sizeDelta.y);
 		    rectContent.sizeDelta = panelOutSide.GetComponent <RectTransform> ().sizeDelta;
 		}
 
