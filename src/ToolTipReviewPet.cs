@@ -129,7 +129,7 @@ public class ToolTipReviewPet : BaseToolTip
 		m_TxtName.text = petModel.itemName;
 		string typeName = getTypeName(petModel.type);
 		string strType = ScriptLocalization.Loai;
-		m_TxtType.text = (string.IsNullOrEmpty(typeName) ? string.Empty : (strType + typeName));
+		m_TxtType.text = (string.IsNullOrEmpty(typeName) ? string.Empty : (strType + " " + typeName));
 		string text = string.Empty;
 		string capDo = ScriptLocalization.Capdo;
 		string kinhNghiem = ScriptLocalization.Kinhnghiem;
