@@ -18,7 +18,7 @@ public class ToolTipTeam : MonoBehaviour
 		content.text = msg;
 		// Grows the background by how far the text exceeds the base size, 76 wide and 20 tall.
 		// Example: text 200 wide and 40 tall adds 124 and 20.
-		if (content.preferredHeight > 20f || content.preferredWidth > 175f)
+		if (content.preferredHeight > 20f || content.preferredWidth > 76f)
 		{
 			panelOutSide.GetComponent<RectTransform>().sizeDelta = new Vector2(panelOutSide.GetComponent<RectTransform>().sizeDelta.x + (content.preferredWidth - 76f), panelOutSide.GetComponent<RectTransform>().sizeDelta.y + (content.preferredHeight - 20f));
 			rectContent.sizeDelta = panelOutSide.GetComponent<RectTransform>().sizeDelta;
