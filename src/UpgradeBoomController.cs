@@ -199,6 +199,9 @@ public class UpgradeBoomController : GameStateListener {
 		} else if (model.type == 8) {
 			itemMaterial = (MaterialModel)model.ShallowCopy();
         } else if (model.type == 3) {
+			if (percentLucky != 0.0f) {
+				return;
+			}
 			itemConsumLucky = (ItemConsumeModel)model.ShallowCopy();
 
 			// A placed luck item always adds a flat 30 points to the shown chance; SlotClick
@@ -382,6 +385,10 @@ public class UpgradeBoomController : GameStateListener {
 
         if (itemUpgrade.gameObject.activeSelf) {
             itemUpgrade.SlotClick();
+        }
+
+        if (percentLucky != 0.0f) {
+            itemLucky.SlotClick();
         }
 
 		for (int i = 0; i < slotMaterials.Length; i++) {
@@ -644,6 +651,7 @@ public class UpgradeBoomController : GameStateListener {
 			txt_Cost.text = BombConstant.GoldUpgradeBomb(itemBomb.rank, itemBomb.level + 1).ToString();
 
 			Util.hide(itemLucky.iconMaterial.gameObject);
+			percentLucky = 0.0f;
 
             string txt = I2.Loc.ScriptLocalization.Nangcapthanhconglevel;
 			Util.ShowNotify(txt + itemBomb.level.ToString() + "!", null);
@@ -875,7 +883,7 @@ public class UpgradeGadget : MonoBehaviour {
                         return;
                     }
                     if(model_.IsMaxLevel) {
-                        Util.ShowToast(string.Empty, 2f);
+                        Util.ShowToast(I2.Loc.ScriptLocalization.Phukiendatcaptoida, 2f);
                     } else {
                         fillUpgrade(model_);
                     }
