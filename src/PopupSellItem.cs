@@ -95,9 +95,9 @@ public class PopupSellItem : GameStateListener
 			m_ImgMore.GetComponent<EventTrigger>().enabled = false;
 		}
 		if(!string.IsNullOrEmpty(type))
-			detail += I2.Loc.ScriptLocalization.Loai + type + "\n";
+			detail += I2.Loc.ScriptLocalization.Loai + " " + type + "\n";
 		if(!string.IsNullOrEmpty(sys))
-			detail += I2.Loc.ScriptLocalization.He + sys + "\n";
+			detail += I2.Loc.ScriptLocalization.He + " " + sys + "\n";
 		if(!string.IsNullOrEmpty(model.itemModel.Desc))
 		{
 			detail += model.itemModel.Desc;
