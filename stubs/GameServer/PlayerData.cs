@@ -59,7 +59,7 @@ namespace GameServer
         public long warScore;
         public int warStreak, warCamps;
         public bool warSearching;
-        // shop, store, inventory and equipment (issue 12)
+        // shop, store, inventory and equipment
         public Dictionary<int, long> items = new Dictionary<int, long>();          // consumable id -> count
         public Dictionary<int, long> petFood = new Dictionary<int, long>(), stones = new Dictionary<int, long>();
         public Dictionary<int, long[]> bombs = new Dictionary<int, long[]>();      // instance id -> [bomb id, level]
