@@ -161,26 +161,17 @@ public class InfoMemberClanCommon : GameStateListener {
     /// Any code other than 1, 2 or 3, including negatives, is shown as the plain member title.
     /// </summary>
     public string GetNamePosition(int id){
-        string temp = string.Empty;
         switch (id)
         {
             case 3:
-            string txt1 = I2.Loc.ScriptLocalization.Bangchu;
-                temp = txt1;
-                return temp;
+                return I2.Loc.ScriptLocalization.Bangchu;
             case 2:
-            string txt2 = I2.Loc.ScriptLocalization.Bangpho;
-                temp = txt2;
-                return temp;
+                return I2.Loc.ScriptLocalization.Bangpho;
             case 1:
-            string txt3 = I2.Loc.ScriptLocalization.Truonglao;
-                temp = txt3;
-                return temp;
+                return I2.Loc.ScriptLocalization.Truonglao;
 
             default:
-            string txt4 = I2.Loc.ScriptLocalization.Thanhvien;
-                temp = txt4;
-                return temp;
+                return I2.Loc.ScriptLocalization.Thanhvien;
         }
     }
     /// <summary>
