@@ -1359,11 +1359,7 @@ public class PopupEquipController : GameStateListener {
 					food.number = param.aNumber[i];
 				}
 			}
-			string mess = string.Empty;
-			string mess4 = I2.Loc.ScriptLocalization.Nangcapdiabaythanhcong;
-			
-			mess = mess4;
-			Util.ShowToast(mess, 2);
+			Util.ShowToast(I2.Loc.ScriptLocalization.Nangcapdiabaythanhcong, 2);
 			m_PoolUfo.setAdapter(getDataShow(currTab), true);
 			ProcessInfoAvatar ();
 		}
