@@ -148,7 +148,7 @@ public class GameTutorialScene : GameScene {
 			MapPos pos = gamecore.map.getBlock (player.pos);
 			if (pos.x == posX && pos.y == posY && player.currHp > 0) {
 				player.currHp -= 100;
-				player.playerControl.showTextStatus("-" + 100.ToString() + string.Empty, "#AA0000");
+				player.playerControl.showTextStatus("-100", "#AA0000");
 				player.playerControl.hit();
 				// If currHp and maxHp are integers, this division truncates: 400/500 gives 0, not
 				// 0.8, so the bar only shows full or empty.
@@ -176,7 +176,7 @@ public class GameTutorialScene : GameScene {
 			// 200.
 			if (player.id > 10000 && player.currHp > 0) {
 				player.currHp -= 200;
-				player.playerControl.showTextStatus("-" + 200.ToString() + string.Empty, "#AA0000");
+				player.playerControl.showTextStatus("-200", "#AA0000");
 				player.playerControl.hit();
 				float percent = player.currHp / player.maxHp;
 				if (player.playerControl.healthBar != null) {
