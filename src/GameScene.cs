@@ -526,10 +526,11 @@ public class GameScene : GameStateListener
 		}
 
 		UnityEngine.Object asset = Util.createPrefab(prefabs);
+		GGSound ggSound = null;
 		if (asset is GameObject)
 		{
 			GameObject tmp = asset as GameObject;
-			GGSound ggSound = tmp.GetComponent<GGSound>();
+			ggSound = tmp.GetComponent<GGSound>();
 			if (ggSound != null)
 			{
 				ggSound.playSound = false;
@@ -555,13 +556,9 @@ public class GameScene : GameStateListener
 
 			lstPoolTmp.Add(obj);
 		}
-		if (asset is GameObject)
+		if (ggSound != null)
 		{
-			GGSound prefabSound = (asset as GameObject).GetComponent<GGSound>();
-			if (prefabSound != null)
-			{
-				prefabSound.playSound = true;
-			}
+			ggSound.playSound = true;
 		}
 	}
 
