@@ -48,7 +48,7 @@ public class ItemPlayer : MonoBehaviour {
 				isFriend = true;
 			}
 			for (int i = 0; i < UserModel.getInstance ().friendUser.lstFriends[0].Count; i++) {
-				if (UserModel.getInstance ().friendUser.lstFriends [0] [i].idUser == idUser || idUser == UserModel.getInstance ().userId) {
+				if (UserModel.getInstance ().friendUser.lstFriends [0] [i].idUser == idUser) {
 					isFriend = true;
 					break;
 				}
