@@ -450,7 +450,6 @@ public class GameOfflineScene : GameScene
         {
             Monster monster = data.monsters[i];
             this.addMonster(monster.monsterId, monster.posX, monster.posY, 100f);
-            break;
         }
         int num2 = 30;
         // Caps the frame rate at 30, which also sets how often bombs and monsters are stepped in

@@ -382,6 +382,49 @@ public class BattleTests : ClientTests
 	}
 
 	[Fact]
+	public void J22_AMapOfTwoMonstersIsNotWonByTheFirst()
+	{
+		// the shipped levels 61-69 again, each listing its monster twice
+		string folder = Path.Combine(Path.GetTempPath(), "res-" + System.Guid.NewGuid().ToString("N"));
+		foreach (string file in Directory.GetFiles(Path.Combine(System.AppContext.BaseDirectory, "Resources"), "*", SearchOption.AllDirectories))
+		{
+			string copy = Path.Combine(folder, Path.GetRelativePath(Path.Combine(System.AppContext.BaseDirectory, "Resources"), file));
+			Directory.CreateDirectory(Path.GetDirectoryName(copy));
+			string text = File.ReadAllText(file);
+			int at = text.IndexOf("\"monsters\":[");
+			if (at >= 0)
+			{
+				string first = text.Substring(at + 12, text.IndexOf('}', at) - at - 11);
+				text = text.Insert(at + 12, first + ",");
+			}
+			File.WriteAllText(copy, text);
+		}
+		System.Environment.SetEnvironmentVariable("UNITY_RESOURCES", folder);
+		try
+		{
+			LocalPlayer();
+			Engine.LoadScene("LevelScene");
+			Find<LevelScene>().LevelClick(2);
+			Engine.Frame();
+			Engine.Frame();
+			GameOfflineScene scene = Find<GameOfflineScene>();
+			Assert.Equal(2, scene.lstMonster.Count);
+			Player monster = scene.lstMonster[0].mMonster;
+			scene.lstMonster.ForEach(m => m.mMonster.speed = 0f);
+			Square far = scene.gamecore.map.getMap().Cast<Square>().First(s => s.walkAbles() && s.mPos.x + s.mPos.y >= 4 && s.mPos.x + s.mPos.y <= 12);
+			monster.pos = far.pos.clone();
+			scene.addBombPre(far.mPos.x, far.mPos.y);
+			Until(() => !monster.isAlive(), "the first monster falls");
+			Engine.Wait(1.5f);
+			Assert.Null(Find<PopupEndGameOffline>());
+		}
+		finally
+		{
+			System.Environment.SetEnvironmentVariable("UNITY_RESOURCES", null);
+		}
+	}
+
+	[Fact]
 	public void J23_ComputerPlayer()
 	{
 		LocalPlayer();
