@@ -36,11 +36,6 @@ public class PopupConfirm : MonoBehaviour
     #region Support function
     public void Init(string msg, string ok = "Đồng ý", string no = "Hủy")
     {
-        // Both label parameters are overwritten with localized strings here. Whether a button is
-        // hidden therefore depends only on whether its localized string is empty.
-        ok = I2.Loc.ScriptLocalization.Dongy;
-        no = I2.Loc.ScriptLocalization.Dong;
-
         m_TxtMessage.text = msg;
         if(string.IsNullOrEmpty(ok))
         {

@@ -719,16 +719,13 @@ class Util
     }
 
     /// <summary>
-    /// An empty message shows nothing. The ok and no arguments are always replaced by localized
-    /// texts, so the values passed in have no effect.
+    /// An empty message shows nothing. An empty ok or no label hides that button.
     /// </summary>
     public static void ShowConfirm(string msg, CallFunc okCallback = null, CallFunc noCallback = null, string ok = "Đồng ý", string no = "Hủy")
     {
         if (msg.Equals(string.Empty))
             return;
 
-		ok = ScriptLocalization.Dongy;
-		no = ScriptLocalization.Dong;
         GameObject obj = createPrefab("Prefabs/Common/PopupConfirm") as GameObject;
 
         GameObject popup = UnityEngine.Object.Instantiate(obj) as GameObject;

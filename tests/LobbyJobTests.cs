@@ -263,6 +263,8 @@ public class LobbyJobTests : ClientTests
         form.login();
         Until(() => Engine.Show().Contains("Wrong user name or password"), "refused");
         Assert.Equal("", Save.sessionID);
+        Assert.Contains("m_TxtOk: " + I2.Loc.ScriptLocalization.Dong + "\n", Engine.Show());   // one button, the caller's label
+        Assert.DoesNotContain("m_TxtNo", Engine.Show());
 
         form.inputPassLogin.text = "pw";
         form.login();
