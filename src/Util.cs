@@ -1173,8 +1173,8 @@ class Util
     }
 
     /// <summary>
-    /// Converts to world space before applying the same reference/screen ratio, so it does not
-    /// exactly invert WorldToCanvasPoint.
+    /// The inverse of WorldToCanvasPoint: divides the canvas point by the same reference/screen
+    /// ratio to get screen pixels, then converts those to world space.
     /// </summary>
     public static Vector3 CanvasPointToWorld(CanvasScaler canvasScaler, Vector3 canvasPoint)
     {
@@ -1182,8 +1182,6 @@ class Util
         float referenceHeight = canvasScaler.referenceResolution.y;
         bool matchWidth = (canvasScaler.matchWidthOrHeight == 0) ? true : false;
 
-        // Camera.main must exist; the z of canvasPoint is used as the distance from the camera.
-        Vector3 worldPoint = Camera.main.ScreenToWorldPoint(canvasPoint);
         float scaleMultiplier = 1.0f;
         if (matchWidth)
         {
@@ -1193,8 +1191,10 @@ class Util
         {
             scaleMultiplier = referenceHeight / Screen.height;
         }
-        worldPoint.x *= scaleMultiplier;
-        worldPoint.y *= scaleMultiplier;
+        canvasPoint.x /= scaleMultiplier;
+        canvasPoint.y /= scaleMultiplier;
+        // Camera.main must exist; the z of canvasPoint is used as the distance from the camera.
+        Vector3 worldPoint = Camera.main.ScreenToWorldPoint(canvasPoint);
         return worldPoint;
     }
 
