@@ -358,22 +358,34 @@ public class BattleTests : ClientTests
 		Until(() => scene.panelChat.lstLine.Any(l => l.EndsWith(": hello all")), "the line back from the server");
 	}
 
-	[Fact]
-	public void J22_OfflineBattleWon()
+	// the offline level chosen on LevelScene, as its button opens it
+	static GameOfflineScene OfflineLevel(int level)
 	{
 		LocalPlayer();
 		Engine.LoadScene("LevelScene");
-		Find<LevelScene>().LevelClick(2);
+		Find<LevelScene>().LevelClick(level);
 		Engine.Frame();
 		Engine.Frame();
-		GameOfflineScene scene = Find<GameOfflineScene>();
-		GameState core = scene.gamecore;
-		Assert.Equal(10000, core.currentPlayer.id);
+		return Find<GameOfflineScene>();
+	}
+
+	// the monsters stand still, the first on a square clear of the player's blast, with a bomb dropped under it
+	static Player BombTheFirstMonster(GameOfflineScene scene)
+	{
+		scene.lstMonster.ForEach(m => m.mMonster.speed = 0f);
 		Player monster = scene.lstMonster[0].mMonster;
-		monster.speed = 0f;
-		Square far = core.map.getMap().Cast<Square>().First(s => s.walkAbles() && s.mPos.x + s.mPos.y >= 4 && s.mPos.x + s.mPos.y <= 12);
+		Square far = scene.gamecore.map.getMap().Cast<Square>().First(s => s.walkAbles() && s.mPos.x + s.mPos.y >= 4 && s.mPos.x + s.mPos.y <= 12);
 		monster.pos = far.pos.clone();
 		scene.addBombPre(far.mPos.x, far.mPos.y);
+		return monster;
+	}
+
+	[Fact]
+	public void J22_OfflineBattleWon()
+	{
+		GameOfflineScene scene = OfflineLevel(2);
+		Assert.Equal(10000, scene.gamecore.currentPlayer.id);
+		Player monster = BombTheFirstMonster(scene);
 		Assert.Single(scene.lstBomb);
 		Until(() => Find<PopupEndGameOffline>() != null, "end of the level");
 		Assert.False(monster.isAlive());
@@ -385,10 +397,11 @@ public class BattleTests : ClientTests
 	public void J22_AMapOfTwoMonstersIsNotWonByTheFirst()
 	{
 		// the shipped levels 61-69 again, each listing its monster twice
+		string shipped = Path.Combine(System.AppContext.BaseDirectory, "Resources");
 		string folder = Path.Combine(Path.GetTempPath(), "res-" + System.Guid.NewGuid().ToString("N"));
-		foreach (string file in Directory.GetFiles(Path.Combine(System.AppContext.BaseDirectory, "Resources"), "*", SearchOption.AllDirectories))
+		foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
 		{
-			string copy = Path.Combine(folder, Path.GetRelativePath(Path.Combine(System.AppContext.BaseDirectory, "Resources"), file));
+			string copy = Path.Combine(folder, Path.GetRelativePath(shipped, file));
 			Directory.CreateDirectory(Path.GetDirectoryName(copy));
 			string text = File.ReadAllText(file);
 			int at = text.IndexOf("\"monsters\":[");
@@ -402,18 +415,9 @@ public class BattleTests : ClientTests
 		System.Environment.SetEnvironmentVariable("UNITY_RESOURCES", folder);
 		try
 		{
-			LocalPlayer();
-			Engine.LoadScene("LevelScene");
-			Find<LevelScene>().LevelClick(2);
-			Engine.Frame();
-			Engine.Frame();
-			GameOfflineScene scene = Find<GameOfflineScene>();
+			GameOfflineScene scene = OfflineLevel(2);
 			Assert.Equal(2, scene.lstMonster.Count);
-			Player monster = scene.lstMonster[0].mMonster;
-			scene.lstMonster.ForEach(m => m.mMonster.speed = 0f);
-			Square far = scene.gamecore.map.getMap().Cast<Square>().First(s => s.walkAbles() && s.mPos.x + s.mPos.y >= 4 && s.mPos.x + s.mPos.y <= 12);
-			monster.pos = far.pos.clone();
-			scene.addBombPre(far.mPos.x, far.mPos.y);
+			Player monster = BombTheFirstMonster(scene);
 			Until(() => !monster.isAlive(), "the first monster falls");
 			Engine.Wait(1.5f);
 			Assert.Null(Find<PopupEndGameOffline>());
@@ -421,6 +425,7 @@ public class BattleTests : ClientTests
 		finally
 		{
 			System.Environment.SetEnvironmentVariable("UNITY_RESOURCES", null);
+			Directory.Delete(folder, true);
 		}
 	}
 
